@@ -1,0 +1,7 @@
+namespace SELDAVIK.EASYMonitor
+{
+    public partial class FormPositionEditor : System.Windows.Forms.Form
+    {
+
+    }
+}

@@ -1,0 +1,4 @@
+namespace Renvaren.UIElements.Internals
+{
+	internal delegate void AutoScrollEventHandler(object sender, AutoScrollEventArgs e);
+}
