@@ -47,7 +47,13 @@ namespace Renvaren.Controls.KeyboardPro
 		/// This mode causes that panel is located at the bottom of screen, i.e. 
 		/// the lowest possible position. In that case panel wont overlap the taskbar.
 		/// </summary>
-		ScreenBottom
+		ScreenBottom,
+		// Centred on the form; floating (stays where it was first put); the panel's own default
+		// place (the form bottom); the whole form; below the focused control; docked at the form
+		// bottom in its full width; centred on the screen; centred at the form bottom; the form's
+		// bottom right corner. Top and Right pick those edges of the form and combine.
+		Center, Floating, Keyboard, Full, ActiveControlArea, Dock, ScreenCenter, cBottom, Align_Bottom_Right,
+		Top = 0x100, Right = 0x200
 	};
 
 	/// <summary>

@@ -10,7 +10,7 @@ namespace EasyMonitor.Tests
     public class ClickableTextBoxTests
     {
         // Mono's window-system driver delivers a message to a window the way a real event does.
-        static void Send(Control c, int msg, int wParam)
+        internal static void Send(Control c, int msg, int wParam)
         {
             Assembly swf = typeof(Control).Assembly;
             Type msgType = swf.GetType("System.Windows.Forms.Msg");
