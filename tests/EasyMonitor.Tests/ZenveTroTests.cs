@@ -28,7 +28,11 @@ namespace EasyMonitor.Tests
                 string sim = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DriveSim.exe");
                 mSim = Run("mono", "\"" + sim + "\" " + Port + "-drive -tcp " + TcpPort + " -rtutcp " + RtuTcpPort);
                 Task<string> ready = mSim.StandardOutput.ReadLineAsync();
-                Assert.True(ready.Wait(20000) && ready.Result.EndsWith("ready"), "DriveSim did not start");
+                if (!ready.Wait(20000) || ready.Result == null || !ready.Result.EndsWith("ready"))
+                {
+                    Dispose();
+                    throw new InvalidOperationException("DriveSim did not start");
+                }
             }
 
             static Process Run(string file, string args)
@@ -50,7 +54,7 @@ namespace EasyMonitor.Tests
 
             public void Dispose()
             {
-                mSim.Kill();
+                if (!mSim.HasExited) mSim.Kill();
                 Process.Start("kill", mSocat.Id.ToString()).WaitForExit(); // TERM, so socat removes its links
                 mSocat.WaitForExit(5000);
                 File.Delete(Port);
