@@ -434,7 +434,7 @@ namespace SELDAVIK.EASYMonitor
 
             // Release notes of the given software
 
-            string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase); ;
+            string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location); ;
             string filename;
             string line;
             // The notes file is looked up in the executable's own directory; if the file is

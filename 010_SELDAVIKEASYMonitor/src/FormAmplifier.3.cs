@@ -10,9 +10,7 @@
 namespace SELDAVIK.EASYMonitor
 {
     using CompactFramework;
-    using Mbus;
     using Microsoft.WindowsCE.Forms;
-    using MyLogging;
     using MyMessageBox;
     using OpenNETCF.Windows.Forms;
     using Renvaren.Controls.OutlookControls;

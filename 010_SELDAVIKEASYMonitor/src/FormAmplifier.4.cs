@@ -146,7 +146,7 @@ namespace SELDAVIK.EASYMonitor
                 {
                     // Localized warning with the false flag and maroon colour; the entered values
                     // stay in the controls and the fields keep their old values.
-                    MyMessageBox.MyMessageBox.ShowBox(SELDAVIK.EASYMonitor.CompactFramework.Utilities.Localization.ResourceManager.Instance.GetString("ProgramNumberHasChanged"),
+                    MyMessageBox.MyMessageBox.ShowBox(CompactFramework.Utilities.Localization.ResourceManager.Instance.GetString("ProgramNumberHasChanged"),
                                                       false,
                                                       Color.Maroon); 
                 }                

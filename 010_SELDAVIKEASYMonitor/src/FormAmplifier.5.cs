@@ -21,8 +21,6 @@ using SELDAVIK.Communication.SDO;
 using SELDAVIK.Communication.NMT;
 using SELDAVIK.Communication.EMCY;
 using SELDAVIK.MP85AToolkit;
-using SELDAVIK.Utilities;
-using SELDAVIK.Utilities.Enumerations;
 using CompactFramework.SIInterfaceGlobalization;
 using SELDAVIK.Communication.Connection;
 using SELDAVIK.Communication.MCAP.MCAPdataLogger;

@@ -16,7 +16,6 @@ using SELDAVIK.CE.Utilities.MyValidator ;
 using MyMessageBox ;
 using SELDAVIK.Communication ;
 using SELDAVIK.EntempMS.MBusMaster ;
-using SELDAVIK.EASYMonitor.CompactFramework.Utilities.Localization ;
 using OpenNETCF.Net ;
 
 namespace SELDAVIK.EASYMonitor
@@ -327,7 +326,7 @@ namespace SELDAVIK.EASYMonitor
 		{
 			if(e.Control && e.KeyCode == Keys.E)
 			{
-				Utility.ScreenShot.ScreenShot cScreen = new EASYMonitor.Utility.ScreenShot.ScreenShot();
+				Utility.ScreenShot.ScreenShot cScreen = new Utility.ScreenShot.ScreenShot();
 				cScreen.Snapshot(this.Name.ToString ()+".bmp");
 			}
 

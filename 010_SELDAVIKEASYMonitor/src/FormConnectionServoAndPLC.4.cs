@@ -35,7 +35,6 @@ using MyMessageBox;
 using MyUtilities;
 using MyToolbarManager;
 using ZenveTro;
-using ZenveTro.Modbus;
 
 namespace SELDAVIK.EASYMonitor
 {

@@ -942,7 +942,7 @@ namespace SELDAVIK.EASYMonitor
                             {
                                 // Connects on fixed port 4020 with the 500 ms timeouts set above.
                                 mDevice1.Connect(obj.IPAddress1, (UInt16)4020);
-                                SELDAVIK.EASYMonitor.MyLogging.MyLogging.LogMyInformation(this.Name, "Connection successful", null);
+                                MyLogging.MyLogging.LogMyInformation(this.Name, "Connection successful", null);
                             }
                             catch (System.Net.Sockets.SocketException)
                             {
@@ -954,7 +954,7 @@ namespace SELDAVIK.EASYMonitor
                                     mDevice1.ConnectSupersede(obj.IPAddress1);
                                     mDevice1.Disconnect();
                                     mDevice1.Connect(obj.IPAddress1, (UInt16)4020);
-                                    SELDAVIK.EASYMonitor.MyLogging.MyLogging.LogMyInformation(this.Name, "Connection Superseded successful", null);
+                                    MyLogging.MyLogging.LogMyInformation(this.Name, "Connection Superseded successful", null);
                                 }
                                 catch (System.Net.Sockets.SocketException)
                                 {
@@ -975,7 +975,7 @@ namespace SELDAVIK.EASYMonitor
                                     mDevice1.ConnectSupersede(obj.IPAddress1);
                                     mDevice1.Disconnect();
                                     mDevice1.Connect(obj.IPAddress1, (UInt16)4020);
-                                    SELDAVIK.EASYMonitor.MyLogging.MyLogging.LogMyInformation(this.Name, "Connection Superseded successful", null);
+                                    MyLogging.MyLogging.LogMyInformation(this.Name, "Connection Superseded successful", null);
                                 }
                                 catch (System.Net.Sockets.SocketException)
                                 {
@@ -1081,9 +1081,9 @@ namespace SELDAVIK.EASYMonitor
 					mAlarmWindow.BottomRight, 
 					Color.DarkRed,
                     EASYMonitor.Properties.Resources.ALARMWINDOW,
-					enSides.top,
-					enSides.none,
-					enSides.none);
+					enSides.Top,
+					enSides.None,
+					enSides.None);
 			}
 			catch (Exception Ex)
 			{

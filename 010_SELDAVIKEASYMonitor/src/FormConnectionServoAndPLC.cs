@@ -25,11 +25,8 @@ using SELDAVIK.MP85AToolkit;
 using SELDAVIK.MP85AToolkit.Port;
 using SELDAVIK.MP85AToolkit.Measurement;
 using SELDAVIK.MP85AToolkit.IO;
-using SELDAVIK.MP85AToolkit.Window;
 using SELDAVIK.MP85AToolkit.LoadStep;
-using SELDAVIK.MP85AToolkit.Process;
 using SELDAVIK.Common.Types;
-using SELDAVIK.Utility.CommDevice;
 using ZenveTro;
 using OpenNETCF.Threading;
 
@@ -392,26 +389,11 @@ namespace SELDAVIK.EASYMonitor
     private Thread2 HomeThread;
     private Thread2 RestartThread;
 
-    private string[] HomeCondition;
+    private string[] HomeCondition = new string[1];
     private bool mHomeThreadIsAlive;
 
     private bool mRestartThreadIsAlive;
 
-    /// <summary>
-    /// Delegate types for work that must reach the form's controls. A worker thread cannot touch a
-    /// control directly and has to pass such a delegate to Control.Invoke or BeginInvoke so it runs
-    /// on the UI thread.
-    /// </summary>
-    private delegate void UpdateInputData(int iBitState, int iInput, string BitState);
-    private delegate void DebugInLine(string DebugLine);
-    private delegate void UpdateOutputData(int iBitState, int iOutput, string BitState, bool set);
-    private delegate void UpdatePLCinfo(string Line);
-    private delegate void StopAutoModeDelegate();
-    private delegate void UpdateCurveDelegate(float force, float distance);
-    private delegate void UpdateCurveTimeDelegate(float actualforce, float time);
-    private delegate void ClearDynValueDelegate();
-    private delegate void UpdateZoomDelegate(float fMinDiagramX, float fMaxDiagramX, float fMinDiagramY, float fMaxDiagramY);
-    private delegate void UpdateValueDelegate(float fForce, float fDist, float fForceMin, float fForceMax);
 
     private string[] OutputToReset;
 
@@ -577,10 +559,10 @@ namespace SELDAVIK.EASYMonitor
     #region *** PLC Variables ***
     // Maximum diagram values X
 
-    private double mclickableTextBoxMaxX;
-    private double mclickableTextBoxMaxY;
-    private double mclickableTextBoxMinY;
-    private double mclickableTextBoxMinX;
+    private double mclickableTextBoxMaxX = 10;
+    private double mclickableTextBoxMaxY = 1;
+    private double mclickableTextBoxMinY = -1;
+    private double mclickableTextBoxMinX = 0;
     #endregion
 
     private string InputValue;
@@ -590,7 +572,7 @@ namespace SELDAVIK.EASYMonitor
     public bool mPleaseCloseSoftwarePLC;
     public bool SystemOuputAreSet;
     private bool RefreshAllDiagram;
-    private string ActualIDValue;
+    private string ActualIDValue = "";
 
     #region * Properties *
     public string mDecimalPointX2;

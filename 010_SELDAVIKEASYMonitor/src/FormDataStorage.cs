@@ -19,13 +19,11 @@ using System.Threading;
 using SELDAVIK.Communication.Connection;
 using System.ComponentModel;
 using ClickableTextBox;
-using SELDAVIK.EASYMonitor.CompactFramework.Utilities.Localization;
 using Renvaren.Controls.KeyboardPro;
 using SELDAVIK.GraphImp;
 using SELDAVIK.GraphImp.Implementations;
 using System.Runtime.InteropServices;
 using OpenNETCF.WindowsCE;
-using SELDAVIK.EASYMonitor.Utility;
 
 namespace SELDAVIK.EASYMonitor
 {

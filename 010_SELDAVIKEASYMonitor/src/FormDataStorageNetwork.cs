@@ -20,8 +20,6 @@ using SELDAVIK.Comm.SDO;
 using SELDAVIK.Comm.SDO.Devices;
 using SELDAVIK.Comm.SDO.ChannelTypes;
 
-using SELDAVIK.EASYMonitor.ClickableTextBox;
-using SELDAVIK.EASYMonitor.Registration;
 
 using OpenNETCF.Net; // to manage network connection
 using CompactFramework.Utilities.Localization;
@@ -50,12 +48,12 @@ namespace SELDAVIK.EASYMonitor
 		private System.Windows.Forms.Label labelEnterNetworkName;
 		private System.Windows.Forms.Panel panel1;
 		private OpenNETCF.Windows.Forms.ListBox2 listBoxResultNetworkName;
-		private SELDAVIK.EASYMonitor.ClickableTextBox.ClickableTextBox textBoxEnterNetworkName;
+		private ClickableTextBox.ClickableTextBox textBoxEnterNetworkName;
 		private System.Windows.Forms.Label LabelExample;
 		private System.Windows.Forms.Label labelEnterLoginPassword;
 		private System.Windows.Forms.Label labelEnterLoginName;
-		private SELDAVIK.EASYMonitor.ClickableTextBox.ClickableTextBox clickableTextBoxLoginPassword;
-		private SELDAVIK.EASYMonitor.ClickableTextBox.ClickableTextBox clickableTextBoxLoginName;
+		private ClickableTextBox.ClickableTextBox clickableTextBoxLoginPassword;
+		private ClickableTextBox.ClickableTextBox clickableTextBoxLoginName;
 		private Renvaren.Controls.KeyboardPro.KeyboardPro keyboardPro1;
 		private Label label1;
 		private Label label2;
@@ -435,7 +433,7 @@ namespace SELDAVIK.EASYMonitor
 			// "FormDataStorageNetwork.bmp". This handler is attached to the form's own KeyDown.
 			if (e.Control && (e.KeyCode == Keys.E))
 			{
-				SELDAVIK.EASYMonitor.Utility.ScreenShot.ScreenShot newshot = new EASYMonitor.Utility.ScreenShot.ScreenShot();
+				Utility.ScreenShot.ScreenShot newshot = new Utility.ScreenShot.ScreenShot();
 				newshot.Snapshot(this.Name.ToString() + ".bmp");
 			}
 
@@ -488,12 +486,12 @@ namespace SELDAVIK.EASYMonitor
 			this.labelEnterNetworkName = new System.Windows.Forms.Label();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.label1 = new System.Windows.Forms.Label();
-			this.clickableTextBoxLoginPassword = new SELDAVIK.EASYMonitor.ClickableTextBox.ClickableTextBox();
+			this.clickableTextBoxLoginPassword = new ClickableTextBox.ClickableTextBox();
 			this.labelEnterLoginPassword = new System.Windows.Forms.Label();
 			this.labelEnterLoginName = new System.Windows.Forms.Label();
-			this.clickableTextBoxLoginName = new SELDAVIK.EASYMonitor.ClickableTextBox.ClickableTextBox();
+			this.clickableTextBoxLoginName = new ClickableTextBox.ClickableTextBox();
 			this.LabelExample = new System.Windows.Forms.Label();
-			this.textBoxEnterNetworkName = new SELDAVIK.EASYMonitor.ClickableTextBox.ClickableTextBox();
+			this.textBoxEnterNetworkName = new ClickableTextBox.ClickableTextBox();
 			this.listBoxResultNetworkName = new OpenNETCF.Windows.Forms.ListBox2();
 			this.keyboardPro1 = new Renvaren.Controls.KeyboardPro.KeyboardPro(this, this.components);
 			this.label2 = new System.Windows.Forms.Label();
@@ -547,7 +545,7 @@ namespace SELDAVIK.EASYMonitor
 			this.clickableTextBoxLoginPassword.PasswordChar = '*';
 			this.clickableTextBoxLoginPassword.Size = new System.Drawing.Size(356, 20);
 			this.clickableTextBoxLoginPassword.TabIndex = 117;
-			this.clickableTextBoxLoginPassword.Clicked += new SELDAVIK.EASYMonitor.ClickableTextBox.ClickableTextBox.onClick(this.clickableTextBox1_Clicked);
+			this.clickableTextBoxLoginPassword.Clicked += new ClickableTextBox.ClickableTextBox.onClick(this.clickableTextBox1_Clicked);
 			this.clickableTextBoxLoginPassword.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox_KeyDown);
 			this.clickableTextBoxLoginPassword.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.labelWindowName_KeyPress_WithChar);
 			// 
@@ -576,7 +574,7 @@ namespace SELDAVIK.EASYMonitor
 			this.clickableTextBoxLoginName.Name = "clickableTextBoxLoginName";
 			this.clickableTextBoxLoginName.Size = new System.Drawing.Size(356, 20);
 			this.clickableTextBoxLoginName.TabIndex = 112;
-			this.clickableTextBoxLoginName.Clicked += new SELDAVIK.EASYMonitor.ClickableTextBox.ClickableTextBox.onClick(this.clickableTextBoxLoginName_Clicked);
+			this.clickableTextBoxLoginName.Clicked += new ClickableTextBox.ClickableTextBox.onClick(this.clickableTextBoxLoginName_Clicked);
 			this.clickableTextBoxLoginName.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox_KeyDown);
 			this.clickableTextBoxLoginName.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.labelWindowName_KeyPress_WithChar);
 			// 
@@ -596,7 +594,7 @@ namespace SELDAVIK.EASYMonitor
 			this.textBoxEnterNetworkName.Name = "textBoxEnterNetworkName";
 			this.textBoxEnterNetworkName.Size = new System.Drawing.Size(356, 20);
 			this.textBoxEnterNetworkName.TabIndex = 110;
-			this.textBoxEnterNetworkName.Clicked += new SELDAVIK.EASYMonitor.ClickableTextBox.ClickableTextBox.onClick(this.textBoxEnterNetworkName_Clicked);
+			this.textBoxEnterNetworkName.Clicked += new ClickableTextBox.ClickableTextBox.onClick(this.textBoxEnterNetworkName_Clicked);
 			this.textBoxEnterNetworkName.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox_KeyDown);
 			this.textBoxEnterNetworkName.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.labelWindowName_KeyPress_WithChar);
 			// 

@@ -97,9 +97,9 @@ namespace SELDAVIK.EASYMonitor
                 oSettings.LoadSetting("", ref obj);
                 Index = 0;
 
-                // CodeBase gives the path of the running assembly, so the pictures are looked up
+                // Location gives the path of the running assembly, so the pictures are looked up
                 // in an Images folder next to the executable.
-                sPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\Images\";
+                sPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\Images\";
 
                 uiAnimatedLabelControl.StartAnimation();
                 // Shows step 0, the language list, with the stored language preselected.
@@ -352,7 +352,7 @@ namespace SELDAVIK.EASYMonitor
 
                             else if (obj.Language == "3")
                             {
-                                ResourceManager.Instance.Culture = new CultureInfo("da-DK");
+                                ResourceManager.Instance.Culture = new CultureInfo("cs-CZ");
                             }
                             else
                             {

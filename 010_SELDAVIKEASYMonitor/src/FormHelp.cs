@@ -8,7 +8,6 @@
  * hard-coded child indices, so all three trees must keep the same order. Two buttons switch
  * between the split view and a full-width browser, saving and restoring the browser bounds.
  */
-using SELDAVIK.EASYMonitor.SetUp;
 using Renvaren;
 using Renvaren.Controls.AdvancedTree;
 using Renvaren.Controls.OutlookControls;
@@ -153,10 +152,10 @@ namespace SELDAVIK.EASYMonitor
                     // starts.
                     this.Update();
 
-                    // CodeBase gives the assembly location and GetDirectoryName drops the file
+                    // Location gives the assembly location and GetDirectoryName drops the file
                     // name, leaving the folder that is expected to hold the WebHelp_DE, WebHelp_EN
                     // and WebHelp_FR folders.
-                    path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                    path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
                     // Clear removes the single "Folder" node that InitializeComponent adds.
                     // Without it, that node would be root 0 and would shift every index that
@@ -422,7 +421,7 @@ namespace SELDAVIK.EASYMonitor
 
                     this.Update();
 
-                    path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                    path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
                     advancedTree1.Nodes.Clear();
 
@@ -648,7 +647,7 @@ namespace SELDAVIK.EASYMonitor
                     // two trees node for node, using pathEN.
                     this.Update();
 
-                    path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                    path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
                     advancedTree1.Nodes.Clear();
 

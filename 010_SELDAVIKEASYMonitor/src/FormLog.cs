@@ -40,10 +40,10 @@ namespace SELDAVIK.EASYMonitor
 
 			labelTitlePanelLog.Text = CompactFramework.Utilities.Localization.ResourceManager.Instance.GetString( "labelTitlePanelLog" );
 
-						// CodeBase gives the running assembly's path, so the log is sought in the
+						// Location gives the running assembly's path, so the log is sought in the
 						// application's own folder; the trailing backslash lets the file name be
 						// appended directly.
-						string logPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\";
+						string logPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\";
 			string line = "";
 
 			if (System.IO.File.Exists(logPath + "EasyMonitorLog.txt")) {

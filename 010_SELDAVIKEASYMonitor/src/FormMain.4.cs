@@ -16,7 +16,6 @@ using System.Windows.Forms;
 using SELDAVIK.Common;
 using SELDAVIK.Common.GraphImp.ComponentOne;
 using SELDAVIK.MP85AToolkit;
-using SELDAVIK.Utility.Controls.WinForms;
 using CompactFramework.Utilities.Localization;
 using Microsoft.Win32;
 

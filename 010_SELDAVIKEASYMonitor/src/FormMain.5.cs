@@ -17,13 +17,10 @@ using WIN32=OpenNETCF.Win32;
 using ParserResult;
 using SELDAVIK.Communication.SDO;
 using SELDAVIK.Communication;
+using SDO = SELDAVIK.Communication.SDO;
 using SELDAVIK.Communication.SDO.NodeElements;
 
 using OpenNETCF.ComponentModel;
-using SELDAVIK.EASYMonitor.Communication;
-using SELDAVIK.EASYMonitor.Communication.Transport;
-using SELDAVIK.EASYMonitor.Communication.Data;
-using SELDAVIK.EASYMonitor.Communication.Services;
 
 namespace SELDAVIK.EASYMonitor
 {

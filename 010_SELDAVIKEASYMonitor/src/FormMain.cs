@@ -17,7 +17,6 @@ using Renvaren.Controls.OutlookControls;
 
 using SELDAVIK.Communication.ConnectionPoints;
 using SELDAVIK.Communication;
-using SELDAVIK.MP85;
 using SELDAVIK.Common.Types;
 using SELDAVIK.MP85AToolkit;
 using SELDAVIK.Tools;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using OpenNETCF.Windows.Forms;
 using System.Data;
-using SELDAVIK.EASYMonitor.CustomDataGrid;
 using MyLogging;
 using MyMessageBox;
 using Utility.ScreenShot;

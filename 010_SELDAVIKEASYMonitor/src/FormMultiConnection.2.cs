@@ -18,7 +18,6 @@ using CompactFramework.Utilities.Localization; // Needed for multi-langage
 using SELDAVIK.MP85AToolkit;  // Needed for MP85 instrument. Need to be added in your project
 using SELDAVIK.Communication; // Needed for SELDAVIK serial port
 using SELDAVIK.Communication.SDO; // Needed for SDO communication
-using SELDAVIK.Communication.SDOOverX;
 using OpenNETCF.Net;
 using SELDAVIK.OEM.Types;
 
@@ -355,49 +354,6 @@ namespace SELDAVIK.EASYMonitor
 		public static extern void SHNotificationAdd(ref SHNOTIFICATIONDATA shNotificationData);
 
 		/// <summary>
-		/// Allow connection offline mode
-		/// </summary>
-		private void AllowOfflineMode()
-		{
-			// Goes through every connection in the connection manager. Any connection whose name
-			// contains "CELLULAR" in any letter case and that is not yet isolated is logged and
-			// then marked isolated.
-			try
-			{
-				// Create an instance of that control
-				ConnectionMgr.ConnectionManagerConnection screenshot = new SELDAVIK.EASYMonitor.ConnectionMgr.ConnectionManagerConnection();
-				screenshot.ActiveConnection.Enabled = false; // Force to true to simulate the connection is active
-
-				// Loop on all connection
-				foreach (ConnectionMgr.IConnection itemConnection in screenshot.Connections)
-				{
-					// This connection don't allow isolate connection -> Need to parametrise it !
-					if (itemConnection.IsolateConnection == false)
-					{
-						// Verify the name of the connection, for example "CDMARAS" or "Proxy"
-						if (itemConnection.Name.ToUpper().IndexOf("CELLULAR") > -1)
-						{
-							// The exception is only a carrier for the log text and is never
-							// thrown.
-							Exception a = new Exception("Allow Isolate Connection -> Name = " + itemConnection.Name + " - GUID = " + itemConnection.Guid);
-							MyLogging.MyLogging.LogMyInformation("Connection Manager", "", a);
-							// Set after logging, so the log names each connection that this loop
-							// changed.
-							itemConnection.IsolateConnection = true;
-						}
-					}
-				}
-			}
-			catch (Exception e)
-			{
-				// Any failure inside the loop or while creating the manager ends the method here;
-				// it is logged and shown, and the constructor continues.
-				MyLogging.MyLogging.LogMyState(e, this.Name, "AllowOfflineMode()");
-                MyMessageBox.MyMessageBox.ShowBox("Do not use this method", "AllowOfflineMode()", false, Color.Maroon);
-			}
-		}
-
-		/// <summary>
 		/// Refresh battery level
 		/// </summary>
 		private void RefreshBatteryLevel()
@@ -479,8 +435,6 @@ namespace SELDAVIK.EASYMonitor
 
 		[DllImport("coredll.dll")]
 		private static extern void SipGetCurrentIM(ref Guid pclsid);
-		[DllImport("coredll.dll")]
-		private static extern void SipSetCurrentIM(byte[] clsid);
 
 		/// <summary>
 		/// Refresh software input panel
@@ -517,111 +471,6 @@ namespace SELDAVIK.EASYMonitor
 
 				mSIPChanged = false;
 			}
-		}
-		#endregion
-
-		#region Button click event
-		/// <summary>
-		/// Connect device button click event
-		/// </summary>
-		/// <param name="sender"></param>
-		/// <param name="e"></param>
-		private void btn1Connect_Click(object sender, EventArgs e)
-		{
-			string ipaddress;
-			clControlXML theControlXML = new clControlXML();
-			clControlFunction theControlFunction = new clControlFunction();
-
-			// The settings are reread on each click, so an IP address changed since start is used
-			// without restarting the form.
-			theControlXML.LoadSetting("", ref theControlFunction);
-			ipaddress = theControlFunction.IPAddress1;
-			ConnectDevice(ipaddress, mDevice1, 1);
-		}
-
-		/// <summary>
-		/// Connect device button click event
-		/// </summary>
-		/// <param name="sender"></param>
-		/// <param name="e"></param>
-		private void btn2Connect_Click(object sender, EventArgs e)
-		{
-			string ipaddress;
-			clControlXML theControlXML = new clControlXML();
-			clControlFunction theControlFunction = new clControlFunction();
-
-			// Same as device 1, with IPAddress2 and mDevice2.
-			theControlXML.LoadSetting("", ref theControlFunction);
-			ipaddress = theControlFunction.IPAddress2;
-			ConnectDevice(ipaddress, mDevice2, 2);
-		}
-		
-		/// <summary>
-		/// Connect device button click event
-		/// </summary>
-		/// <param name="sender"></param>
-		/// <param name="e"></param>
-		private void btn3Connect_Click(object sender, EventArgs e)
-		{
-			string ipaddress;
-			clControlXML theControlXML = new clControlXML();
-			clControlFunction theControlFunction = new clControlFunction();
-
-			// Same as device 1, with IPAddress3 and mDevice3.
-			theControlXML.LoadSetting("", ref theControlFunction);
-			ipaddress = theControlFunction.IPAddress3;
-			ConnectDevice(ipaddress, mDevice3, 3);
-		}
-		
-		/// <summary>
-		/// Connect device button click event
-		/// </summary>
-		/// <param name="sender"></param>
-		/// <param name="e"></param>
-		private void btn4Connect_Click(object sender, EventArgs e)
-		{
-			string ipaddress;
-			clControlXML theControlXML = new clControlXML();
-			clControlFunction theControlFunction = new clControlFunction();
-
-			// Same as device 1, with IPAddress4 and mDevice4.
-			theControlXML.LoadSetting("", ref theControlFunction);
-			ipaddress = theControlFunction.IPAddress4;
-			ConnectDevice(ipaddress, mDevice4, 4);
-		}
-		
-		/// <summary>
-		/// Connect device button click event
-		/// </summary>
-		/// <param name="sender"></param>
-		/// <param name="e"></param>
-		private void btn5Connect_Click(object sender, EventArgs e)
-		{
-			string ipaddress;
-			clControlXML theControlXML = new clControlXML();
-			clControlFunction theControlFunction = new clControlFunction();
-
-			// Same as device 1, with IPAddress5 and mDevice5.
-			theControlXML.LoadSetting("", ref theControlFunction);
-			ipaddress = theControlFunction.IPAddress5;
-			ConnectDevice(ipaddress, mDevice5, 5);
-		}
-
-		/// <summary>
-		/// Connect device button click event
-		/// </summary>
-		/// <param name="sender"></param>
-		/// <param name="e"></param>
-		private void btn6Connect_Click(object sender, EventArgs e)
-		{
-			string ipaddress;
-			clControlXML theControlXML = new clControlXML();
-			clControlFunction theControlFunction = new clControlFunction();
-
-			// Same as device 1, with IPAddress6 and mDevice6.
-			theControlXML.LoadSetting("", ref theControlFunction);
-			ipaddress = theControlFunction.IPAddress6;
-			ConnectDevice(ipaddress, mDevice6, 6);
 		}
 		#endregion
 

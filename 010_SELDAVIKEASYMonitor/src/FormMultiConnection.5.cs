@@ -29,7 +29,6 @@ namespace SELDAVIK.EASYMonitor
   public partial class FormMultiConnection : System.Windows.Forms.Form
   {
     public static readonly Guid ClsidKeyboard = new Guid("42429667-ae04-11d0-a4f8-00aa00a749b9");
-    public static readonly Guid ClsidLargeKB = new Guid("a523dfc7-1a7e-4af6-991a-510e75847828");
 
     #region Button event
     /// <summary>

@@ -12,6 +12,7 @@ using System.IO;
 using System.Threading;
 using SELDAVIK.Communication;
 using SELDAVIK.MP85AToolkit;
+using SDO = SELDAVIK.Communication.SDO;
 
 namespace SELDAVIK.EASYMonitor
 {

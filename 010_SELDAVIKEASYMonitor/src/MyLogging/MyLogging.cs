@@ -17,7 +17,7 @@ namespace MyLogging
         {
             StreamWriter sw = null;
 
-            string sCheminDeBase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\";
+            string sCheminDeBase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\";
             try
             {
                 // correction du log
@@ -58,7 +58,7 @@ namespace MyLogging
         {
             StreamWriter sw = null;
 
-            string sCheminDeBase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\";
+            string sCheminDeBase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\";
             try
             {
                 // correction du log

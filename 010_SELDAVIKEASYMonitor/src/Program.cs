@@ -1,0 +1,55 @@
+/*
+ * Start of the monitor program. The localized strings come from this assembly, in the language of
+ * the settings. When the settings hold no language yet (first start), the first-start wizard
+ * (FormFirstDeviceSetting) runs before anything else. Then the main window runs: the press
+ * station (FormConnectionServoAndPLC) for panel type "3", Lilliput GK7000-Press, else the
+ * overview of up to six devices (FormMultiConnection).
+ */
+using System;
+using System.Globalization;
+using System.Reflection;
+using System.Windows.Forms;
+using CompactFramework.Utilities.Localization;
+
+namespace SELDAVIK.EASYMonitor
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            ResourceManager.Instance.CallingAssembly = Assembly.GetExecutingAssembly();
+
+            clControlXML oSettings = new clControlXML();
+            clControlFunction obj = new clControlFunction();
+            oSettings.LoadSetting("", ref obj);
+            if (obj.Language == "")
+            {
+                Application.Run(new FormFirstDeviceSetting());
+                oSettings.LoadSetting("", ref obj);
+            }
+            ResourceManager.Instance.Culture = CultureOf(obj.Language);
+
+            if (obj.PanelType == "3")
+                Application.Run(new FormConnectionServoAndPLC());
+            else
+                Application.Run(new FormMultiConnection());
+        }
+
+        /// <summary>
+        /// The culture of a language setting, the same map as the first-start wizard's:
+        /// "1" French, "2" German, "3" Czech, anything else English.
+        /// </summary>
+        internal static CultureInfo CultureOf(string language)
+        {
+            if (language == "1")
+                return new CultureInfo("fr-FR");
+            if (language == "2")
+                return new CultureInfo("de-DE");
+            if (language == "3")
+                return new CultureInfo("cs-CZ");
+            return new CultureInfo("en-US");
+        }
+    }
+}
