@@ -53,7 +53,8 @@ namespace DriveSim
                 using (FileStream port = new FileStream(device, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1))
                 {
                     Console.WriteLine("DriveSim: slave " + SlaveAddr + " on " + device + " ready");
-                    ServeSerial(port, true);
+                    try { ServeSerial(port, true); }
+                    catch (IOException) { } // the other end of the pty pair is gone
                 }
                 return 0;
             }
