@@ -107,9 +107,12 @@ namespace SELDAVIK.MP85AToolkit.Simulation
             p.Set(0x2120, 1, 2);    // decimal places X
             p.Set(0x2120, 2, 1);    // decimal places Y
             p.Set(0x2322, 0, 100);  // start input: not mapped
-            p.Set(0x2811, 0, 1);    // store results
-            p.Set(0x2812, 0, 1);    // store curves
-            p.Set(0x2813, 0, 1);
+            p.Set(0x2115, 0, 6621); // storage location: hand the files to the terminal
+            p.Set(0x2811, 0, 6641); // store all results
+            p.Set(0x2812, 0, 6641); // store all curves
+            p.Set(0x2813, 0, 6641);
+            p.Set(0x2815, 0, 1251);
+            p.Set(0x2818, 0, 6665);
             return p;
         }
 

@@ -189,7 +189,7 @@ namespace SELDAVIK.MP85AToolkit.Simulation
             {
                 value = x ? 0.0 : 2.0;
             }
-            value += Noise(x ? 0.002 : 1.0);
+            value += Noise(x ? 0.002 : 0.3);
             return x ? value / XPerMillivolt : value / YPerMillivolt;
         }
 
@@ -597,33 +597,39 @@ namespace SELDAVIK.MP85AToolkit.Simulation
             return v.ToString("0.####", CultureInfo.InvariantCulture);
         }
 
+        /// <summary>Store setting (0x2811 results, 0x2812 curves): 6641 all, 6642 OK only, 6643 NOK only, else never.</summary>
+        bool Stores(ushort index)
+        {
+            long code = Work.Get(index, 0);
+            return code == 6641 || (code == 6642 && TotalOK) || (code == 6643 && !TotalOK);
+        }
+
+        /// <summary>Files of a finished cycle go to the card (storage location 6622) or to the transfer queue.</summary>
         void QueueFiles()
         {
-            string stem = Work.Get(0x2811, 0) != 0 || Work.Get(0x2812, 0) != 0
-                ? CurrentSet.ToString("00") + ProcessNumber.ToString("000000")
-                : null;
-            if (stem == null)
+            string stem = CurrentSet.ToString("00") + ProcessNumber.ToString("000000");
+            if (Stores(0x2811))
             {
-                return;
+                Enqueue(stem + ".R85", ResultText());
             }
-            string subDir = SubDirectory;
-            if (Work.Get(0x2811, 0) != 0)
+            if (Stores(0x2812) && CurveX.Length > 0)
             {
-                Enqueue(stem + ".R85", ResultText(), subDir);
-            }
-            if (Work.Get(0x2812, 0) != 0 && CurveX.Length > 0)
-            {
-                Enqueue(stem + ".C85", CurveText(), subDir);
+                Enqueue(stem + ".C85", CurveText());
             }
         }
 
-        void Enqueue(string name, string text, string subDir)
+        void Enqueue(string name, string text)
         {
+            if (Work.Get(0x2115, 0) == 6622)
+            {
+                File.WriteAllText(Path.Combine(CardFolder, (PartID.Length > 0 ? PartID + "__" : "") + name), text);
+                return;
+            }
             TransferFile f = new TransferFile();
             f.Name = name;
             f.Text = text;
             f.PartID = PartID;
-            f.SubDir = subDir;
+            f.SubDir = SubDirectory;
             mTransfer.Enqueue(f);
             while (mTransfer.Count > 64)
             {
