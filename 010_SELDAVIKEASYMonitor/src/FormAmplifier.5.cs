@@ -18,12 +18,8 @@ using System.Resources;
 using Renvaren.Controls.OutlookControls;
 
 using SELDAVIK.Communication.SDO;
-using SELDAVIK.Communication.NMT;
-using SELDAVIK.Communication.EMCY;
 using SELDAVIK.MP85AToolkit;
-using CompactFramework.SIInterfaceGlobalization;
 using SELDAVIK.Communication.Connection;
-using SELDAVIK.Communication.MCAP.MCAPdataLogger;
 using MyMessageBox;
 using MyLogging;
 using ClickableTextBox;

@@ -9,7 +9,6 @@
  * IsAlive flag in finally, which is what lets the next click start a new thread.
  */
 using System;
-using CompactFramework.Eventing;
 using System.Text;
 using System.Windows.Forms;
 using System.Threading;
@@ -22,14 +21,9 @@ using OpenNETCF.Windows.Forms;
 using System.Resources;
 using System.Threading;
 using SELDAVIK.Communication.Connection;
-using CompactFramework.Eventing;
 using CompactFramework.Utilities.Localization;
-using CompactFramework.Utilities.Localization.Controls;
 using SELDAVIK.Communication;
 using SELDAVIK.Communication.SDO;
-using SELDAVIK.Communication.SDO.Definitions.DataExchange;
-using SELDAVIK.Communication.GeneralSdos;
-using SELDAVIK.Communication.XML.Sdos;
 using Microsoft.WindowsCE.Forms;
 
 

@@ -12,10 +12,8 @@ using System.Drawing ;
 using System.Windows.Forms ;
 using System.Data ;
 using System.Globalization ;
-using SELDAVIK.CE.Utilities.MyValidator ;
 using MyMessageBox ;
 using SELDAVIK.Communication ;
-using SELDAVIK.EntempMS.MBusMaster ;
 using OpenNETCF.Net ;
 
 namespace SELDAVIK.EASYMonitor

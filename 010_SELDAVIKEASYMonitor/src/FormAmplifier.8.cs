@@ -6,9 +6,6 @@ namespace SELDAVIK.EASYMonitor
 {
 	using ClickableTextBox;
 	using SELDAVIK.Communication;
-	using SELDAVIK.DeviceMonitor;
-	using SELDAVIK.MP85A.Toolkit;
-    using SELDAVIK.MP85A.Toolkit.Utilities;
 	using Microsoft.WindowsCE.Forms;
 	using Renvaren.Controls.KeyboardPro;
 	using Renvaren.Controls.OutlookControls;

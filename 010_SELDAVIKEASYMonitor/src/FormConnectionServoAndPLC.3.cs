@@ -20,7 +20,6 @@ using SELDAVIK.Communication.SDO;
 using SELDAVIK.EASYMonitor.Properties;
 using SELDAVIK.Common.Types;
 using SELDAVIK.Communication;
-using OpenNETCF.IO;
 using SELDAVIK.Common.GraphImp;
 using SELDAVIK.Common.GraphImp.ComponentOne;
 

@@ -19,21 +19,13 @@ using System.IO.Ports;
 
 using CompactFramework.Utilities.Localization;
 using SELDAVIK.Communication;
-using SELDAVIK.Communication.Messages;
-using SELDAVIK.Communication.PhydasCD;
-using SELDAVIK.Communication.Services;
-using SELDAVIK.Communication.PhydasUSB;
 using SELDAVIK.Communication.SDO;
 using SELDAVIK.Common.Types;
-using SELDAVIK.Common.Utils;
 
 using SELDAVIK.MP85AToolkit;
 using SELDAVIK.EASYMonitor.Properties;
-using MyDelegates;
 using MyLogging;
 using MyMessageBox;
-using MyUtilities;
-using MyToolbarManager;
 using ZenveTro;
 
 namespace SELDAVIK.EASYMonitor

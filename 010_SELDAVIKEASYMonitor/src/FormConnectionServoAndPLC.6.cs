@@ -16,15 +16,12 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using SELDAVIK.Communication.Connection;
-using CompactFramework.Utilities.ComponentModel.Serialization;
 using CompactFramework.Utilities.Localization;
 using SELDAVIK.MP85AToolkit;
-using SELDAVIK.Common.PathTranslator;
 using SELDAVIK.Common.Types;
 using System.Net; 
 using MyMessageBox;
 using System.Text;
-using SELDAVIK.Communication.External;
 
 #endregion
 

@@ -21,9 +21,7 @@ using SELDAVIK.MP85AToolkit;
 using SELDAVIK.Communication;
 using SELDAVIK.Communication.Connection;
 using SELDAVIK.Communication.SDO;
-using SELDAVIK.Common.Const.MP85ToolkitConstants;
 using SELDAVIK.Common.Types;
-using SELDAVIK.Data.Types.InterfaceDefinitions.MP85AToolkit; // for factory methods BX100, C321, ...
 
 using Microsoft.WindowsCE.Forms;
 
@@ -37,7 +35,6 @@ using Utility.ScreenShot;
 using ZenveTro;
 
 using OpenNETCF.Threading;
-using OpenNETCF.Threading.HiPerf;
 using SELDAVIK.EASYMonitor;
 
 namespace SELDAVIK.EASYMonitor

@@ -20,8 +20,6 @@ using SELDAVIK.Communication.Connection;
 using System.ComponentModel;
 using ClickableTextBox;
 using Renvaren.Controls.KeyboardPro;
-using SELDAVIK.GraphImp;
-using SELDAVIK.GraphImp.Implementations;
 using System.Runtime.InteropServices;
 using OpenNETCF.WindowsCE;
 

@@ -16,9 +16,6 @@ using System.Drawing.Printing;
 using System.Threading;
 using System.IO;
 
-using SELDAVIK.Comm.SDO;
-using SELDAVIK.Comm.SDO.Devices;
-using SELDAVIK.Comm.SDO.ChannelTypes;
 
 
 using OpenNETCF.Net; // to manage network connection

@@ -18,15 +18,11 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using C1.Win.C1Chart;
-using SELDAVIK.Common.Parsing;
 using SELDAVIK.Common.Types;
 using SELDAVIK.Communication;
 using SELDAVIK.Communication.Connection;
-using SELDAVIK.Communication.Enums;
 using SELDAVIK.Communication.SDO;
 using SELDAVIK.MP85AToolkit;
-using SELDAVIK.MP85AToolkit.Data;
-using SELDAVIK.MP85AToolkit.FileManager;
 using Renvaren.Controls.AdvancedList;
 using Renvaren.Controls.CommonControls;
 using Renvaren.Controls.OutlookControls;

@@ -9,18 +9,11 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices; 
 using OpenNETCF.Net;
-using OpenNETCF.IO;
-using OpenNETCF.Win32;
-using OpenNETCF.Net.NetworkInformation2; 
 using System.Net.NetworkInformation;
-using WIN32=OpenNETCF.Win32;
-using ParserResult;
 using SELDAVIK.Communication.SDO;
 using SELDAVIK.Communication;
 using SDO = SELDAVIK.Communication.SDO;
-using SELDAVIK.Communication.SDO.NodeElements;
 
-using OpenNETCF.ComponentModel;
 
 namespace SELDAVIK.EASYMonitor
 {

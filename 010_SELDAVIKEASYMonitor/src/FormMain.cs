@@ -15,11 +15,9 @@ using System.Threading;
 using System.Net.Sockets;
 using Renvaren.Controls.OutlookControls;
 
-using SELDAVIK.Communication.ConnectionPoints;
 using SELDAVIK.Communication;
 using SELDAVIK.Common.Types;
 using SELDAVIK.MP85AToolkit;
-using SELDAVIK.Tools;
 
 namespace SELDAVIK.EASYMonitor
 {

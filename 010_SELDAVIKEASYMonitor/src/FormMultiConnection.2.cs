@@ -19,7 +19,6 @@ using SELDAVIK.MP85AToolkit;  // Needed for MP85 instrument. Need to be added in
 using SELDAVIK.Communication; // Needed for SELDAVIK serial port
 using SELDAVIK.Communication.SDO; // Needed for SDO communication
 using OpenNETCF.Net;
-using SELDAVIK.OEM.Types;
 
 using Microsoft.WindowsCE.Forms; // Needed to hide Const enum CSIDL
 
@@ -27,7 +26,6 @@ using MyMessageBox; // My message box
 using MyLogging; // My Logging
 
 using OpenNETCF.WindowsCE;
-using PocketPCEx.Port;
 using System.Net.NetworkInformation;
 
 namespace SELDAVIK.EASYMonitor

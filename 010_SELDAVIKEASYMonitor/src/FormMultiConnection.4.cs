@@ -11,7 +11,6 @@ using System;
 using System.Drawing;
 using SELDAVIK.MP85AToolkit;
 using System.Windows.Forms;
-using CompactFramework.Utilities.Functions;
 using CompactFramework.Utilities.Localization;
 using System.Text;
 

@@ -17,7 +17,6 @@ using SELDAVIK.Communication;
 using SELDAVIK.Communication.Connection;
 using SELDAVIK.Communication.SDO;
 using SELDAVIK.MP85AToolkit;
-using OpenNETCF.IO;
 using OpenNETCF.Windows.Forms;
 
 namespace SELDAVIK.EASYMonitor

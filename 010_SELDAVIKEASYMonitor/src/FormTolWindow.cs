@@ -15,7 +15,6 @@ using Renvaren.Controls.KeyboardPro;
 
 using SELDAVIK.Common.Types;
 
-using CompactFramework.Utilities.Data;
 
 namespace SELDAVIK.EASYMonitor
 {
