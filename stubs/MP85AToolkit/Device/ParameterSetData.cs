@@ -106,7 +106,29 @@ namespace SELDAVIK.MP85AToolkit.Simulation
             w.StatMaxX = 2 | 4;     // leave by the right side
             p.Set(0x2120, 1, 2);    // decimal places X
             p.Set(0x2120, 2, 1);    // decimal places Y
-            p.Set(0x2322, 0, 100);  // start input: not mapped
+            p.Set(0x2191, 0, 908);  // filter
+            // digital inputs: no function mapped to an input (100)
+            ushort[] inputs = { 0x2322, 0x2324, 0x2325, 0x232E };
+            foreach (ushort index in inputs)
+            {
+                p.Set(index, 0, 100);
+            }
+            for (byte sub = 1; sub <= 5; sub++)
+            {
+                p.Set(0x2323, sub, 100);
+            }
+            for (byte sub = 1; sub <= 2; sub++)
+            {
+                p.Set(0x2326, sub, 100);
+                p.Set(0x2329, sub, 100);
+                p.Set(0x232B, sub, 100);
+            }
+            // digital outputs: 1 = total OK (221), 2 = NOK (222), the others set by the terminal (200); logic 135 = not inverted
+            for (int k = 0; k < 8; k++)
+            {
+                p.Set((ushort)(0x2310 + 2 * k), 0, k == 0 ? 221 : k == 1 ? 222 : 200);
+                p.Set((ushort)(0x2311 + 2 * k), 0, 135);
+            }
             p.Set(0x2115, 0, 6621); // storage location: hand the files to the terminal
             p.Set(0x2811, 0, 6641); // store all results
             p.Set(0x2812, 0, 6641); // store all curves

@@ -106,7 +106,7 @@ namespace SELDAVIK.MP85AToolkit.Simulation
         readonly Queue<TransferFile> mTransfer = new Queue<TransferFile>();
         TransferFile mSending;
         int mSendOffset, mChunkLength;
-        public const int ChunkSize = 200;
+        public const int ChunkSize = 1000;
 
         SimulatedDevice(IPAddress address, int number)
         {
@@ -736,12 +736,14 @@ namespace SELDAVIK.MP85AToolkit.Simulation
                 {
                     return 0;
                 }
-                mChunkLength = Math.Min(ChunkSize, mSending.Text.Length - mSendOffset);
+                // the first chunk never ends the file, so that a file is always closed by action 2
+                int rest = mSending.Text.Length - mSendOffset;
+                mChunkLength = Math.Min(ChunkSize, mSendOffset == 0 ? rest - 1 : rest);
                 return (ushort)mChunkLength;
             }
         }
 
-        /// <summary>1 new file, 2 append, 3 append and close (the last chunk; a new file that fits in one chunk too).</summary>
+        /// <summary>1 new file, 3 append, 2 append and close (the last chunk).</summary>
         public ushort TransferAction
         {
             get
@@ -750,11 +752,11 @@ namespace SELDAVIK.MP85AToolkit.Simulation
                 {
                     return 0;
                 }
-                if (mSendOffset + mChunkLength >= mSending.Text.Length)
+                if (mSendOffset == 0)
                 {
-                    return 3;
+                    return 1;
                 }
-                return (ushort)(mSendOffset == 0 ? 1 : 2);
+                return (ushort)(mSendOffset + mChunkLength >= mSending.Text.Length ? 2 : 3);
             }
         }
 
