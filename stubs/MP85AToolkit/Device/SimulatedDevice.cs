@@ -7,10 +7,16 @@
  * Signals: channel X is a displacement (0.2 mV/V per mm), channel Y a force (2 mV/V at 1000 N);
  * the physical values follow the channel's two-point scaling less its zero value. A measuring
  * cycle records a press-fit curve of 300 points over two seconds (X 0..10 mm, Y rising about
- * quadratically to about 1000 N, plus noise, varying from cycle to cycle), then evaluates it
- * against the range, alarm and tolerance windows and the tolerance band, and queues a result
- * file (.R85) and a curve file (.C85) for the transfer objects. A cycle starts by itself every
- * four seconds while the process-start input (DigitalInputBit.SDO_PROCESS) is 100 (not mapped).
+ * quadratically to about 1000 N, plus noise, varying from cycle to cycle; every 7th is low),
+ * then evaluates it against the range, alarm and tolerance windows (entry and exit sides,
+ * relative offsets, sequence) and the tolerance band. A cycle starts by itself every four
+ * seconds while the process-start input (DigitalInputBit.SDO_PROCESS) is 100 (not mapped).
+ *
+ * Files: a finished cycle gives a result file (.R85: header, then a line of keys, index * 65536
+ * + sub-index, and a line of values) and a curve file (.C85, the format CurveFile reads), as the
+ * store settings 0x2811/0x2812 say (6641 all, 6642 OK only, 6643 NOK only). They go to the card
+ * folder when the storage location 0x2115 is 6622, else to the transfer objects 0x281A, which
+ * hand them out in chunks: action 1 starts a file, 3 appends, 2 appends and closes it.
  *
  * Digital outputs: an output whose function (0x2310 + 2k) is 221 shows the total OK, 222 the
  * NOK; the others follow the word written to 0x2320. Logic 136 inverts an output.
@@ -75,8 +81,8 @@ namespace SELDAVIK.MP85AToolkit.Simulation
         public readonly object Lock = new object();
         public readonly IPAddress Address;
         public readonly int Number;
-        /// <summary>The client (MP85) that holds the connection, if any.</summary>
-        public MP85 Owner;
+        /// <summary>The clients connected to the device.</summary>
+        public readonly List<MP85> Clients = new List<MP85>();
 
         public ParameterSetData Work;
         public readonly ParameterSetData[] Stored = new ParameterSetData[32];
@@ -363,19 +369,41 @@ namespace SELDAVIK.MP85AToolkit.Simulation
                 }
             }
 
-            // relative windows: X offset where Y first reaches the trigger level
+            // relative windows (mode 0x2950.20): X from the curve's start (bit 1) or from where Y
+            // first reaches the trigger level, plus the position offset (bit 0); Y from the
+            // curve's maximum (bit 2) or its mean (bit 3)
+            long mode = Work.Get(0x2950, 20);
             OffsetX = 0;
+            double offsetY = 0;
             for (int i = 0; i < n; i++)
             {
+                if ((mode & 3) == 2)
+                {
+                    OffsetX = CurveX[0];
+                    break;
+                }
                 if (CurveY[i] >= Work.YTriggerLevel)
                 {
                     OffsetX = CurveX[i] + Work.XRelativeToPositionOffset;
                     break;
                 }
             }
+            if (n > 0 && (mode & 4) != 0)
+            {
+                offsetY = RangeMaxY.Y;
+            }
+            else if (n > 0 && (mode & 8) != 0)
+            {
+                foreach (float y in CurveY)
+                {
+                    offsetY += y / n;
+                }
+            }
 
             // tolerance windows
+            // (a window in sequence is looked for only after the previous window was left)
             bool windowsOK = true;
+            int previousEnd = 0;
             for (int w = 0; w < 9; w++)
             {
                 WindowData win = Work.ToleranceWindows[w];
@@ -383,7 +411,8 @@ namespace SELDAVIK.MP85AToolkit.Simulation
                 {
                     continue;
                 }
-                Results[w] = EvaluateWindow(win, win.XRelative ? OffsetX : 0);
+                int start = win.RespectSequence || win.SequenceActivateNext ? previousEnd : 0;
+                Results[w] = EvaluateWindow(win, win.XRelative ? OffsetX : 0, win.YRelative ? offsetY : 0, start, out previousEnd);
                 if ((Results[w].Result & Window.enResult.OK) == 0 && win.UseInTotalResult)
                 {
                     windowsOK = false;
@@ -413,11 +442,12 @@ namespace SELDAVIK.MP85AToolkit.Simulation
             State = state;
         }
 
-        WindowResult EvaluateWindow(WindowData win, double offset)
+        /// <summary>Evaluates a window on the curve from point start on; end is where the curve left it.</summary>
+        WindowResult EvaluateWindow(WindowData win, double offsetX, double offsetY, int start, out int end)
         {
             WindowResult r = new WindowResult();
-            double[] px = { win.TopLeft.X + offset, win.TopRight.X + offset, win.BottomRight.X + offset, win.BottomLeft.X + offset };
-            double[] py = { win.TopLeft.Y, win.TopRight.Y, win.BottomRight.Y, win.BottomLeft.Y };
+            double[] px = { win.TopLeft.X + offsetX, win.TopRight.X + offsetX, win.BottomRight.X + offsetX, win.BottomLeft.X + offsetX };
+            double[] py = { win.TopLeft.Y + offsetY, win.TopRight.Y + offsetY, win.BottomRight.Y + offsetY, win.BottomLeft.Y + offsetY };
             enSides[] sides = { enSides.Top, enSides.Right, enSides.Bottom, enSides.Left };
             enSides entrySides = Sides(win, 0), exitSides = Sides(win, 1);
 
@@ -426,13 +456,13 @@ namespace SELDAVIK.MP85AToolkit.Simulation
             bool before = false;
             double sumX = 0, sumY = 0;
             int count = 0;
-            for (int i = 0; i < CurveX.Length; i++)
+            for (int i = start; i < CurveX.Length; i++)
             {
                 bool inside = InPolygon(px, py, CurveX[i], CurveY[i]);
                 if (inside && !before && entry < 0)
                 {
                     entry = i;
-                    entered = i == 0 ? enSides.None : Crossed(px, py, sides, CurveX[i - 1], CurveY[i - 1], CurveX[i], CurveY[i]);
+                    entered = i == start ? enSides.None : Crossed(px, py, sides, CurveX[i - 1], CurveY[i - 1], CurveX[i], CurveY[i]);
                 }
                 else if (!inside && before && exit < 0)
                 {
@@ -463,6 +493,7 @@ namespace SELDAVIK.MP85AToolkit.Simulation
                 ok = exit >= 0 && (exitSides == enSides.None || (left & exitSides) != 0);
             }
             r.Result = ok ? Window.enResult.OK : Window.enResult.NOK;
+            end = exit >= 0 ? exit : entry >= 0 ? entry : start;
             return r;
         }
 

@@ -2,8 +2,8 @@
  * Stand-in for the device library's device proxy (SELDAVIK.MP85AToolkit.MP85), not the
  * original. Connect("127.0.0.x", 4020) reaches the simulated device x of this machine; any other
  * address or port waits for the read timeout and fails with a SocketException (TimedOut), as an
- * unreachable device does, sending nothing on the network. A device held by another MP85 refuses
- * Connect with OpenFailedException; ConnectSupersede takes it over. The object model (channels,
+ * unreachable device does, sending nothing on the network. Several clients may hold a device;
+ * ConnectSupersede drops the others, which lose their connection. The object model (channels,
  * evaluation, process, I/O, card) reads and writes the device's active parameter set.
  */
 using System;
@@ -76,10 +76,7 @@ namespace SELDAVIK.MP85AToolkit
             {
                 lock (d.Lock)
                 {
-                    if (d.Owner == this)
-                    {
-                        d.Owner = null;
-                    }
+                    d.Clients.Remove(this);
                 }
             }
             mConnection.Close();
@@ -97,19 +94,19 @@ namespace SELDAVIK.MP85AToolkit
             {
                 Disconnect();
             }
-            MP85 previous;
+            MP85[] others;
             lock (d.Lock)
             {
-                previous = d.Owner;
-                if (previous != null && previous != this && previous.IsConnected && !supersede)
+                others = supersede ? d.Clients.ToArray() : new MP85[0];
+                if (supersede)
                 {
-                    throw new SELDAVIK.Communication.Connection.OpenFailedException();
+                    d.Clients.Clear();
                 }
-                d.Owner = this;
+                d.Clients.Add(this);
             }
-            if (previous != null && previous != this)
+            foreach (MP85 other in others)
             {
-                previous.mConnection.Close();
+                other.mConnection.Close();
             }
             mConnection.Open(d);
         }
