@@ -38,7 +38,7 @@ namespace Renvaren.Controls.RichTextBox
 			Marshal.StructureToPtr (cf, lParam, false);
 
 			// Send the message, getting the result
-			int resLRESULT = (int) NativeMethods.SendMessage (msg, wParam, (int) lParam.ToInt64()).ToInt64();
+			int resLRESULT = (int) NativeMethods.SendMessage (msg, wParam, lParam).ToInt64();
 	
 			// Copy the struct back again
 			cf = (CHARFORMATW)Marshal.PtrToStructure (lParam, typeof(CHARFORMATW));
@@ -58,7 +58,7 @@ namespace Renvaren.Controls.RichTextBox
 			Marshal.StructureToPtr (cf, lParam, false);
 
 			// Send the message, getting the result
-			int resLRESULT = (int) NativeMethods.SendMessage (msg, wParam, (int) lParam.ToInt64()).ToInt64();
+			int resLRESULT = (int) NativeMethods.SendMessage (msg, wParam, lParam).ToInt64();
 	
 			// Copy the struct back again
 			cf = (CHARFORMAT2W)Marshal.PtrToStructure (lParam, typeof(CHARFORMAT2W));
@@ -126,12 +126,12 @@ namespace Renvaren.Controls.RichTextBox
 		public override bool SetSelBackColor (CharFormatRange range, Color col)
 		{
 			CHARFORMAT2W	cf = new CHARFORMAT2W ();
+			cf.dwMask = CharFormatMask.CFM_BACKCOLOR;
 
 			if (col == Color.Empty)
 				cf.dwEffects = CFE_AUTOBACKCOLOR;
 			else
 			{
-				cf.dwMask = CharFormatMask.CFM_BACKCOLOR;
 				cf.crBackColor = ColorToWin32 (col);
 			}
 			int ret = SendCharFormat2Message (EMMessage.EM_SETCHARFORMAT, (int) range, ref cf);
@@ -224,7 +224,7 @@ namespace Renvaren.Controls.RichTextBox
 			int p1 = 0, p2 = 0;
 			NativeMethods.SendMessage (EMMessage.EM_GETSEL, ref p1, ref p2);
 			System.IntPtr buf = Marshal.AllocHGlobal (2 * (p2-p1+4));
-			int actualLen = (int) NativeMethods.SendMessage (EMMessage.EM_GETSELTEXT, 0, (int) buf.ToInt64()).ToInt64();
+			int actualLen = (int) NativeMethods.SendMessage (EMMessage.EM_GETSELTEXT, 0, buf).ToInt64();
 			string ret = System.Runtime.InteropServices.Marshal.PtrToStringUni (buf, actualLen);
 			Marshal.FreeHGlobal (buf);
 			return ret;
@@ -280,7 +280,7 @@ namespace Renvaren.Controls.RichTextBox
 			Marshal.StructureToPtr(pf, lParam, false);
 
 			// Send the message, getting the result
-			int resLRESULT = (int) NativeMethods.SendMessage (msg, wParam, (int)lParam.ToInt64()).ToInt64();
+			int resLRESULT = (int) NativeMethods.SendMessage (msg, wParam, lParam).ToInt64();
 
 			// Copy the struct back again
 			pf = (PARAFORMAT) Marshal.PtrToStructure(lParam, typeof(PARAFORMAT));

@@ -1198,7 +1198,7 @@ namespace Renvaren.Controls.RichTextBox
             {
                 int start = 0, end = 0;
                 NativeMethods.SendMessage(EMMessage.EM_GETSEL, ref start, ref end);
-                CheckSelectionChanged(start, start + end);
+                CheckSelectionChanged(start, end);
             }
         }
         protected override void OnResize(System.EventArgs e)

@@ -1,0 +1,69 @@
+/* Tests of 008_RenvarenControlsRichTextBox on the stand-in of the RichEdit window. */
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+using RichBox = Renvaren.Controls.RichTextBox.RichTextBox;
+
+namespace EasyMonitor.Tests
+{
+    public class RichTextBoxTests
+    {
+        static void OnForm(Action<RichBox> job)
+        {
+            using (Form form = new Form())
+            {
+                RichBox box = new RichBox();
+                form.Controls.Add(box);
+                form.Show();
+                job(box);
+            }
+        }
+
+        [Fact]
+        public void LoadFileSaveFileAndTextRoundTrip()
+        {
+            string rtf = Path.GetTempFileName(), saved = Path.GetTempFileName();
+            File.WriteAllText(rtf, @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0 Caf\'e9 {\b 1\{2\}}\par\u8364? 3}");
+            try
+            {
+                OnForm(box =>
+                {
+                    box.LoadFile(rtf);
+                    Assert.Equal("Caf\u00e9 1{2}\n\u20ac 3", box.Text);
+                    box.SaveFile(saved);
+                });
+                OnForm(box =>
+                {
+                    box.LoadFile(saved);
+                    Assert.Equal("Caf\u00e9 1{2}\n\u20ac 3", box.Text);
+                    box.SaveFile(saved, RichTextBoxStreamType.PlainText);
+                });
+                Assert.Equal("Caf\u00e9 1{2}\r\n\u20ac 3", File.ReadAllText(saved));
+            }
+            finally
+            {
+                File.Delete(rtf);
+                File.Delete(saved);
+            }
+        }
+
+        [Fact]
+        public void SelectGivesSelectedTextAndSelectionChanged()
+        {
+            OnForm(box =>
+            {
+                box.Text = "Hello world";
+                int changes = 0;
+                box.SelectionChanged += delegate { changes++; };
+                box.Select(6, 5);
+                Assert.Equal("world", box.SelectedText);
+                Assert.Equal(6, box.SelectionStart);
+                Assert.Equal(5, box.SelectionLength);
+                Assert.Equal(1, changes);
+                box.Select(6, 5);
+                Assert.Equal(1, changes);
+            });
+        }
+    }
+}
