@@ -1,5 +1,6 @@
 /* Tests of 008_RenvarenControlsRichTextBox on the stand-in of the RichEdit window. */
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -63,6 +64,20 @@ namespace EasyMonitor.Tests
                 Assert.Equal(1, changes);
                 box.Select(6, 5);
                 Assert.Equal(1, changes);
+            });
+        }
+
+        [Fact]
+        public void SelectionBackColorResetsToAutomatic()
+        {
+            OnForm(box =>
+            {
+                box.Text = "Hello world";
+                box.Select(0, 5);
+                box.SelectionBackColor = Color.Red;
+                Assert.Equal(Color.Red.ToArgb(), box.SelectionBackColor.ToArgb());
+                box.SelectionBackColor = Color.Empty;
+                Assert.Equal(box.BackColor, box.SelectionBackColor);
             });
         }
     }
