@@ -10,7 +10,8 @@
  * quadratically to about 1000 N, plus noise, varying from cycle to cycle; every 7th is low),
  * then evaluates it against the range, alarm and tolerance windows (entry and exit sides,
  * relative offsets, sequence) and the tolerance band. A cycle starts by itself every four
- * seconds while the process-start input (DigitalInputBit.SDO_PROCESS) is 100 (not mapped).
+ * seconds while the process-start input (DigitalInputBit.SDO_PROCESS) is 100 (not mapped) and
+ * the terminal has not started one itself (Process.Start) in the last 30 seconds.
  *
  * Files: a finished cycle gives a result file (.R85: header, then a line of keys, index * 65536
  * + sub-index, and a line of values) and a curve file (.C85, the format CurveFile reads), as the
@@ -103,7 +104,9 @@ namespace SELDAVIK.MP85AToolkit.Simulation
         public readonly WindowResult[] Results = new WindowResult[9];
         public bool TotalOK;
         bool mRunning;
-        DateTime mCycleStart, mLastCycleEnd = DateTime.Now;
+        DateTime mCycleStart, mLastCycleEnd = DateTime.Now, mLastCommand = DateTime.MinValue;
+        bool mAutomatic;
+        public const int CommandPauseMilliseconds = 30000;
         DateTime mProcessStartTime;
         double[] mPlanX, mPlanY;
         readonly Random mRandom;
@@ -226,18 +229,28 @@ namespace SELDAVIK.MP85AToolkit.Simulation
                     Finish(3);  // stop by X threshold
                 }
             }
-            else if (Work.Get(0x2322, 0) <= 100 && (now - mLastCycleEnd).TotalMilliseconds >= AutoCycleMilliseconds)
+            else if (Work.Get(0x2322, 0) <= 100 && (now - mLastCycleEnd).TotalMilliseconds >= AutoCycleMilliseconds
+                     && (now - mLastCommand).TotalMilliseconds >= CommandPauseMilliseconds)
             {
-                Start();
+                Start(false);
             }
         }
 
-        public void Start()
+        /// <summary>
+        /// Starts a cycle. A commanded start (Process.Start) replaces a running automatic cycle and
+        /// holds the automatic cycles off for a while; otherwise a running cycle goes on.
+        /// </summary>
+        public void Start(bool commanded)
         {
-            if (mRunning)
+            if (commanded)
+            {
+                mLastCommand = DateTime.Now;
+            }
+            if (mRunning && !(commanded && mAutomatic))
             {
                 return;
             }
+            mAutomatic = !commanded;
             // plan the curve: a press-fit whose force grows about with the square of the path
             ProcessNumber++;
             double amplitude = (ProcessNumber % 7 == 0) ? 0.85 : 1.0 + 0.04 * Math.Sin(ProcessNumber);

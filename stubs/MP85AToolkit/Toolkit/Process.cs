@@ -60,10 +60,10 @@ namespace SELDAVIK.MP85AToolkit
 
         public Curve Curve { get { return mCurve; } }
 
-        /// <summary>Starts a measuring cycle (ignored while one runs).</summary>
+        /// <summary>Starts a measuring cycle (ignored while one started so runs).</summary>
         public void Start()
         {
-            mOwner.Set(d => d.Start());
+            mOwner.Set(d => d.Start(true));
         }
 
         /// <summary>Ends the running cycle; it is evaluated as it stands.</summary>
