@@ -1,7 +1,9 @@
 /*
  * Stand-in for the MP85A device: its object dictionary (not the device library). Reads and
  * writes of the entries the program names act on the simulated state; any other entry is kept
- * as a plain value of the active parameter set. Called with the device's Lock held.
+ * as a plain value of the active parameter set. Tolerance window w (0..8) is 0x2943 + w: sub 1
+ * its type code (WindowTypes), 2 its name, 13 its mode word, 14..17 its statistics words
+ * (MinX, MaxX, MaxY, MinY), as in the result files. Called with the device's Lock held.
  */
 using System;
 using System.IO;
@@ -16,11 +18,12 @@ namespace SELDAVIK.MP85AToolkit.Simulation
         public long ReadNumber(ushort index, byte sub)
         {
             Update();
-            if (index >= 0x2943 && index <= 0x294B && sub >= 13 && sub <= 17)
+            if (index >= 0x2943 && index <= 0x294B && (sub == 1 || (sub >= 13 && sub <= 17)))
             {
                 WindowData w = Work.ToleranceWindows[index - 0x2943];
                 switch (sub)
                 {
+                    case 1: return (long)w.WindowType;
                     case 13: return w.Mode;
                     case 14: return w.StatMinX;
                     case 15: return w.StatMaxX;
@@ -73,7 +76,10 @@ namespace SELDAVIK.MP85AToolkit.Simulation
                 case 0x281A04: text = mSending != null ? mSending.Name : ""; break;
                 case 0x281A05: text = mSending != null ? mSending.PartID : ""; break;
                 case 0x281A06: text = mSending != null ? mSending.SubDir : ""; break;
-                default: text = GetText(index, sub); break;
+                default:
+                    bool window = index >= 0x2943 && index <= 0x294B && sub == 2;
+                    text = window ? Work.ToleranceWindows[index - 0x2943].Name : GetText(index, sub);
+                    break;
             }
             return length > 0 && text.Length > length ? text.Substring(0, (int)length) : text;
         }
@@ -81,12 +87,13 @@ namespace SELDAVIK.MP85AToolkit.Simulation
         public void WriteNumber(ushort index, byte sub, long value)
         {
             Update();
-            if (index >= 0x2943 && index <= 0x294B && sub >= 13 && sub <= 17)
+            if (index >= 0x2943 && index <= 0x294B && (sub == 1 || (sub >= 13 && sub <= 17)))
             {
                 WindowData w = Work.ToleranceWindows[index - 0x2943];
                 ushort v = (ushort)value;
                 switch (sub)
                 {
+                    case 1: w.WindowType = (WindowTypes)v; break;
                     case 13: w.Mode = v; break;
                     case 14: w.StatMinX = v; break;
                     case 15: w.StatMaxX = v; break;
@@ -153,7 +160,11 @@ namespace SELDAVIK.MP85AToolkit.Simulation
         {
             Update();
             text = text ?? "";
-            if (index == 0x291F && sub == 0)
+            if (index >= 0x2943 && index <= 0x294B && sub == 2)
+            {
+                Work.ToleranceWindows[index - 0x2943].Name = text;
+            }
+            else if (index == 0x291F && sub == 0)
             {
                 PartID = text;
             }

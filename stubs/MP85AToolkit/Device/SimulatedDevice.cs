@@ -831,6 +831,10 @@ namespace SELDAVIK.MP85AToolkit.Simulation
             if (mSendOffset >= mSending.Text.Length)
             {
                 mSending = null;
+                if (mTransfer.Count == 0)
+                {
+                    Error &= ~Process.enError.DR_HEAP_OVERFLOW;
+                }
             }
         }
 
