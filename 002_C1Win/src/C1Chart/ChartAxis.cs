@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using C1.Util.Win;
 
 namespace C1.Win.C1Chart
 {
