@@ -804,11 +804,6 @@ namespace SELDAVIK.MP85AToolkit.Simulation
             }
         }
 
-        public TransferFile Sending
-        {
-            get { return mSending; }
-        }
-
         public string TransferChunk(uint length)
         {
             if (mSending == null)
