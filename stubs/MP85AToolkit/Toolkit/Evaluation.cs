@@ -278,17 +278,20 @@ namespace SELDAVIK.MP85AToolkit
             }
         }
 
-        /// <summary>The closed band split into its lower and upper lines, both by rising X.</summary>
+        /// <summary>
+        /// The closed band split into its lower and upper lines, both by rising X and both from
+        /// the band's first point (left end) to its point PointCount (right end).
+        /// </summary>
         public void GetBands(out Point[] lower, out Point[] upper)
         {
             Point[] all = ClosedToleranceBand.Points(mOwner);
             int n = all.Length / 2;
-            Point[] first = new Point[n], second = new Point[n];
+            Point[] first = new Point[all.Length == 0 ? 0 : n + 1], second = new Point[first.Length];
             double sumFirst = 0, sumSecond = 0;
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < first.Length; i++)
             {
                 first[i] = all[i];
-                second[i] = all[all.Length - 1 - i];
+                second[i] = all[i == 0 ? 0 : all.Length - i];
                 sumFirst += first[i].Y;
                 sumSecond += second[i].Y;
             }
