@@ -714,49 +714,49 @@ namespace SELDAVIK.MP85AToolkit.Simulation
 
         /// <summary>
         /// A result file: the header, then a line of keys (index * 65536 + sub-index, decimal) and a
-        /// line of the values under those keys, both separated by ';'.
+        /// line of the values under those keys, both separated by ';'. The range window's block
+        /// (0x2942, from sub 2 = its name) holds MinY, MinX, MaxY, MaxX 14..17 fields after the
+        /// name; each tolerance window's block (0x2943 + w, from sub 1 = its type code) holds its
+        /// name next, its result, its mode word 14 fields after the type, then MinY, MinX, MaxY,
+        /// MaxX, MeanX, MeanY 17..22 fields after it. Fields between them are 0.
         /// </summary>
         string ResultText()
         {
             List<string> keys = new List<string>(), values = new List<string>();
-            Action<ushort, byte, string> add = (index, sub, value) =>
+            Action<ushort, byte, string[]> block = (index, first, fields) =>
             {
-                keys.Add((((uint)index << 16) | sub).ToString());
-                values.Add(value);
+                for (int i = 0; i < fields.Length; i++)
+                {
+                    keys.Add((((uint)index << 16) | (uint)(first + i)).ToString());
+                    values.Add(fields[i] ?? "0");
+                }
             };
-            add(0x2122, 1, Work.ChannelX.PhysicalUnit.ToString());
-            add(0x2122, 2, Work.ChannelY.PhysicalUnit.ToString());
-            add(0x2950, 1, ProcessNumber.ToString());
-            add(0x2950, 2, TotalOK ? "1" : "0");
-            add(0x2950, 5, AlarmReason.ToString());
-            add(0x2950, 6, EndReason.ToString());
-            add(0x2950, 50, "2040");
-            add(0x2942, 2, Work.RangeWindow.Name);
-            MP85Point[] range = { RangeMinX, RangeMaxX, RangeMinY, RangeMaxY };
-            byte rangeSub = 3;
-            foreach (MP85Point p in range)
-            {
-                add(0x2942, rangeSub++, F(p.X));
-                add(0x2942, rangeSub++, F(p.Y));
-            }
+            block(0x2122, 1, new string[] { Work.ChannelX.PhysicalUnit.ToString(), Work.ChannelY.PhysicalUnit.ToString() });
+            block(0x2950, 1, new string[] { ProcessNumber.ToString(), TotalOK ? "1" : "0", ((uint)State).ToString(), CurrentSet.ToString(), AlarmReason.ToString(), EndReason.ToString() });
+            block(0x2950, 50, new string[] { "2040" });
+            string[] range = new string[18];
+            range[0] = Work.RangeWindow.Name;
+            range[14] = F(RangeMinY.Y);
+            range[15] = F(RangeMinX.X);
+            range[16] = F(RangeMaxY.Y);
+            range[17] = F(RangeMaxX.X);
+            block(0x2942, 2, range);
             for (int w = 0; w < 9; w++)
             {
                 WindowData win = Work.ToleranceWindows[w];
                 WindowResult r = Results[w];
-                ushort index = (ushort)(0x2943 + w);
-                add(index, 1, ((ushort)win.WindowType).ToString());
-                add(index, 2, win.Name);
-                add(index, 3, ((int)r.Result).ToString());
-                MP85Point[] points = { r.MinX, r.MaxX, r.MinY, r.MaxY };
-                byte sub = 4;
-                foreach (MP85Point p in points)
-                {
-                    add(index, sub++, F(p.X));
-                    add(index, sub++, F(p.Y));
-                }
-                add(index, sub++, F(r.MeanX));
-                add(index, sub++, F(r.MeanY));
-                add(index, 15, win.Mode.ToString());
+                string[] fields = new string[23];
+                fields[0] = ((ushort)win.WindowType).ToString();
+                fields[1] = win.Name;
+                fields[2] = ((int)r.Result).ToString();
+                fields[14] = win.Mode.ToString();
+                fields[17] = F(r.MinY.Y);
+                fields[18] = F(r.MinX.X);
+                fields[19] = F(r.MaxY.Y);
+                fields[20] = F(r.MaxX.X);
+                fields[21] = F(r.MeanX);
+                fields[22] = F(r.MeanY);
+                block((ushort)(0x2943 + w), 1, fields);
             }
             return Header("RESULT") + "[DATA]\r\n" + string.Join(";", keys.ToArray()) + "\r\n" + string.Join(";", values.ToArray()) + "\r\n";
         }
