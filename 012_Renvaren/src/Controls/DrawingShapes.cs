@@ -9,6 +9,7 @@ namespace Renvaren.Controls
 	{
 		None,
 		FixedSingle,
+		Sunken,
 		Rounded = 3
 	}
 

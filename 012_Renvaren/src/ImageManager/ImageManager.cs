@@ -97,7 +97,7 @@ namespace Renvaren.ImageManager
                     image.GetPixel(0, 0);
                 }
             }
-            catch (ObjectDisposedException)
+            catch (ArgumentException)
             {
                 image = LoadImage(name);
             }
