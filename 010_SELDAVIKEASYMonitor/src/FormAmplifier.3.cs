@@ -11,7 +11,6 @@ namespace SELDAVIK.EASYMonitor
 {
     using CompactFramework;
     using Microsoft.WindowsCE.Forms;
-    using MyMessageBox;
     using OpenNETCF.Windows.Forms;
     using Renvaren.Controls.OutlookControls;
     using System;

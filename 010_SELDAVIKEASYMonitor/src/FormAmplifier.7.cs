@@ -13,6 +13,7 @@ using System.Windows.Forms ;
 using System.Data ;
 using System.Globalization ;
 using MyMessageBox ;
+using CompactFramework.Utilities.Localization ;
 using SELDAVIK.Communication ;
 using OpenNETCF.Net ;
 

@@ -17,6 +17,7 @@ using SELDAVIK.Communication;
 using SELDAVIK.Communication.SDO;
 using System.Threading;
 using SELDAVIK.Communication.Connection;
+using CompactFramework.Utilities.Localization;
 using System.ComponentModel;
 using ClickableTextBox;
 using Renvaren.Controls.KeyboardPro;

@@ -20,3 +20,17 @@ namespace SELDAVIK.EASYMonitor
         }
     }
 }
+
+namespace SELDAVIK.EASYMonitor.SetUp
+{
+    /// <summary>
+    /// The same icon set under the name FormHelp uses.
+    /// </summary>
+    public static class ImageManager1
+    {
+        public static Bitmap GetImage(string name)
+        {
+            return SELDAVIK.EASYMonitor.ImageManager1.GetImage(name);
+        }
+    }
+}
