@@ -43,6 +43,8 @@ namespace C1.Win.C1Chart
 		public AnnotationMethodEnum AnnoMethod { get { return m_axis.AnnoMethod; } set { m_axis.AnnoMethod = value; } }
 		public ValueLabelsCollection ValueLabels { get { return m_axis.ValueLabels; } }
 		public ChartGridStyle GridMajor { get { return m_axis.GridMajor; } }
+		public bool AutoMin { get { return m_axis.AutoMin; } set { m_axis.AutoMin = value; } }
+		public bool AutoMax { get { return m_axis.AutoMax; } set { m_axis.AutoMax = value; } }
 	}
 
 	public class PlotArea

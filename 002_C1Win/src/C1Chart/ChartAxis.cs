@@ -637,7 +637,7 @@ namespace C1.Win.C1Chart
 						m_max = C1.Win.C1ChartBase.baseChartUtils.PrecCeil(-m_prec, m_max);
 					}
 				}
-				if (m_autoMin && m_minor != 0 && !isTime)
+				if (m_autoMin && m_major != 0 && !isTime)
 				{
 					range = m_min - (int)(m_min / m_major) * m_major;
 					if (range != 0)

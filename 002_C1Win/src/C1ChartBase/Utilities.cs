@@ -40,6 +40,7 @@ namespace C1.Win.C1ChartBase
 			{
 				using (MemoryStream mem = new MemoryStream())
 				{
+					img.Save(mem, System.Drawing.Imaging.ImageFormat.Png);
 					int length = (int)mem.Length;
 					if (length == 0)
 					{
@@ -69,7 +70,7 @@ namespace C1.Win.C1ChartBase
 			mem.Flush();
 			mem.Seek(0, System.IO.SeekOrigin.Begin);
 
-			Image result = null;
+			Image result = new Bitmap(Image.FromStream(mem));
 
 			mem.Close();
 			return result;
