@@ -196,6 +196,7 @@ namespace C1.Win.C1Chart
 			m_style.Font = Font;
 			m_style.BackColor = BackColor;
 			m_style.ForeColor = ForeColor;
+			m_style.StyleChanged += delegate { Invalidate(); };
 			m_osBmp = new Bitmap(1, 1);
 			m_osGraph = Graphics.FromImage(m_osBmp);
 			m_groups = new ChartGroups(this);
