@@ -129,10 +129,11 @@ namespace C1.Win.C1Chart
 				p.X = Math.Max(p.X, r.Left + (r.Left - m_extraMargins.X));
 				p.Width = Math.Min(r.Right - (m_extraMargins.Width - r.Right), r.Right) - p.X;
 			}
-			if (AxisY._isShowing)
-				p.Width -= Math.Max(0, AxisY._right - p.X);
-			if (AxisY._isShowing)
-				p.X = Math.Max(p.X, AxisY._right);
+			if (AxisY._isShowing && AxisY._right > p.X)
+			{
+				p.Width -= AxisY._right - p.X;
+				p.X = AxisY._right;
+			}
 			if (AxisY2._isShowing)
 				p.Width = Math.Min(p.Right, AxisY2._left) - p.X;
 			if (AxisY._isShowing || AxisY2._isShowing)

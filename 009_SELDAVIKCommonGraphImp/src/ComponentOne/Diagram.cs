@@ -282,9 +282,9 @@ namespace SELDAVIK.Common.GraphImp.ComponentOne
 
         private void UpdateRangeSeries()
         {
-            if( this.mRangeSeries == null )
+            ChartDataSeriesCollection Series = this.mGraph.ChartGroups[0].ChartData.SeriesList;
+            if( this.mRangeSeries == null || Series.Count == 0 )
             {
-                ChartDataSeriesCollection Series = this.mGraph.ChartGroups[0].ChartData.SeriesList;
                 Series.Clear();
                 this.mRangeSeries = Series.AddNewSeries();
                 this.mRangeSeries.LineStyle.Thickness = 0;
