@@ -278,7 +278,7 @@ namespace C1.Win.C1Chart
 				return;
 			Graphics g = m_osGraph;
 			Rectangle r = m_style.GetInnermostRect(new Rectangle(0, 0, m_osBmp.Width, m_osBmp.Height));
-			if (m_header.Text.Length > 0)
+			if (!string.IsNullOrEmpty(m_header.Text))
 			{
 				m_header.AutoPosition(g, r);
 				m_header.AdjustContainingRect(ref r);
@@ -299,7 +299,7 @@ namespace C1.Win.C1Chart
 			Graphics g = m_osGraph;
 			Rectangle r = new Rectangle(0, 0, m_osBmp.Width, m_osBmp.Height);
 			m_style.Draw(g, r, "", null);
-			if (m_header.Text.Length > 0)
+			if (!string.IsNullOrEmpty(m_header.Text))
 				m_header.Draw(g, r);
 			m_legend.Draw(g, r);
 			_chartarea.Draw(g, r);
