@@ -173,42 +173,6 @@ namespace Renvaren.Controls.AdvancedTree
         }
     }
 
-    public enum FillDirection
-    {
-        Horizontal,
-        Vertical
-    }
-
-    /// <summary>
-    /// Background gradient of a node template: start, two middle colours, end.
-    /// </summary>
-    public class GradientColor
-    {
-        private readonly Color[] mColors;
-        private readonly FillDirection mDirection;
-
-        public GradientColor(Color startColor, Color middleColor1, Color middleColor2, Color endColor, FillDirection fillDirection)
-        {
-            mColors = new[] { startColor, middleColor1, middleColor2, endColor };
-            mDirection = fillDirection;
-        }
-
-        internal void Draw(Graphics g, Rectangle r)
-        {
-            if (!Painting.Visible(mColors[0]) || !Painting.Visible(mColors[3]) || r.Width <= 0 || r.Height <= 0)
-                return;
-            using (System.Drawing.Drawing2D.LinearGradientBrush b = new System.Drawing.Drawing2D.LinearGradientBrush(r, mColors[0], mColors[3],
-                mDirection == FillDirection.Vertical ? System.Drawing.Drawing2D.LinearGradientMode.Vertical : System.Drawing.Drawing2D.LinearGradientMode.Horizontal))
-            {
-                System.Drawing.Drawing2D.ColorBlend blend = new System.Drawing.Drawing2D.ColorBlend(4);
-                blend.Colors = new[] { mColors[0], Painting.Visible(mColors[1]) ? mColors[1] : mColors[0], Painting.Visible(mColors[2]) ? mColors[2] : mColors[3], mColors[3] };
-                blend.Positions = new[] { 0f, 0.5f, 0.5f, 1f };
-                b.InterpolationColors = blend;
-                g.FillRectangle(b, r);
-            }
-        }
-    }
-
     public class NodeTemplate
     {
         private readonly List<CellTemplate> mCells = new List<CellTemplate>();
@@ -249,7 +213,10 @@ namespace Renvaren.Controls.AdvancedTree
             if (UseTemplateBackground)
             {
                 if (UseGradient && GradientBackColor != null)
-                    GradientBackColor.Draw(g, row);
+                {
+                    if (GradientBackColor.CanDraw)
+                        GradientBackColor.Draw(g, row);
+                }
                 else
                     Painting.Fill(g, BackColor, row);
             }

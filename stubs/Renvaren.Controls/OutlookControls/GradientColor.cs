@@ -1,11 +1,10 @@
 /*
  * Stand-in for Renvaren.Controls.OutlookControls.GradientColor and FillDirection: the background
- * gradient of an ImageButton, from a start colour over two middle colours (at their offsets, in
- * percent) to an end colour. Horizontal and ToRight run left to right, ToLeft right to left,
- * Vertical top to bottom. A gradient whose start or end colour is transparent is not drawn.
+ * gradient of an ImageButton, which is the toolkit's Renvaren.Drawing.GradientColor (012) taking
+ * this namespace's fill directions. Horizontal and ToRight run from the start colour on the left
+ * to the end colour on the right, ToLeft the other way round, Vertical from top to bottom.
  */
 using System.Drawing;
-using System.Drawing.Drawing2D;
 
 namespace Renvaren.Controls.OutlookControls
 {
@@ -17,42 +16,17 @@ namespace Renvaren.Controls.OutlookControls
         ToRight
     }
 
-    public class GradientColor
+    public class GradientColor : global::Renvaren.Drawing.GradientColor
     {
-        private readonly Color mStart, mMiddle1, mMiddle2, mEnd;
-        private readonly int mOffset1, mOffset2;
-        private readonly FillDirection mDirection;
-
-        public GradientColor(Color startColor, Color middleColor1, Color middleColor2, Color endColor, int middleColor1Offset, int middleColor2Offset, FillDirection fillDirection)
+        public GradientColor(Color startColor, Color middleColor1, Color middleColor2, Color endColor, int middleColor1Offset, int middleColor2Offset, global::Renvaren.Controls.OutlookControls.FillDirection fillDirection)
+            : base(fillDirection == global::Renvaren.Controls.OutlookControls.FillDirection.ToLeft ? endColor : startColor,
+                   fillDirection == global::Renvaren.Controls.OutlookControls.FillDirection.ToLeft ? middleColor2 : middleColor1,
+                   fillDirection == global::Renvaren.Controls.OutlookControls.FillDirection.ToLeft ? middleColor1 : middleColor2,
+                   fillDirection == global::Renvaren.Controls.OutlookControls.FillDirection.ToLeft ? startColor : endColor,
+                   fillDirection == global::Renvaren.Controls.OutlookControls.FillDirection.ToLeft ? 100 - middleColor2Offset : middleColor1Offset,
+                   fillDirection == global::Renvaren.Controls.OutlookControls.FillDirection.ToLeft ? 100 - middleColor1Offset : middleColor2Offset,
+                   fillDirection == global::Renvaren.Controls.OutlookControls.FillDirection.Vertical ? global::Renvaren.Drawing.FillDirection.Vertical : global::Renvaren.Drawing.FillDirection.Horizontal)
         {
-            mStart = startColor;
-            mMiddle1 = middleColor1;
-            mMiddle2 = middleColor2;
-            mEnd = endColor;
-            mOffset1 = middleColor1Offset;
-            mOffset2 = middleColor2Offset;
-            mDirection = fillDirection;
-        }
-
-        internal void Draw(Graphics g, Rectangle r)
-        {
-            if (!Painting.Visible(mStart) || !Painting.Visible(mEnd) || r.Width <= 0 || r.Height <= 0)
-                return;
-            LinearGradientMode mode = mDirection == FillDirection.Vertical ? LinearGradientMode.Vertical : LinearGradientMode.Horizontal;
-            bool reverse = mDirection == FillDirection.ToLeft;
-            using (LinearGradientBrush b = new LinearGradientBrush(r, mStart, mEnd, mode))
-            {
-                ColorBlend blend = new ColorBlend(4);
-                blend.Colors = new[] { mStart, Painting.Visible(mMiddle1) ? mMiddle1 : mStart, Painting.Visible(mMiddle2) ? mMiddle2 : mEnd, mEnd };
-                blend.Positions = new[] { 0f, mOffset1 / 100f, mOffset2 / 100f, 1f };
-                if (reverse)
-                {
-                    System.Array.Reverse(blend.Colors);
-                    blend.Positions = new[] { 0f, 1f - mOffset2 / 100f, 1f - mOffset1 / 100f, 1f };
-                }
-                b.InterpolationColors = blend;
-                g.FillRectangle(b, r);
-            }
         }
     }
 }

@@ -172,7 +172,7 @@ namespace Renvaren.Controls.OutlookControls
                 Region old = g.Clip;
                 g.SetClip(clip, System.Drawing.Drawing2D.CombineMode.Intersect);
                 Painting.Fill(g, back, r);
-                if (mGradientColors != null)
+                if (mGradientColors != null && mGradientColors.CanDraw)
                     mGradientColors.Draw(g, r);
                 g.Clip = old;
             }
