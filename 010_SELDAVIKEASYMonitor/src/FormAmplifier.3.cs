@@ -47,6 +47,9 @@ namespace SELDAVIK.EASYMonitor
                 this.SDO_DecimalPointY = new SELDAVIK.Communication.SDO.DefinitionUInt16(0x2120, 2, SELDAVIK.Communication.SDO.Access.ReadOnly);
                 this.DecimalPointX = this.mDevice.Connection.ReadSDO(this.SDO_DecimalPointX);
                 this.DecimalPointY = this.mDevice.Connection.ReadSDO(this.SDO_DecimalPointY);
+                // The zero values below are formatted with these, as InitUI sets them afterwards.
+                this.mDecimalPointX = "0." + new string('0', this.DecimalPointX);
+                this.mDecimalPointY = "0." + new string('0', this.DecimalPointY);
                 this.mlabeldim2 = this.mDevice.ChannelX.Scaling.PhysicalUnit.ToString();
                 this.mlabeldim6 = this.mDevice.ChannelY.Scaling.PhysicalUnit.ToString();
                 this.mlabeldim1 = this.mDevice.ChannelX.Scaling.ElectricalUnit.ToString();
@@ -601,8 +604,8 @@ namespace SELDAVIK.EASYMonitor
         }
 
         /// <summary>
-        /// Key filter for numeric text boxes. Digits, the culture's decimal separator, its negative
-        /// sign and backspace pass through and mark the form as changed. A space passes without
+        /// Key filter for numeric text boxes. Digits, the culture's decimal separator and its
+        /// negative sign pass through and mark the form as changed; backspace marks it too. A space passes without
         /// marking a change, and only when allowSpace is set. Every other key is suppressed. For
         /// example, with a culture whose decimal separator is ',', typing '.' is swallowed. A
         /// separator longer than one character never equals a single key, so it is always
@@ -628,7 +631,9 @@ namespace SELDAVIK.EASYMonitor
             }
             else if (e.KeyChar == '\b')
             {
+                // textBox_KeyDown has already removed the character.
                 this.ValueHasChanged = true;
+                e.Handled = true;
             }
             else if (!(this.allowSpace && (e.KeyChar == ' ')))
             {

@@ -71,15 +71,18 @@ namespace SELDAVIK.EASYMonitor
 				}
 				else
 				{
-					tb.Text = tb.Text.Substring(0, tb.SelectionStart);
+					int temp = tb.SelectionStart;
 					if (tb.SelectionLength != 0)
-						tb.Text = tb.Text.Substring(tb.SelectionStart + tb.SelectionLength);
+						tb.Text = tb.Text.Substring(0, tb.SelectionStart) + tb.Text.Substring(tb.SelectionStart + tb.SelectionLength);
 					else 
 					{
 						if (!e.Control)
 							tb.Text = tb.Text.Substring( 0, tb.SelectionStart) + tb.Text.Substring( tb.SelectionStart + 1 );
 					}
+					tb.SelectionStart = temp;
 				}
+				// Done here: the control itself must not delete a second character.
+				e.Handled = true;
 			}
 			else if ((e.Shift && e.KeyCode == Keys.Insert) || (e.Control && e.KeyCode == Keys.V)) 
 			{ 
@@ -121,7 +124,7 @@ namespace SELDAVIK.EASYMonitor
 			} 
 		}
 		/// <summary>
-		/// Lets digits, letters, the culture's decimal separator and the negative sign through, and
+		/// Lets digits, the culture's decimal separator and the negative sign through, and
 		/// these mark the form changed. A space gets through only when allowSpace is set, and it
 		/// does not mark a change. Setting Handled swallows every other character.
 		/// </summary>
@@ -136,8 +139,6 @@ namespace SELDAVIK.EASYMonitor
 	
 			if (Char.IsDigit(e.KeyChar)) 
 				ValueHasChanged = true ;
-			else if(Char.IsLetter(e.KeyChar)) 
-				ValueHasChanged = true ;	
 			else if(keyInput.Equals(decimalSeparator) ||keyInput.Equals(negativeSign))
 				ValueHasChanged = true ;	
 			else if((allowSpace && e.KeyChar==' ')==false )

@@ -217,7 +217,8 @@ namespace SELDAVIK.EASYMonitor
 		/// <summary>
 		/// Stops timer1 first, so no tick starts a device read while the form closes. With unsaved
 		/// selections and a live connection the user is asked: only the answer "1" closes the form,
-		/// and any other answer keeps it open. In offline mode, changes are dropped without asking.
+		/// and any other answer keeps it open with the timer running again. In offline mode, changes
+		/// are dropped without asking.
 		/// </summary>
 		private void buttonClose_Click(object sender, System.EventArgs e)
 		{
@@ -234,6 +235,8 @@ namespace SELDAVIK.EASYMonitor
 					frmParent2.BringToFront();
 					frmParent2.Activate();
 				}      
+				else
+					timer1.Enabled = true;
 			}
 
 			else
@@ -391,10 +394,10 @@ namespace SELDAVIK.EASYMonitor
 							comboBoxSaveStatX.SelectedIndex = mInputBits[InputBitIndex] - 100;
 							break;
 						case 8:
-							comboBoxShuntCalibrationX.SelectedIndex = mInputBits[InputBitIndex] - 100;
+							comboBoxStartTransducerTestX.SelectedIndex = mInputBits[InputBitIndex] - 100;
 							break;
 						case 9:
-							comboBoxStartTransducerTestX.SelectedIndex = mInputBits[InputBitIndex] - 100;
+							comboBoxShuntCalibrationX.SelectedIndex = mInputBits[InputBitIndex] - 100;
 							break;
 						case 10:
 							comboBoxZeroBalanceX.SelectedIndex = mInputBits[InputBitIndex] - 100;
@@ -671,10 +674,10 @@ namespace SELDAVIK.EASYMonitor
 							mInputBits[InputBitIndex] =(ushort)(comboBoxSaveStatX.SelectedIndex + 100);
 							break;
 						case 8:
-							mInputBits[InputBitIndex] =(ushort)(comboBoxShuntCalibrationX.SelectedIndex + 100);
+							mInputBits[InputBitIndex] =(ushort)(comboBoxStartTransducerTestX.SelectedIndex + 100);
 							break;
 						case 9:
-							mInputBits[InputBitIndex] =(ushort)(comboBoxStartTransducerTestX.SelectedIndex + 100);
+							mInputBits[InputBitIndex] =(ushort)(comboBoxShuntCalibrationX.SelectedIndex + 100);
 							break;
 						case 10:
 							mInputBits[InputBitIndex] =(ushort)(comboBoxZeroBalanceX.SelectedIndex + 100);

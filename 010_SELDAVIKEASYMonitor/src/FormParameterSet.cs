@@ -607,6 +607,8 @@ namespace SELDAVIK.EASYMonitor
             try
             {
                 OriginalProgrammNumber = mDevice.CurrentParameterset;
+                // ThreadLoadFromUSB reads it before the timer's first tick.
+                mLabelActualParameterNumber = OriginalProgrammNumber.ToString();
 
                 mClickableTextBoxParameterSetName = mDevice.CurrentParametersetName.ToString();
             }
@@ -753,11 +755,10 @@ namespace SELDAVIK.EASYMonitor
                 }
                 else if (txtBox.SelectionStart != txtBox.Text.Length)
                 {
-                    txtBox.Text = txtBox.Text.Substring(0, txtBox.SelectionStart);
-
+                    int iTmp = txtBox.SelectionStart;
                     if (txtBox.SelectionLength != 0)
                     {
-                        txtBox.Text = txtBox.Text.Substring(txtBox.SelectionStart + txtBox.SelectionLength);
+                        txtBox.Text = txtBox.Text.Substring(0, txtBox.SelectionStart) + txtBox.Text.Substring(txtBox.SelectionStart + txtBox.SelectionLength);
                     }
                     else
                     {
@@ -766,7 +767,10 @@ namespace SELDAVIK.EASYMonitor
                             txtBox.Text = txtBox.Text.Substring(0, txtBox.SelectionStart) + txtBox.Text.Substring(txtBox.SelectionStart + 1);
                         }
                     }
+                    txtBox.SelectionStart = iTmp;
                 }
+                // Done here: the control itself must not delete a second character.
+                e.Handled = true;
             }
             else if ((e.Shift == true && e.KeyCode == Keys.Insert) || (e.Control == true && e.KeyCode == Keys.V))
             {
@@ -903,9 +907,9 @@ namespace SELDAVIK.EASYMonitor
             }
 
             buttonCloseParaSet.Enabled = true;
-            buttonfactorySettings.Enabled = true;
-            buttonLoadParaSet.Enabled = true;
-            buttonSaveParaSet.Enabled = true;
+            buttonfactorySettings.Enabled = !frmParent.OfflineMode;
+            buttonLoadParaSet.Enabled = !frmParent.OfflineMode;
+            buttonSaveParaSet.Enabled = !frmParent.OfflineMode;
             buttonParaSetSaveUSB.Enabled = true;
             buttonParaSetLoadUSB.Enabled = true;
             buttonParaSetLoadMMC.Enabled = true;
@@ -1038,9 +1042,9 @@ namespace SELDAVIK.EASYMonitor
                         }
                     }
                     buttonCloseParaSet.Enabled = true;
-                    buttonfactorySettings.Enabled = true;
-                    buttonLoadParaSet.Enabled = true;
-                    buttonSaveParaSet.Enabled = true;
+                    buttonfactorySettings.Enabled = !frmParent.OfflineMode;
+                    buttonLoadParaSet.Enabled = !frmParent.OfflineMode;
+                    buttonSaveParaSet.Enabled = !frmParent.OfflineMode;
                     buttonParaSetSaveUSB.Enabled = true;
                     buttonParaSetLoadUSB.Enabled = true;
                     buttonParaSetLoadMMC.Enabled = true;
@@ -1180,9 +1184,8 @@ namespace SELDAVIK.EASYMonitor
             }
 
             buttonCloseParaSet.Enabled = true;
-            buttonfactorySettings.Enabled = true;
-            buttonLoadParaSet.Enabled = true;
-            buttonSaveParaSet.Enabled = true;
+            buttonfactorySettings.Enabled = !frmParent.OfflineMode;
+            buttonLoadParaSet.Enabled = !frmParent.OfflineMode;
             buttonParaSetSaveUSB.Enabled = true;
             buttonParaSetLoadUSB.Enabled = true;
             buttonParaSetLoadMMC.Enabled = true;
@@ -1413,9 +1416,9 @@ namespace SELDAVIK.EASYMonitor
                 frmParent.mWaitCursor.Hide();
                 frmParent.mWaitCursor.Refresh();
                 buttonCloseParaSet.Enabled = true;
-                buttonfactorySettings.Enabled = true;
-                buttonLoadParaSet.Enabled = true;
-                buttonSaveParaSet.Enabled = true;
+                buttonfactorySettings.Enabled = !frmParent.OfflineMode;
+                buttonLoadParaSet.Enabled = !frmParent.OfflineMode;
+                buttonSaveParaSet.Enabled = !frmParent.OfflineMode;
                 buttonParaSetSaveUSB.Enabled = true;
                 buttonParaSetLoadUSB.Enabled = true;
                 buttonParaSetLoadMMC.Enabled = true;
@@ -1671,9 +1674,9 @@ namespace SELDAVIK.EASYMonitor
                 frmParent.mWaitCursor.Hide();
                 frmParent.mWaitCursor.Refresh();
                 buttonCloseParaSet.Enabled = true;
-                buttonfactorySettings.Enabled = true;
-                buttonLoadParaSet.Enabled = true;
-                buttonSaveParaSet.Enabled = true;
+                buttonfactorySettings.Enabled = !frmParent.OfflineMode;
+                buttonLoadParaSet.Enabled = !frmParent.OfflineMode;
+                buttonSaveParaSet.Enabled = !frmParent.OfflineMode;
                 buttonParaSetSaveUSB.Enabled = true;
                 buttonParaSetLoadUSB.Enabled = true;
                 buttonParaSetLoadMMC.Enabled = true;
@@ -1790,9 +1793,9 @@ namespace SELDAVIK.EASYMonitor
                 frmParent.mWaitCursor.Hide();
                 frmParent.mWaitCursor.Refresh();
                 buttonCloseParaSet.Enabled = true;
-                buttonfactorySettings.Enabled = true;
-                buttonLoadParaSet.Enabled = true;
-                buttonSaveParaSet.Enabled = true;
+                buttonfactorySettings.Enabled = !frmParent.OfflineMode;
+                buttonLoadParaSet.Enabled = !frmParent.OfflineMode;
+                buttonSaveParaSet.Enabled = !frmParent.OfflineMode;
                 buttonParaSetSaveUSB.Enabled = true;
                 buttonParaSetLoadUSB.Enabled = true;
                 buttonParaSetLoadMMC.Enabled = true;
@@ -1844,9 +1847,9 @@ namespace SELDAVIK.EASYMonitor
                 frmParent.mWaitCursor.Hide();
                 frmParent.mWaitCursor.Refresh();
                 buttonCloseParaSet.Enabled = true;
-                buttonfactorySettings.Enabled = true;
-                buttonLoadParaSet.Enabled = true;
-                buttonSaveParaSet.Enabled = true;
+                buttonfactorySettings.Enabled = !frmParent.OfflineMode;
+                buttonLoadParaSet.Enabled = !frmParent.OfflineMode;
+                buttonSaveParaSet.Enabled = !frmParent.OfflineMode;
                 buttonParaSetSaveUSB.Enabled = true;
                 buttonParaSetLoadUSB.Enabled = true;
                 buttonParaSetLoadMMC.Enabled = true;
