@@ -5,8 +5,8 @@
  * with a rectangle array by index and caching the resulting descriptors in static arrays.
  * ShowKeyboard, HideKeyboard and ToggleKeyboard move that shared instance onto a form and change
  * its visibility. InputMode casts between the enum and ActiveLayoutIndex, so the order of the
- * layouts must match the order of the enum. Key-up on Shift, NumLock or Alt switches the layout,
- * and key-down on Back sends a backspace.
+ * layouts must match the order of the enum. Key-up on Shift, NumLock or Alt switches the layout;
+ * CustomKeyboard sends every key, Back included, on key-up.
  */
 using System;
 using System.Collections.Generic;
@@ -212,11 +212,6 @@ namespace ckCF20
 
         private void OnKeyboardKeyDown(object sender, KeyPressedEventArgs e)
         {
-            // Back is the only key given extra handling on key-down.
-            if (e.Key.Keys == Keys.Back)
-            {
-                CustomKeyboard.SendBackspace();
-            }
         }
 
         /// <summary>

@@ -333,6 +333,7 @@ namespace Renvaren.Controls.Keyboard
                 KeyDescriptor.m_VgaOffset = (gr.DpiX == 192.0F) ? 2 : 1;
             }
             this.TabStop = false;
+            SetStyle(ControlStyles.Selectable, false);
             ResizeRequired();
             EnableKeyboardEventHandlers();
         }
@@ -593,10 +594,15 @@ namespace Renvaren.Controls.Keyboard
                 if (!_changedKeys.Contains(key))
                     _changedKeys.Add(key);
 
-                if (key.Pressed)
-                    Keyboard_KeyUp(key);
-
-                key.Pressed = false;
+                try
+                {
+                    if (key.Pressed)
+                        Keyboard_KeyUp(key);
+                }
+                finally
+                {
+                    key.Pressed = false;
+                }
 
                 if (!Visible)
                     _changedKeys.Clear();
@@ -621,7 +627,6 @@ namespace Renvaren.Controls.Keyboard
                 IntPtr hwnd = GetFocus();
                 for (int i = 0; i < aLetter.Length; i++)
                 {
-                    SendMessage(hwnd, WM_KEYDOWN, aLetter[i], 0);
                     SendMessage(hwnd, WM_CHAR, aLetter[i], 0);
                 }
             }

@@ -116,7 +116,7 @@ namespace Renvaren.Controls.Keyboard {
         protected virtual bool ShouldSerializeText() {
             return true;
         }
-        public enum KeyDataSource {KeyText, Keys};
+        public enum KeyDataSource {KeyText, Keys, String = KeyText, CharValue = KeyText};
 
         /// <summary>
         /// The constructor never sets this, so it starts as KeyText, the first enum member.

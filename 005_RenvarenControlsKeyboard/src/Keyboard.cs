@@ -25,6 +25,8 @@ namespace Renvaren.Controls.Keyboard
         VistaStyle,
         Skin,
         Gradient,
+        OnlyImage = Skin,
+        Solid = None,
     }
 
     public class Keyboard :  CollectionBase
