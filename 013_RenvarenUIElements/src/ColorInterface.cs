@@ -18,7 +18,7 @@ namespace Renvaren.UIElements
 			m_listView = view;
 			m_colorBoxSize = colorBox;
 			m_colorPickerMode = mode;            
-			m_listView.DataSource = (m_colorPickerMode == ColorPickerMode.Colors) ? ColorList.DefaultColors : ColorList.DefaultColorSets;
+			m_listView.DataSource = (m_colorPickerMode == ColorPickerMode.SimpleList) ? ColorList.DefaultColors : ColorList.DefaultColorSets;
 		}
 
 		public ColorInterface(UIListView view, ColorList customData, Size colorBox)

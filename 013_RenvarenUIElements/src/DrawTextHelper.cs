@@ -465,9 +465,9 @@ namespace Renvaren.UIElements
 				return true;
 
 			bool rtl = ((options & DrawStringOptions.RightToLeft) == DrawStringOptions.RightToLeft);
-			bool useEllipsis = ((options & DrawStringOptions.Ellipsis) == DrawStringOptions.Ellipsis);
-			bool wordWrap = !((options & DrawStringOptions.NoWordWrap) == DrawStringOptions.NoWordWrap);
-			bool useClipping = !((options & DrawStringOptions.NoClipping) == DrawStringOptions.NoClipping);
+			bool useEllipsis = ((options & DrawStringOptions.DrawEllipsis) == DrawStringOptions.DrawEllipsis);
+			bool wordWrap = !((options & DrawStringOptions.NoWrap) == DrawStringOptions.NoWrap);
+			bool useClipping = !((options & DrawStringOptions.NoClip) == DrawStringOptions.NoClip);
 
 			int selStart = selectionStart;
 			int selLength = selectionLength;

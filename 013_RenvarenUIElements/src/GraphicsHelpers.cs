@@ -3,7 +3,6 @@ namespace Renvaren.UIElements
     using System;
     using System.Drawing;
     using System.Windows.Forms;
-    using Renvaren.ExtendedComponentModel;
     using Renvaren.Drawing;
 
     /// <summary>

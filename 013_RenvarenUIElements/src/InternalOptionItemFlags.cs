@@ -13,5 +13,6 @@ namespace Renvaren.UIElements
 		HasIcon = 0x10,
 		HasHeader = 0x20,
 		CheckBox = 0x40,
+		Pressed = 0x80,
 	};
 } // namespace Renvaren.UIElements

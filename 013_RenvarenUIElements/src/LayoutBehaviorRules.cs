@@ -1,4 +1,3 @@
-using Renvaren.Controls.CommonControls;
 
 namespace Renvaren.UIElements
 {
@@ -33,6 +32,14 @@ namespace Renvaren.UIElements
 		/// <summary>
 		/// Both move and size is possible for element.			/// </summary>
 		MoveableAndSizeable = (Moveable + Sizeable),
+
+		HorizontalCenter = 0x10,
+		VerticalCenter = 0x20,
+		HorizontalSticky = 0x40,
+		VerticalSticky = 0x80,
+		MouseDown = 0x100,
+		ForceAutoSize = 0x200,
+		RestoreParentSize = 0x400,
 	}
 
 } // namespace Renvaren.UIElements

@@ -19,7 +19,6 @@ namespace Renvaren.UIElements
         /// </summary>
         public OptionCheckBox() : base((string)null)
         {
-			m_flags |= InternalOptionItemFlags.HasAction;
             m_bitmap = UIThemeManager.CurrentTheme.CheckBoxBitmaps;
         }
 
@@ -29,7 +28,6 @@ namespace Renvaren.UIElements
         /// <param name="title">Title string</param>
 		public OptionCheckBox(string title) : base(title)
 		{
-			m_flags |= InternalOptionItemFlags.HasAction;
             m_bitmap = UIThemeManager.CurrentTheme.CheckBoxBitmaps;
 		}
 
@@ -42,7 +40,6 @@ namespace Renvaren.UIElements
         public OptionCheckBox(string title, string subtitle, OptionLabelType type)
             : base(title, subtitle, type)
         {
-			m_flags |= InternalOptionItemFlags.HasAction;
             m_bitmap = UIThemeManager.CurrentTheme.CheckBoxBitmaps;
         }
 

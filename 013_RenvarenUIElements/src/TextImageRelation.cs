@@ -1,6 +1,5 @@
 using System.Drawing.Imaging;
 using Renvaren.Drawing;
-using Renvaren.Controls.CommonControls;
 #if FF_X3
 using Renvaren.Xml;
 #else

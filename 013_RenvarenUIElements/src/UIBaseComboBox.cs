@@ -52,7 +52,7 @@ namespace Renvaren.UIElements
 			public void ResetTriangleBmp()
 			{
 				base.CloneElementStyle();
-				for (ElementState elementState = ElementState.Normal; elementState < ElementState.Active; elementState++)
+				for (ElementState elementState = ElementState.Normal; elementState < ElementState.ElementStateNumber; elementState++)
 				{
 					if (base.HasStateBackground(elementState))
 					{
@@ -284,7 +284,7 @@ namespace Renvaren.UIElements
 				if (this._ContentElement == null)
 				{
 					this.ContentElement = this.CreateContentElement();
-					if (this.TextAlignment != Alignment.VisibleBits)
+					if (this.TextAlignment != (Alignment)AlignmentDefault.Default)
 					{
 						this.ContentElement.TextAlignment = this.TextAlignment;
 					}
@@ -934,7 +934,7 @@ namespace Renvaren.UIElements
 			uIBrush.BorderThickness = 2;
 			base.m_layout.Size = UIBaseComboBox.m_defaultComboBoxSize;
 			this.Padding = UIBaseComboBox.m_defaultComboBoxPadding;
-			this.TextAlignment = Alignment.CenterLeft;
+			this.TextAlignment = Alignment.MiddleLeft;
 		}
 	}
 }

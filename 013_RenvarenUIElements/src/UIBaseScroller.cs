@@ -29,12 +29,12 @@ namespace Renvaren.UIElements
             if (m_bOrientation == Orientation.Horizontal)
             {
                 layout.Height = _Size;
-                layout.VerticalAlignment =  Renvaren.Drawing.VAlignment.Bottom;
+                layout.VerticalAlignment =  VAlignment.Bottom;
             }
             else
             {
                 layout.Width = _Size;
-                layout.HorizontalAlignment = Renvaren.Drawing.HAlignment.Right;
+                layout.HorizontalAlignment = HAlignment.Right;
             }
 
             this.Layout = layout;

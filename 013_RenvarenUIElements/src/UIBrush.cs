@@ -106,14 +106,14 @@ namespace Renvaren.UIElements
 
 		internal void Scale(float dx, float dy)
 		{
-			if (m_borderThickness > 0 && (m_internalFlags & InternalBrushFlags.ScaleBorder) == 0)
+			if (m_borderThickness > 0 && (m_internalFlags & InternalBrushFlags.BorderScaled) == 0)
 			{
-				m_internalFlags |= InternalBrushFlags.ScaleBorder;
+				m_internalFlags |= InternalBrushFlags.BorderScaled;
 				m_borderThickness = (short)(dx * m_borderThickness);
 			}
-			if (m_cornerRadius > 0 && (m_internalFlags & InternalBrushFlags.ScaleCorner) == 0)
+			if (m_cornerRadius > 0 && (m_internalFlags & InternalBrushFlags.RoundScaled) == 0)
 			{
-				m_internalFlags |= InternalBrushFlags.ScaleCorner;
+				m_internalFlags |= InternalBrushFlags.RoundScaled;
 				m_cornerRadius = (short)(dx * m_cornerRadius);
 			}
 		}
@@ -427,7 +427,7 @@ namespace Renvaren.UIElements
 			get
 			{
 				if (m_gradient == null)
-					Gradient = new GradientColor(FillDirection.TopToBottom);
+					Gradient = new GradientColor(FillDirection.Vertical);
 				return m_gradient;
 			}
 			set
@@ -466,7 +466,7 @@ namespace Renvaren.UIElements
 				{
 					if (value < 0)
 						value = -1;
-					m_internalFlags &= ~InternalBrushFlags.ScaleBorder;
+					m_internalFlags &= ~InternalBrushFlags.BorderScaled;
 					m_borderThickness=(short)value;
 					if(m_borderBrush!=null)
 					{
@@ -547,7 +547,7 @@ namespace Renvaren.UIElements
 			{
 				if(m_cornerRadius != value)
 				{
-					m_internalFlags &= ~InternalBrushFlags.ScaleCorner;
+					m_internalFlags &= ~InternalBrushFlags.RoundScaled;
 					m_cornerRadius = (short)value;
 					if (m_regionIndex > 0)
 						RoundCornerCache.DelRef(ref m_regionIndex);

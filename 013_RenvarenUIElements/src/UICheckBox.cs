@@ -8,7 +8,7 @@ namespace Renvaren.UIElements
 	{
 		// Fields
 		internal System.Drawing.Bitmap[] m_bitmap;
-		private Renvaren.Drawing.Alignment m_boxAlignment = Renvaren.Drawing.Alignment.Left;
+		private Renvaren.Drawing.Alignment m_boxAlignment = Renvaren.Drawing.Alignment.MiddleLeft;
 		private bool m_ThreeState;
 		private System.EventHandler m_checkStateChanged;
 		private System.EventHandler m_checkedChanged;
@@ -132,16 +132,16 @@ namespace Renvaren.UIElements
 					System.Drawing.Size boxSize = (bitmap != null) ? bitmap.Size : new Size(Constants.DPIScaleX(15), Constants.DPIScaleX(15));
 					switch (m_boxAlignment)
 					{
-						case Renvaren.Drawing.Alignment.Left:
-						case Renvaren.Drawing.Alignment.Right:
-						case Renvaren.Drawing.Alignment.Top | Renvaren.Drawing.Alignment.Left:
-						case Renvaren.Drawing.Alignment.Top | Renvaren.Drawing.Alignment.Right:
-						case Renvaren.Drawing.Alignment.Bottom | Renvaren.Drawing.Alignment.Left:
-						case Renvaren.Drawing.Alignment.Bottom | Renvaren.Drawing.Alignment.Right:
+						case Renvaren.Drawing.Alignment.MiddleLeft:
+						case Renvaren.Drawing.Alignment.MiddleRight:
+						case Renvaren.Drawing.Alignment.TopCenter | Renvaren.Drawing.Alignment.MiddleLeft:
+						case Renvaren.Drawing.Alignment.TopCenter | Renvaren.Drawing.Alignment.MiddleRight:
+						case Renvaren.Drawing.Alignment.BottomCenter | Renvaren.Drawing.Alignment.MiddleLeft:
+						case Renvaren.Drawing.Alignment.BottomCenter | Renvaren.Drawing.Alignment.MiddleRight:
 							desiredContentSize.Width += boxSize.Width + UILabel.hMargin;
 							break;
-						case Renvaren.Drawing.Alignment.Bottom:
-						case Renvaren.Drawing.Alignment.Top:
+						case Renvaren.Drawing.Alignment.BottomCenter:
+						case Renvaren.Drawing.Alignment.TopCenter:
 							desiredContentSize.Height += boxSize.Height;
 							break;
 					}
@@ -177,7 +177,7 @@ namespace Renvaren.UIElements
 
 		protected virtual bool ShouldSerializeCheckBoxLocation()
 		{
-			return (this.m_boxAlignment != Renvaren.Drawing.Alignment.Left);
+			return (this.m_boxAlignment != Renvaren.Drawing.Alignment.MiddleLeft);
 		}
 
 
@@ -464,7 +464,7 @@ namespace Renvaren.UIElements
 		{
 			ElementState state = ElementState.Normal;
 
-			TextAlignment = Renvaren.Drawing.Alignment.Left;
+			TextAlignment = Renvaren.Drawing.Alignment.MiddleLeft;
 
 			UIBrush b;
 			UIText t;

@@ -261,7 +261,7 @@ namespace Renvaren.UIElements
 				if (dataIndex >= 0 && SelectedDataTemplate is UIColorSet)
 				{
 					Rectangle r = Rectangle.Empty;
-					if (IsVisible(dataIndex, out r))
+					if (IsVisible(dataIndex, ref r))
 					{
 						SelectTemplateData((UIColorSet)SelectedDataTemplate, dataIndex);
 						((UIColorSet)SelectedDataTemplate).SetPosition(r.Location, r.Size);

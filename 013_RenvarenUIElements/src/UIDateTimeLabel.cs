@@ -280,29 +280,29 @@ namespace Renvaren.UIElements
 
                 m_textStartPos = Point.Empty;
 
-                if (alignment <= Renvaren.Drawing.Alignment.TopNear)
+                if ((alignment & Renvaren.Drawing.Alignment.TopCenter) != 0)
                 {
                     m_textStartPos.Y = (boundsHeight - m_TextParts[0].Size.Height) / 2;
                     if (alignment == Renvaren.Drawing.Alignment.TopCenter)
                         m_textStartPos.X = (rect.Width - CalculateTextLenght()) / 2;
-                    else if (alignment == Renvaren.Drawing.Alignment.TopFar)
+                    else if (alignment == Renvaren.Drawing.Alignment.TopRight)
                         m_textStartPos.X = rect.Width - CalculateTextLenght();
 
                 }
-                else if (alignment <= Renvaren.Drawing.Alignment.BottomNear)
+                else if ((alignment & Renvaren.Drawing.Alignment.BottomCenter) != 0)
                 {
                     m_textStartPos.Y = boundsHeight - m_TextParts[0].Size.Height;
                     if (alignment == Renvaren.Drawing.Alignment.BottomCenter)
                         m_textStartPos.X = (rect.Width - CalculateTextLenght()) / 2;
-                    else if (alignment == Renvaren.Drawing.Alignment.BottomFar)
+                    else if (alignment == Renvaren.Drawing.Alignment.BottomRight)
                         m_textStartPos.X = rect.Width - CalculateTextLenght();
 
                 }
                 else
                 {
-                    if (alignment == Renvaren.Drawing.Alignment.CenterCenter)
+                    if (alignment == Renvaren.Drawing.Alignment.MiddleCenter)
                         m_textStartPos.X = (rect.Width - CalculateTextLenght()) / 2;
-                    else if (alignment == Renvaren.Drawing.Alignment.CenterFar)
+                    else if (alignment == Renvaren.Drawing.Alignment.MiddleRight)
                         m_textStartPos.X = rect.Width - CalculateTextLenght();
 
                 }

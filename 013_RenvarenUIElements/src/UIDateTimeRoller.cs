@@ -510,7 +510,7 @@ namespace Renvaren.UIElements
 					if (roller.HasFlags(ElementInternalFlags.LayoutUpdated))
 						roller.UpdateLayout();
 
-					roller.Select(newSel);
+					roller.Select(newSel, true);
 					bSelected = true;
 				}
 				if (!bSelLocked)
@@ -670,7 +670,7 @@ namespace Renvaren.UIElements
 					int index = roller.SetRollerRange(m_MinDate, m_MaxDate, m_selectedDateTime, m_defaultValue, m_DateTimeFormatInfo);
 					if (index >= 0)
 					{
-						roller.Select(index);
+						roller.Select(index, true);
 						roller.InvalidateContent();
 						bResult = true;
 					}
@@ -789,7 +789,7 @@ namespace Renvaren.UIElements
 							{
 								day = AddDateRoller("Day", DateTimeValueType.MonthDay, "{0:MMM dd}");
 								if (Rollers.Count == 1)
-									day.TextAlignment = Alignment.Middle;
+									day.TextAlignment = Alignment.MiddleCenter;
 							}
 
 							if (nextpos == n)
@@ -858,7 +858,7 @@ namespace Renvaren.UIElements
 				AddTimeRoller("AM/PM", DateTimeValueType.AMPM, format, 1);
 			}
 			if (month != null && Rollers.Count > 1)
-				month.TextAlignment = Alignment.Middle;
+				month.TextAlignment = Alignment.MiddleCenter;
 
 			if (day != null)
 			{

@@ -561,7 +561,7 @@ namespace Renvaren.UIElements
 			{
 				p.SetText(ElementState.Normal, new UIText());
 			}
-			TextAlignment = Alignment.Left;
+			TextAlignment = Alignment.MiddleLeft;
 		}
 	}
 }

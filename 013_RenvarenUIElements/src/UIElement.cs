@@ -24,7 +24,7 @@ namespace Renvaren.UIElements
 			if (System.Environment.OSVersion.Platform == System.PlatformID.WinCE)
 				WinCEPlatform = true;
 		}
-		private ElementInternalFlags m_privateFlags = ElementInternalFlags.Visible | ElementInternalFlags.Enabled | ElementInternalFlags.StyleInitialized | ElementInternalFlags.RecalculateBounds | ElementInternalFlags.EnableGestures | ElementInternalFlags.AutoSizeMode;
+		private ElementInternalFlags m_privateFlags = ElementInternalFlags.Visible | ElementInternalFlags.StyleInitialized | ElementInternalFlags.RecalculateBounds | ElementInternalFlags.EnableGestures | ElementInternalFlags.AutoSizeMode;
 		private string m_name;
 
 		internal ElementLayout m_layout = ElementLayout.Empty;
@@ -236,7 +236,7 @@ namespace Renvaren.UIElements
 
 		protected virtual bool ShouldSerializeBackgroundImageLayout()
 		{
-			return BackgroundImageLayout != System.Windows.Forms.ImageLayout.Tile;
+			return BackgroundImageLayout != ImageLayout.Tile;
 		}
 
 		public virtual void ResetBackgroundImageLayout()
@@ -951,7 +951,7 @@ namespace Renvaren.UIElements
 		{
 			get
 			{
-				if ((m_privateFlags & (ElementInternalFlags.RedrawSuspended | ElementInternalFlags.UpdatingLayout | ElementInternalFlags.Visible | ElementInternalFlags.AbsoluteBounds | ElementInternalFlags.AbsoluteBoundsToTop)) != (ElementInternalFlags)0x8001)
+				if ((m_privateFlags & (ElementInternalFlags.RedrawSuspended | ElementInternalFlags.UpdatingLayout | ElementInternalFlags.Visible | ElementInternalFlags.AbsoluteBounds | ElementInternalFlags.AbsoluteBoundsToTop | ElementInternalFlags.StyleInitialized)) != (ElementInternalFlags)0x8001)
 					return false;
 				return m_control != null && !m_control.IsLayoutSuspended && !m_control.PaintLocked;
 			}
@@ -2238,7 +2238,7 @@ namespace Renvaren.UIElements
 		/// </remarks>
 		internal bool IsEnabledVisible
 		{
-			get { return ((m_privateFlags & (ElementInternalFlags.Visible | ElementInternalFlags.Enabled | ElementInternalFlags.Template)) == (ElementInternalFlags.Visible | ElementInternalFlags.Enabled)); }
+			get { return ((m_privateFlags & (ElementInternalFlags.Visible | ElementInternalFlags.DisabledDraw | ElementInternalFlags.Template)) == ElementInternalFlags.Visible); }
 		}
 
 		internal virtual void SetContainer(UIElementControl control, UIControl parent)

@@ -29,7 +29,13 @@ namespace Renvaren.UIElements
 		FromDownToUp = 0x10,
 		FromUpToDown = 0x20,
 		FromDownToUpToDown = 0x40,
-		FromUpToDownToUp = 0x80
+		FromUpToDownToUp = 0x80,
+
+		Horizontal = FromRightToLeftToRight | FromLeftToRightToLeft,
+		Vertical = FromDownToUpToDown | FromUpToDownToUp,
+		Up = FromDownToUp | FromUpToDown | Vertical,
+		Left = FromLeftToRight | FromLeftToRightToLeft | FromUpToDown | FromUpToDownToUp,
+		All = FromRightToLeft | FromLeftToRight | FromDownToUp | FromUpToDown
 	}
 	/// <summary>
 	/// Specifies how the element is repositioned if a user tries to move it outside of its container.

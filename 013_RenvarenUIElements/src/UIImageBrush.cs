@@ -28,12 +28,12 @@ namespace Renvaren.UIElements
             }
             if (m_image != null)
             {
-                if (m_image != null && (flags & InternalBrushFlags.NotDisposeImage) == 0)
+                if (m_image != null && (flags & InternalBrushFlags.SharedImage) == 0)
                 {
                     m_image.Dispose();
                 }
                 m_image = null;
-                flags |= InternalBrushFlags.NotDisposeImage;
+                flags |= InternalBrushFlags.SharedImage;
                 m_imageBrushProperties.HasAlphaChannel = false;
                 return true;
             }
@@ -71,7 +71,7 @@ namespace Renvaren.UIElements
                 m_triangleBmpIndex = 0;
                 SetImage(image, ref flags);
                 m_imageLyout = ImageLayout.Center;
-                flags |= InternalBrushFlags.NotDisposeImage;
+                flags |= InternalBrushFlags.SharedImage;
                 m_triangleBmpIndex = oldTriangelIndex;
             }
             return true;
@@ -110,7 +110,7 @@ namespace Renvaren.UIElements
             m_imageBrushProperties = src.m_imageBrushProperties;
             m_imageLyout = src.m_imageLyout;
             m_image = src.m_image;
-            flags |= InternalBrushFlags.NotDisposeImage;
+            flags |= InternalBrushFlags.SharedImage;
             if(src.m_triangleBmpIndex > 0)
             {
                 m_triangleBmpIndex = Internals.RoundCornerCache.AddRef(src.m_triangleBmpIndex);

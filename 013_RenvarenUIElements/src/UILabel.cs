@@ -4,7 +4,6 @@ using System;
 using Renvaren.Controls;
 using Renvaren.Drawing;
 using Renvaren.UIElements.Themes;
-using Renvaren.UIElements.Drawing;
 
 namespace Renvaren.UIElements
 {

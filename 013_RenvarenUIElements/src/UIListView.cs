@@ -84,11 +84,11 @@ namespace Renvaren.UIElements
 		{
 			SetFlags(ElementInternalFlags.IsFocusable, true);
 			this.BounceMode = Renvaren.UIElements.BounceMode.HorizontalAndAlwaysVertical;
-			this.m_scrollViewFlags = ScrollViewFlags.ClipContentArea | ScrollViewFlags.SnapToGrid |
-				ScrollViewFlags.AlignCellWidth | ScrollViewFlags.UseScrollbars | ScrollViewFlags.AcceptsFocus |
-				ScrollViewFlags.EnableInfTouchScroll | ScrollViewFlags.EnableTouchScroll |
-				ScrollViewFlags.LockDirection;
+			this.m_scrollViewFlags = ScrollViewFlags.AlignCellWidth | ScrollViewFlags.DrawScrollers | ScrollViewFlags.AutoHideScrollers |
+				ScrollViewFlags.EnableScroll;
 		}
+
+		internal static ScrollViewFlags DefaultRollerFlags = ScrollViewFlags.AutoResizeCell | ScrollViewFlags.AlignCellWidth | ScrollViewFlags.EnableScroll;
 
 		#region Initialization
 

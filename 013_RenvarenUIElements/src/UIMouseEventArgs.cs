@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Renvaren.Drawing;
+using Renvaren.UIElements.Internals;
 
 namespace Renvaren.UIElements
 {

@@ -139,9 +139,9 @@ namespace Renvaren.UIElements
 						m_plusButton.RoundedCornerRadius = 0;
 
 						if ((m_plusButton.AdornmentType == AdornmentType.Plus) || (m_plusButton.AdornmentType == AdornmentType.Minus))
-							m_plusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.ArrowUp : AdornmentType.ArrowDown;
+							m_plusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.UpArrow : AdornmentType.DownArrow;
 						else
-							m_plusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.ArrowNarrowUp : AdornmentType.ArrowNarrowDown;
+							m_plusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.UpArrow : AdornmentType.DownArrow;
 						m_plusButton.SpinChanged += new UISpinChangedEventHandler(OnPlusButtonSpinChanged);
 						m_plusButton.RegisterAsTemplate(this);
 					}
@@ -176,9 +176,9 @@ namespace Renvaren.UIElements
 						m_minusButton.RoundedCornerRadius= 0;
 
 						if ((m_minusButton.AdornmentType == AdornmentType.Plus) || (m_minusButton.AdornmentType == AdornmentType.Minus))
-							m_minusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.ArrowDown : AdornmentType.ArrowUp;
+							m_minusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.DownArrow : AdornmentType.UpArrow;
 						else
-							m_minusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.ArrowNarrowDown : AdornmentType.ArrowNarrowUp;
+							m_minusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.DownArrow : AdornmentType.UpArrow;
 						m_minusButton.SpinChanged += new UISpinChangedEventHandler(OnMinusButtonSpinChanged);
 						m_minusButton.RegisterAsTemplate(this);
 					}
@@ -467,13 +467,13 @@ namespace Renvaren.UIElements
 
 					if (PlusButton.AdornmentType == AdornmentType.Plus || PlusButton.AdornmentType == AdornmentType.Minus)
 					{
-						PlusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.ArrowUp : AdornmentType.ArrowDown;
-						MinusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.ArrowDown : AdornmentType.ArrowUp;
+						PlusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.UpArrow : AdornmentType.DownArrow;
+						MinusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.DownArrow : AdornmentType.UpArrow;
 					}
 					else
 					{
-						PlusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.ArrowNarrowUp : AdornmentType.ArrowNarrowDown;
-						MinusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.ArrowNarrowDown : AdornmentType.ArrowNarrowUp;
+						PlusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.UpArrow : AdornmentType.DownArrow;
+						MinusButton.AdornmentType = (m_upDownStyle == UpDownStyle.UpDown) ? AdornmentType.DownArrow : AdornmentType.UpArrow;
 					}
 
                     m_plusButtonRect.X = -100;

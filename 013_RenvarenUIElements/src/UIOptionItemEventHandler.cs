@@ -1,6 +1,5 @@
 using System;
 using System.Security;
-using Renvaren.Controls.CommonControls;
 
 namespace Renvaren.UIElements
 {

@@ -441,8 +441,8 @@ namespace Renvaren.UIElements
 			Renvaren.Drawing.RoundedCornerStyles roundedCornerStyles = itemTemplate.RoundedCornerStyles;
 			// These masks give a section a rounded-group look: the first row keeps only top
 			// corners, the last only bottom corners, a single row both, and middle rows none.
-			Renvaren.Drawing.RoundedCornerStyles roundedFirstItemStyles = roundedCornerStyles & Renvaren.Drawing.RoundedCornerStyles.AllTop;
-			Renvaren.Drawing.RoundedCornerStyles roundedLastItemStyles = roundedCornerStyles & Renvaren.Drawing.RoundedCornerStyles.AllBottom;
+			Renvaren.Drawing.RoundedCornerStyles roundedFirstItemStyles = roundedCornerStyles & (Renvaren.Drawing.RoundedCornerStyles.TopLeft | Renvaren.Drawing.RoundedCornerStyles.TopRight);
+			Renvaren.Drawing.RoundedCornerStyles roundedLastItemStyles = roundedCornerStyles & (Renvaren.Drawing.RoundedCornerStyles.BottomLeft | Renvaren.Drawing.RoundedCornerStyles.BottomRight);
 
 			Point position = rect.Location;
 			// Bounds are content coordinates; subtracting the scroll position turns them into
@@ -834,7 +834,7 @@ namespace Renvaren.UIElements
 						ElementContainer.UpdateBackBuffer(this);
 						animHelper.SaveBufferAsDestinationScene();
 						animHelper.DoAnimation(
-						   bBackDirection ? (Renvaren.UIElements.Effects.TransitionEffect)new Renvaren.UIElements.Effects.MoveRightAnimationEffect() : (Renvaren.UIElements.Effects.TransitionEffect)new Renvaren.UIElements.Effects.MoveLeftAnimationEffect(),
+						   bBackDirection ? (Renvaren.UIElements.Effects.IAnimationEffect)new Renvaren.UIElements.Effects.MoveRightAnimationEffect() : (Renvaren.UIElements.Effects.IAnimationEffect)new Renvaren.UIElements.Effects.MoveLeftAnimationEffect(),
 						   (uint)m_animationDelay,
 						   new Renvaren.UIElements.Effects.PositiveCubicFunc()
 						 );
@@ -955,7 +955,7 @@ namespace Renvaren.UIElements
 		private void DefineRowTemplate (Themes.UIStyle element, Color bkgnd, Color textColor, Color descriptionText)
 		{
 			element.Add ("Padding", new Thickness(5, 0));
-			element.Add ("TextAlignment", Renvaren.Drawing.Alignment.VCenter);
+			element.Add ("TextAlignment", Renvaren.Drawing.Alignment.MiddleLeft);
 			Themes.UIBrushStyle backgroundStyle = element.AddBrushStyle ("NormalBackground");
 			{
 				backgroundStyle.Add ("BackColor", bkgnd);

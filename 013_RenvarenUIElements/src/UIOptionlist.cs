@@ -212,12 +212,12 @@ namespace Renvaren.UIElements
 
 				if (!string.IsNullOrEmpty(subtitle))
 				{
-					Renvaren.Drawing.GraphicsEx.DrawAlignedString(e.Graphics, subtitle, DescriptionText.m_font != null ? m_descriptionText.m_font : fontToDraw, m_descriptionText.ForeBrush != null ? m_descriptionText.m_foreBrush : textFBrush, subR, Renvaren.Drawing.Alignment.Right, Renvaren.Drawing.DrawStringOptions.None);
+					Renvaren.Drawing.GraphicsEx.DrawAlignedString(e.Graphics, subtitle, DescriptionText.m_font != null ? m_descriptionText.m_font : fontToDraw, m_descriptionText.ForeBrush != null ? m_descriptionText.m_foreBrush : textFBrush, subR, Renvaren.Drawing.Alignment.MiddleRight, Renvaren.Drawing.DrawStringOptions.None);
 				}
 
 				if (!string.IsNullOrEmpty(title))
 				{
-					Renvaren.Drawing.GraphicsEx.DrawAlignedString(e.Graphics, title, fontToDraw, this.ActualDrawObjects.m_foreBrush, r, Renvaren.Drawing.Alignment.Left, Renvaren.Drawing.DrawStringOptions.None);
+					Renvaren.Drawing.GraphicsEx.DrawAlignedString(e.Graphics, title, fontToDraw, this.ActualDrawObjects.m_foreBrush, r, Renvaren.Drawing.Alignment.MiddleLeft, Renvaren.Drawing.DrawStringOptions.None);
 				}
 
 
@@ -237,11 +237,11 @@ namespace Renvaren.UIElements
 
 				if (!string.IsNullOrEmpty(title))
 				{
-					Renvaren.Drawing.GraphicsEx.DrawAlignedString(e.Graphics, title, fontToDraw, this.ActualDrawObjects.m_foreBrush, r, Renvaren.Drawing.Alignment.Bottom | Renvaren.Drawing.Alignment.Left, Renvaren.Drawing.DrawStringOptions.None);
+					Renvaren.Drawing.GraphicsEx.DrawAlignedString(e.Graphics, title, fontToDraw, this.ActualDrawObjects.m_foreBrush, r, Renvaren.Drawing.Alignment.BottomCenter | Renvaren.Drawing.Alignment.MiddleLeft, Renvaren.Drawing.DrawStringOptions.None);
 				}
 				if (!string.IsNullOrEmpty(subtitle))
 				{
-					Renvaren.Drawing.GraphicsEx.DrawAlignedString(e.Graphics, subtitle, DescriptionText.m_font != null ? m_descriptionText.m_font : fontToDraw, m_descriptionText.ForeBrush != null ? m_descriptionText.m_foreBrush : textFBrush, subR, Renvaren.Drawing.Alignment.Top | Renvaren.Drawing.Alignment.Left, Renvaren.Drawing.DrawStringOptions.None);
+					Renvaren.Drawing.GraphicsEx.DrawAlignedString(e.Graphics, subtitle, DescriptionText.m_font != null ? m_descriptionText.m_font : fontToDraw, m_descriptionText.ForeBrush != null ? m_descriptionText.m_foreBrush : textFBrush, subR, Renvaren.Drawing.Alignment.TopCenter | Renvaren.Drawing.Alignment.MiddleLeft, Renvaren.Drawing.DrawStringOptions.None);
 				}
 
 			}
@@ -283,7 +283,7 @@ namespace Renvaren.UIElements
 
 				base.SetDefaultAppearance(p, style);
 
-				TextAlignment = Renvaren.Drawing.Alignment.Left;
+				TextAlignment = Renvaren.Drawing.Alignment.MiddleLeft;
 
 				m_layout.Size = DefaultSize;
 				Padding = new Thickness(5, 0, 5, 0);

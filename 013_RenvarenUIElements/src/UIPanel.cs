@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using Renvaren.UIElements.Controls;
 using Renvaren.UIElements.Themes;
+using Renvaren.UIElements.Internals;
 using System.Windows.Forms;
 
 namespace Renvaren.UIElements
@@ -546,7 +547,7 @@ namespace Renvaren.UIElements
 				// cancel on mouse down event. If child stays pressesd it will look like it has been pressed 2 times
 				e.m_flags |= MouseFlags.CancelUpEvent;
 				m_activeChild.OnMouseUp(e);
-				e.m_flags &= (UIElement.MouseFlags)~(MouseFlags.CancelUpEvent);
+				e.m_flags &= (MouseFlags)~(MouseFlags.CancelUpEvent);
 				ElementContainer.Update();
 				e.Set(this, false);
 				m_activeChild = null;
@@ -607,7 +608,7 @@ namespace Renvaren.UIElements
 		internal virtual void SetDefaultChildPosition(UIElement element)
 		{
 			element.SetFlags(ElementInternalFlags.ResizedByPanel, HasFlags(ElementInternalFlags.AutoArrangedPanel));
-			element.SetLayoutBehavior(element.AutoSize ? LayoutBehaviorRules.AlignmentMoveable : LayoutBehaviorRules.MoveableAndSizeable);
+			element.SetLayoutBehavior(element.AutoSize ? LayoutBehaviorRules.Moveable : LayoutBehaviorRules.MoveableAndSizeable);
 		}
 
 		/// <summary>

@@ -9,7 +9,7 @@ namespace Renvaren.UIElements
 	public class UIRadioButton : UIButton
 	{
 		internal Bitmap[] m_bitmap;
-		private Alignment m_boxAlignment = Alignment.Left;
+		private Alignment m_boxAlignment = Alignment.MiddleLeft;
 		private string m_Group = "";
 		public UIRadioButton()
 		{
@@ -80,8 +80,8 @@ namespace Renvaren.UIElements
                     Size bitmapSize = currentImage != null ? currentImage.Size : new Size(Constants.DPIScaleX(15), Constants.DPIScaleX(15));
 					switch (m_boxAlignment)
 					{
-						case Renvaren.Drawing.Alignment.Left:
-						case Renvaren.Drawing.Alignment.Right:
+						case Renvaren.Drawing.Alignment.MiddleLeft:
+						case Renvaren.Drawing.Alignment.MiddleRight:
 						case Renvaren.Drawing.Alignment.TopLeft:
 						case Renvaren.Drawing.Alignment.TopRight:
 						case Renvaren.Drawing.Alignment.BottomLeft:
@@ -89,8 +89,8 @@ namespace Renvaren.UIElements
 							sz.Width += bitmapSize.Width + UILabel.hMargin;
 							break;
 
-						case Renvaren.Drawing.Alignment.Top:
-						case Renvaren.Drawing.Alignment.Bottom:
+						case Renvaren.Drawing.Alignment.TopCenter:
+						case Renvaren.Drawing.Alignment.BottomCenter:
 							sz.Height += bitmapSize.Height;
 							break;
 					}
@@ -137,7 +137,7 @@ namespace Renvaren.UIElements
 		}
 		protected virtual bool ShouldSerializeCheckAlign()
 		{
-			return m_boxAlignment != Alignment.Right;
+			return m_boxAlignment != Alignment.MiddleRight;
 		}
 
 		public bool Checked
@@ -248,7 +248,7 @@ namespace Renvaren.UIElements
 		{
 			ElementState state = ElementState.Normal;
 
-			this.TextAlignment = Renvaren.Drawing.Alignment.Left;
+			this.TextAlignment = Renvaren.Drawing.Alignment.MiddleLeft;
 			UIText text;
 
 			if ((text = p.Text(state)) == null)

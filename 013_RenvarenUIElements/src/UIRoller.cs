@@ -247,7 +247,7 @@ namespace Renvaren.UIElements
 				if (newSize != Size)
 				{
 					Point prevLoc = Location;
-					if (HorizontalAlignment == HorizontalAlignment.Left && VerticalAlignment == VerticalAlignment.Top)
+					if (HorizontalAlignment == HAlignment.Left && VerticalAlignment == VAlignment.Top)
 					{
 						m_layout = new ElementLayout(new Rectangle(prevLoc.X, prevLoc.Y, newSize.Width, newSize.Height));
 					}
@@ -524,7 +524,7 @@ namespace Renvaren.UIElements
 			bOnTouchScrollLocked = true;
 			int currentIndex = m_selectedIndex;
 			bool bForceInvalidate = false;
-			if (e.Type == ScrollType.End || e.Type == ScrollType.Normal)
+			if (e.Type == ScrollType.End || e.Type == ScrollType.None)
 			{
 				m_selectedIndex = PositionToIndex(e.NewScrollPosition);
 				m_selectedIndex = m_selectedIndex % DataObjectCount;
@@ -532,7 +532,7 @@ namespace Renvaren.UIElements
 			}
 
 			base.OnTouchScroll(e);
-			if (e.Type == ScrollType.End || e.Type == ScrollType.Normal)
+			if (e.Type == ScrollType.End || e.Type == ScrollType.None)
 			{
 
 				if (bForceInvalidate)

@@ -146,7 +146,7 @@ namespace Renvaren.UIElements
             : base()
         {
             SetFlags(ElementInternalFlags.AllCells | ElementInternalFlags.IsFocusable | ElementInternalFlags.HotTrackingMode, true);
-            SetLayoutBehavior(LayoutBehaviorRules.CtrlCenter | LayoutBehaviorRules.CtrlMiddle);
+            SetLayoutBehavior(LayoutBehaviorRules.HorizontalMoveable | LayoutBehaviorRules.VerticalMoveable);
         }
 
         /// <summary>

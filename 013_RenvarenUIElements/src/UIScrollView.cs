@@ -966,7 +966,7 @@ namespace Renvaren.UIElements
 				}
 				else
 				{
-					if(this.BounceMode == BounceMode.Never)
+					if(this.BounceMode == BounceMode.None)
 					{
 
 						if(value.X < 0)

@@ -139,9 +139,9 @@ namespace Renvaren.UIElements
             element.m_layout = new ElementLayout(HAlignment.Center, VAlignment.Center, 0, 0, 0, 0, element.Width, element.Height);
             element.SetFlags(ElementInternalFlags.ResizedByPanel, this.HasFlags(ElementInternalFlags.AutoArrangedPanel));
             if(m_orientation == Orientation.Vertical)
-                element.SetLayoutBehavior(LayoutBehaviorRules.HorizontalCenter | LayoutBehaviorRules.ResizeWidth | LayoutBehaviorRules.VerticalSticky);
+                element.SetLayoutBehavior(LayoutBehaviorRules.HorizontalCenter | LayoutBehaviorRules.HorizontalSizeable | LayoutBehaviorRules.VerticalSticky);
             else
-                element.SetLayoutBehavior(LayoutBehaviorRules.VerticalCenter | LayoutBehaviorRules.ResizeHeight | LayoutBehaviorRules.HorizontalSticky);
+                element.SetLayoutBehavior(LayoutBehaviorRules.VerticalCenter | LayoutBehaviorRules.VerticalSizeable | LayoutBehaviorRules.HorizontalSticky);
         }
     }
 }

@@ -1,4 +1,3 @@
-using Renvaren.Controls.CommonControls;
 
 namespace Renvaren.UIElements
 {

@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using Renvaren.Controls.AdvancedList;
 
 namespace Renvaren.UIElements
 {
@@ -923,7 +922,7 @@ namespace Renvaren.UIElements
 		/// Marks the end of text selection.
 		/// </summary>
 		/// <remarks>Use this method only when <see cref="TextSelectionMode">TextSelectionMode</see> is 
-		/// <see cref="UITextBoxSelectionMode.Manual">Manual</see>.</remarks>
+		/// <see cref="UITextBoxSelectionMode.Never">Manual</see>.</remarks>
 		public void EndTextSelection()
 		{
 			m_selectionEnabled = false;
@@ -959,7 +958,7 @@ namespace Renvaren.UIElements
 				{
 					int clientWidth = ContentRectangle.Width;
 					bool usePageUnits = false;
-					DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, Font, WordWrap ? clientWidth : int.MaxValue, usePageUnits);
+					DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, Font, WordWrap ? clientWidth : int.MaxValue, usePageUnits, null);
 					width = wrap.Width;
 					height = wrap.LineHeight;
 					lines = wrap.Lines.Length;
@@ -1024,7 +1023,7 @@ namespace Renvaren.UIElements
 				using (Graphics gr = CreateGraphics())
 				{
 					bool usePageUnits = false;
-					DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, Font, WordWrap ? ContentRectangle.Width : int.MaxValue, usePageUnits);
+					DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, Font, WordWrap ? ContentRectangle.Width : int.MaxValue, usePageUnits, null);
 					int numLines = wrap.Lines.Length;
 
 					// Type is text: "Line1 \r\nLine2"
@@ -1343,7 +1342,7 @@ namespace Renvaren.UIElements
 			if (Multiline)
 			{
 				bool usePageUnits = false;
-				DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, font, WordWrap ? rect.Width : int.MaxValue, usePageUnits);
+				DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, font, WordWrap ? rect.Width : int.MaxValue, usePageUnits, null);
 
 				int position = 0;
 				int width = 0;
@@ -1555,7 +1554,7 @@ namespace Renvaren.UIElements
 			{
 				using (SolidBrush selBackBrush = new SolidBrush(SelectedBackColor))
 				{
-					Renvaren.Drawing.DrawStringOptions options = Renvaren.Drawing.DrawStringOptions.AlignTextOneSplit;
+					Renvaren.Drawing.DrawStringOptions options = Renvaren.Drawing.DrawStringOptions.None;
 
 					if (!WordWrap)
 					{
@@ -1615,7 +1614,7 @@ namespace Renvaren.UIElements
 					{
 						int lastClickTime = m_selectionMouseClickTime;
 						m_selectionMouseClickTime = Environment.TickCount;
-						if (TextSelectionMode == UITextBoxSelectionMode.Manual
+						if (TextSelectionMode == UITextBoxSelectionMode.Never
 							|| TextSelectionMode == UITextBoxSelectionMode.AutoOff
 							|| IsScrolling
 							|| Math.Abs(m_selectionMouseClickTime - lastClickTime) > TextSelectionDoubleClickDelay)
@@ -1653,7 +1652,7 @@ namespace Renvaren.UIElements
 			{
 				BeginTextSelection();
 			}
-			else if (TextSelectionMode != UITextBoxSelectionMode.Manual)
+			else if (TextSelectionMode != UITextBoxSelectionMode.Never)
 			{
 				EndTextSelection();
 			}
@@ -1662,7 +1661,7 @@ namespace Renvaren.UIElements
 
 		protected internal override void OnClick(UIMouseEventArgs e)
 		{
-			if (!e.HasTouchMove && !IsTextSelection && e.Button == MouseButtons.Left)
+			if (e.HasTouchMove == GestureDirection.None && !IsTextSelection && e.Button == MouseButtons.Left)
 			{
 				int index = GetCharIndexFromPoint(e.Location.X, e.Location.Y, false);
 				Select(index, 0);
@@ -1798,7 +1797,7 @@ namespace Renvaren.UIElements
 			{
 				BeginTextSelection();
 			}
-			else if (TextSelectionMode != UITextBoxSelectionMode.Manual)
+			else if (TextSelectionMode != UITextBoxSelectionMode.Never)
 			{
 				EndTextSelection();
 			}
@@ -2191,7 +2190,7 @@ namespace Renvaren.UIElements
 				Rectangle rect = theRect;
 				Font font = Font;
 				bool usePageUnits = false;
-				DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, font, WordWrap ? rect.Width : int.MaxValue, usePageUnits);
+				DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, font, WordWrap ? rect.Width : int.MaxValue, usePageUnits, null);
 
 				// Line where cursor is at (line of text)
 				int realLines = wrap.Lines.Length;
@@ -2285,7 +2284,7 @@ namespace Renvaren.UIElements
 			if (Multiline)
 			{
 				bool usePageUnits = false;
-				DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, font, WordWrap ? size.Width : int.MaxValue, usePageUnits);
+				DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, font, WordWrap ? size.Width : int.MaxValue, usePageUnits, null);
 
 				int lines = wrap.Lines.Length;
 				int position_y = 0;
@@ -2445,7 +2444,7 @@ namespace Renvaren.UIElements
 				int selectionEnd = SelectionStart + SelectionLength;
 
 				bool usePageUnits = false;
-				DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, font, WordWrap ? rect.Width : int.MaxValue, usePageUnits);
+				DrawTextHelper.WrapTextData wrap = DrawTextHelper.WrapText(gr, text, font, WordWrap ? rect.Width : int.MaxValue, usePageUnits, null);
 
 				int lines = wrap.Lines.Length;
 				int relInLine = 0;

@@ -114,7 +114,7 @@ namespace Renvaren.UIElements
         {
             element.SetLayoutBehavior(LayoutBehaviorRules.None);
             element.SetFlags(ElementInternalFlags.ResizedByPanel, this.HasFlags(ElementInternalFlags.AutoArrangedPanel));  // preserve the position defined by panels even if theyare resized by the panel
-            element.m_layout = new ElementLayout(HAlignment.Stretch, VAlignment.Stretch);
+            element.m_layout = new ElementLayout(HAlignment.Stretch, VAlignment.Stretch, 0, 0, 0, 0, 0, 0);
         }
 
         internal override bool ChildPositionChanged(UIElement ctrl)

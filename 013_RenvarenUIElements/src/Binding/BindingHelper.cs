@@ -41,6 +41,7 @@ namespace Renvaren.UIElements.Binding
 				PropertyInfo info = GetMemberInfo(bmb, "IsBinding", true) as PropertyInfo;
 				if (info != null)
 					return (bool)info.GetValue(bmb, null);
+				return !bmb.IsBindingSuspended; // a framework without the internal member (Mono)
 			}
 			return false;
 		}

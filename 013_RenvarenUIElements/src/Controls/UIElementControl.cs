@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using Renvaren.Drawing;
+using Renvaren.UIElements.Internals;
 
 namespace Renvaren.UIElements.Controls
 {
@@ -283,7 +284,7 @@ namespace Renvaren.UIElements.Controls
 			UIPaintEventArgs e = new UIPaintEventArgs(GetBackBufferGraphics(backBuffer, clipRect), clipRect);
 
 			Size oldSize = this.Size;
-			this.SetFlags(ControlInternalFlags.IsInUpdateBackBuffer | ControlInternalFlags.IsPaintingOnBackBuffer, true);
+			this.SetFlags(ControlInternalFlags.IsDrawing, true);
 			OnBackBufferPaint(e);
 			if (oldSize != this.Size)
 			{
@@ -291,7 +292,7 @@ namespace Renvaren.UIElements.Controls
 				e = new UIPaintEventArgs(GetBackBufferGraphics(backBuffer, clipRect), clipRect);
 				OnBackBufferPaint(e);
 			}
-			this.SetFlags(ControlInternalFlags.IsInUpdateBackBuffer | ControlInternalFlags.IsPaintingOnBackBuffer, false);
+			this.SetFlags(ControlInternalFlags.IsDrawing, false);
 		}
 
 		/// <summary>
@@ -307,9 +308,9 @@ namespace Renvaren.UIElements.Controls
 			if (backBuffer == null)
 			{
 				UIPaintEventArgs aaa = new UIPaintEventArgs(e.Graphics, e.ClipRectangle);
-				SetFlags(ControlInternalFlags.IsInUpdateBackBuffer | ControlInternalFlags.IsPaintingOnBackBuffer, true);
+				SetFlags(ControlInternalFlags.IsDrawing, true);
 				OnBackBufferPaint(aaa);
-				SetFlags(ControlInternalFlags.IsInUpdateBackBuffer | ControlInternalFlags.IsPaintingOnBackBuffer, false);
+				SetFlags(ControlInternalFlags.IsDrawing, false);
 			}
 			else
 			{
@@ -578,7 +579,7 @@ namespace Renvaren.UIElements.Controls
 		{
 			get
 			{
-				if ((m_privateFlags & (ControlInternalFlags.IsInUpdateBackBuffer | ControlInternalFlags.IsPaintingOnBackBuffer)) != 0)
+				if ((m_privateFlags & (ControlInternalFlags.IsDrawing)) != 0)
 					return false;
 				if (this.m_paintLockCounter != 0 || this.m_bSuspendLayout != 0 || !ContainerIsVisible)
 					return false;
@@ -1420,7 +1421,7 @@ namespace Renvaren.UIElements.Controls
 			get
 			{
 				if (m_elementCtrl == null)
-					return Alignment.Default;
+					return (Alignment)AlignmentDefault.Default;
 				return m_elementCtrl.TextAlignment;
 			}
 			set

@@ -597,7 +597,7 @@ namespace Renvaren.UIElements.Internals
 					// start.
 					m_endTime = m_startTime + (uint)Math.Abs(RoundOff(endSecond * 1000));
 					m_nextTime = m_startTime;
-					if(m_validate.SnapMode != ScrollSnapMode.NoSnapping)
+					if(m_validate.SnapMode != ScrollSnapMode.None)
 					{
 						// With snapping, the speeds are recomputed so the glide comes to rest on a
 						// snap point.
@@ -720,7 +720,7 @@ namespace Renvaren.UIElements.Internals
 				m_speedX, m_speedY) == false)
 			{
 				// We need additional finish scrolling steps
-				dwScrollState = m_validate.SnapMode == ScrollSnapMode.NoSnapping ? AutoScrollMode.SCROLL_MOVE : AutoScrollMode.PAGING_MOVE;
+				dwScrollState = m_validate.SnapMode == ScrollSnapMode.None ? AutoScrollMode.SCROLL_MOVE : AutoScrollMode.FINISH_SCROLL;
 				DoScrollLoop();
 				return true;
 			}

@@ -118,17 +118,17 @@ namespace Renvaren.UIElements.Internals
                 if (m_regions == null)
                     m_regions = Renvaren.Drawing.CircleDraw.CalculateClipRegions(m_roundRadius);
 
-                if ((corners & RoundedCornerStyles.LeftTop) == RoundedCornerStyles.LeftTop)
-                    Calculate(finalRegion, r.Left, r.Top, RegionQuadrant.Q3);
+                if ((corners & RoundedCornerStyles.TopLeft) == RoundedCornerStyles.TopLeft)
+                    Calculate(finalRegion, r.Left, r.Top, RegionQuadrant.TopLeft);
 
-                if ((corners & RoundedCornerStyles.RightTop) == RoundedCornerStyles.RightTop)
-                    Calculate(finalRegion, r.Right - m_roundRadius, r.Top, RegionQuadrant.Q4);
+                if ((corners & RoundedCornerStyles.TopRight) == RoundedCornerStyles.TopRight)
+                    Calculate(finalRegion, r.Right - m_roundRadius, r.Top, RegionQuadrant.TopRight);
 
-                if ((corners & RoundedCornerStyles.RightBottom) == RoundedCornerStyles.RightBottom)
-                    Calculate(finalRegion, r.Right - m_roundRadius, r.Bottom - m_roundRadius, RegionQuadrant.Q1);
+                if ((corners & RoundedCornerStyles.BottomRight) == RoundedCornerStyles.BottomRight)
+                    Calculate(finalRegion, r.Right - m_roundRadius, r.Bottom - m_roundRadius, RegionQuadrant.BottomRight);
 
-                if ((corners & RoundedCornerStyles.LeftBottom) == RoundedCornerStyles.LeftBottom)
-                    Calculate(finalRegion, r.Left, r.Bottom - m_roundRadius, RegionQuadrant.Q2);
+                if ((corners & RoundedCornerStyles.BottomLeft) == RoundedCornerStyles.BottomLeft)
+                    Calculate(finalRegion, r.Left, r.Bottom - m_roundRadius, RegionQuadrant.BottomLeft);
 
                 return finalRegion;
             }
@@ -257,7 +257,7 @@ namespace Renvaren.UIElements.Internals
                         int side = m_size;
                         int width = side / 2;
 
-                        m_bmp = BitmapEx.Create(width, side, PixelFormatEx.Format32bppARGB);
+                        m_bmp = BitmapEx.Create(width, side, PixelFormatEx.Format32bppArgb);
                         if (m_bmp == null)
                             return null;
 
@@ -301,7 +301,7 @@ namespace Renvaren.UIElements.Internals
                         int side = m_size;
                         int height = side / 2;
 
-                        m_bmp = BitmapEx.Create(side, height, PixelFormatEx.Format32bppARGB);
+                        m_bmp = BitmapEx.Create(side, height, PixelFormatEx.Format32bppArgb);
                         if (m_bmp == null)
                             return null;
                         BitmapData bmpData = m_bmp.LockBits(new Rectangle(0, 0, side, height), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);

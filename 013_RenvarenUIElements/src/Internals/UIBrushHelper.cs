@@ -48,13 +48,13 @@ namespace Renvaren.UIElements.Internals
 					if (m_regions == null)
 						m_regions = CircleDraw.CalculateClipRegions(m_roundRadius);
 					if ((corners & RoundedCornerStyles.TopLeft) == RoundedCornerStyles.TopLeft)
-						Calculate(finalRegion, r.Left, r.Top, RegionQuadrant.LU);
+						Calculate(finalRegion, r.Left, r.Top, RegionQuadrant.TopLeft);
 					if ((corners & RoundedCornerStyles.TopRight) == RoundedCornerStyles.TopRight)
-						Calculate(finalRegion, r.Right - m_roundRadius, r.Top, RegionQuadrant.RU);
+						Calculate(finalRegion, r.Right - m_roundRadius, r.Top, RegionQuadrant.TopRight);
 					if ((corners & RoundedCornerStyles.BottomRight) == RoundedCornerStyles.BottomRight)
-						Calculate(finalRegion, r.Right - m_roundRadius, r.Bottom - m_roundRadius, RegionQuadrant.RD);
+						Calculate(finalRegion, r.Right - m_roundRadius, r.Bottom - m_roundRadius, RegionQuadrant.BottomRight);
 					if ((corners & RoundedCornerStyles.BottomLeft) == RoundedCornerStyles.BottomLeft)
-						Calculate(finalRegion, r.Left, r.Bottom - m_roundRadius, RegionQuadrant.LD);
+						Calculate(finalRegion, r.Left, r.Bottom - m_roundRadius, RegionQuadrant.BottomLeft);
 				}
 				return finalRegion;
 			}
@@ -616,26 +616,26 @@ namespace Renvaren.UIElements.Internals
 				{
 					rct = new Rectangle(m_rect.X, m_rect.Y, cornerWd, cornerWh);
 					if (!(rctOnlyClip = Rectangle.Intersect(rct, m_clip)).IsEmpty)
-						m_virtualBuffer.BlendRect(rctOnlyClip, corner, rctOnlyClip.Left - rct.Left, rctOnlyClip.Top - rct.Top);
+						m_virtualBuffer.BlendRect(rctOnlyClip, corner, rctOnlyClip.Left - rct.Left, rctOnlyClip.Top - rct.Top, VirtualBitmap.BlendMirroring.None);
 				}
 				if ((cornerStyle & RoundedCornerStyles.TopRight) != 0)
 				{
 					rct = new Rectangle(m_rect.Right - cornerWd, m_rect.Top, cornerWd, cornerWh);
 					if (!(rctOnlyClip = Rectangle.Intersect(rct, m_clip)).IsEmpty)
-						m_virtualBuffer.BlendRect(rctOnlyClip, corner, rctOnlyClip.Left - rct.Left, rctOnlyClip.Top - rct.Top, VirtualBitmap.BlendMirroring.X);
+						m_virtualBuffer.BlendRect(rctOnlyClip, corner, rctOnlyClip.Left - rct.Left, rctOnlyClip.Top - rct.Top, VirtualBitmap.BlendMirroring.Horizontal);
 
 				}
 				if ((cornerStyle & RoundedCornerStyles.BottomLeft) != 0)
 				{
 					rct = new Rectangle(m_rect.Left, m_rect.Bottom - cornerWh, cornerWd, cornerWh);
 					if (!(rctOnlyClip = Rectangle.Intersect(rct, m_clip)).IsEmpty)
-						m_virtualBuffer.BlendRect(rctOnlyClip, corner, rctOnlyClip.Left - rct.Left, rctOnlyClip.Top - rct.Top, VirtualBitmap.BlendMirroring.Y);
+						m_virtualBuffer.BlendRect(rctOnlyClip, corner, rctOnlyClip.Left - rct.Left, rctOnlyClip.Top - rct.Top, VirtualBitmap.BlendMirroring.Vertical);
 				}
 				if ((cornerStyle & RoundedCornerStyles.BottomRight) != 0)
 				{
 					rct = new Rectangle(m_rect.Right - cornerWd, m_rect.Bottom - cornerWh, cornerWd, cornerWh);
 					if (!(rctOnlyClip = Rectangle.Intersect(rct, m_clip)).IsEmpty)
-						m_virtualBuffer.BlendRect(rctOnlyClip, corner, rctOnlyClip.Left - rct.Left, rctOnlyClip.Top - rct.Top, VirtualBitmap.BlendMirroring.XY);
+						m_virtualBuffer.BlendRect(rctOnlyClip, corner, rctOnlyClip.Left - rct.Left, rctOnlyClip.Top - rct.Top, VirtualBitmap.BlendMirroring.Both);
 				}
 			}
 			if (m_borderThickness > 0)

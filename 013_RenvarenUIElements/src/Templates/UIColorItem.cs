@@ -213,7 +213,7 @@ namespace Renvaren.UIElements.Templates
 		internal override void SetDefaultAppearance(UIBaseAppearance p, UIStyle style)
 		{
 			Padding = new Thickness(Constants.DPIScaleX(2));
-			TextAlignment = Drawing.Alignment.Center;
+			TextAlignment = Drawing.Alignment.MiddleCenter;
 		}
 	}
 }

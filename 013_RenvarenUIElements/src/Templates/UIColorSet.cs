@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Renvaren.UIElements;
 using System.Collections.Generic;
 using Renvaren.Drawing;
+using Renvaren.UIElements.Themes;
 
 namespace Renvaren.UIElements.Templates
 {
@@ -21,7 +22,7 @@ namespace Renvaren.UIElements.Templates
 			m_darkSelectedPen = new Pen(Color.FromArgb(60, 60, 60), penWidth);
 			m_lightSelectedPen = new Pen(Color.FromArgb(240, 240, 240), penWidth);
 
-			LabelLayout = new ElementLayout(HAlignment.Left, VAlignment.Top, m_colorLabelMarginX + m_colorBoxWidth, 0, 0, 0);
+			LabelLayout = new ElementLayout(HAlignment.Left, VAlignment.Top, m_colorLabelMarginX + m_colorBoxWidth, 0, 0, 0, 0, 0);
 			ColorBoxLayout = new ElementLayout(HAlignment.Left, VAlignment.Bottom, 0, 0, 0, 0, m_colorBoxWidth, 25);
 		}
 		protected override void Dispose(bool disposing)
@@ -41,8 +42,8 @@ namespace Renvaren.UIElements.Templates
 			if(sz.Height == 0) sz.Height = 20.ToDeviceDependentInt();
 			if(sz == ColorBoxLayout.Size) return false;
 			Thickness margin = ColorBoxLayout.Margin;
-			LabelLayout = new ElementLayout(HAlignment.Left, VAlignment.Top, m_colorLabelMarginX + sz.Width, 0, 0, 0); 
-			ColorBoxLayout = new ElementLayout(HAlignment.Left, VAlignment.Bottom, 0, 0, 0, 0, sz.Width, sz.Height, margin);
+			LabelLayout = new ElementLayout(HAlignment.Left, VAlignment.Top, m_colorLabelMarginX + sz.Width, 0, 0, 0, 0, 0); 
+			ColorBoxLayout = new ElementLayout(HAlignment.Left, VAlignment.Bottom, margin, sz);
 			if(Parent != null) Parent.SetFlags(ElementInternalFlags.LayoutUpdated, true);
 			return true;
 		}
@@ -172,7 +173,7 @@ namespace Renvaren.UIElements.Templates
 		internal override void SetDefaultAppearance(UIBaseAppearance p, UIStyle style)
 		{
 			Padding = new Thickness(Constants.DPIScaleX(2));
-			TextAlignment = Drawing.Alignment.Center;
+			TextAlignment = Drawing.Alignment.MiddleCenter;
 		}
 
 	}

@@ -1,5 +1,4 @@
 using Renvaren.Drawing;
-using Renvaren.Controls.CommonControls;
 #if FF_X3
 using Renvaren.Xml;
 #else

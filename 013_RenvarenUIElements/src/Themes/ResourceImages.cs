@@ -50,7 +50,7 @@ namespace Renvaren.UIElements.Themes
 				brs.ResetFill();
 				brs.BackColor = System.Drawing.Color.Black;
 				brs.Image = bmp;
-				brs.ImageLayout = Renvaren.Drawing.ImageLayout.None;
+				brs.ImageLayout = Renvaren.UIElements.ImageLayout.None;
 				brs.SharedImage = true;
 
 				brs.ImageBrushProperties = new ImageBrushProperties(imgWidth / 2, 0, imgWidth - 20, 0);

@@ -1,7 +1,6 @@
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using Renvaren.Drawing;
-using Renvaren.Controls.CommonControls;
 #if FF_X3
 using Renvaren.Xml;
 #else

@@ -229,7 +229,7 @@ namespace Renvaren.UIElements.Themes
 			UIStyle style = new UIStyle();
 			baseStyle = style.AddBrushStyle("PressedBackground");
 			if (m_bVistaStyleStdCtrls)
-				baseStyle.Add("Gradient", new GradientColor(HighlightColor, FillDirection.TopToBottom));
+				baseStyle.Add("Gradient", new GradientColor(HighlightColor, FillDirection.Vertical));
 			else
 				baseStyle.Add("BackColor", HighlightColor);
 			return style;
@@ -237,12 +237,12 @@ namespace Renvaren.UIElements.Themes
 
 		private void StdCtrlBackground(Renvaren.UIElements.Themes.UIStyle style, bool bDefinePressed, int border, Renvaren.Drawing.Alignment fmt)
 		{
-			if (fmt != Alignment.Stretch)
+			if (fmt != (Alignment)AlignmentDefault.Default)
 				style.Add("TextAlignment", fmt);
 
 			UIBaseStyle baseStyle = style.AddBrushStyle("NormalBackground");
 			if (m_bVistaStyleStdCtrls)
-				baseStyle.Add("Gradient", new GradientColor(this.ControlColor, FillDirection.TopToBottom));
+				baseStyle.Add("Gradient", new GradientColor(this.ControlColor, FillDirection.Vertical));
 			else
 				baseStyle.Add("BackColor", ControlColor);
 
@@ -256,7 +256,7 @@ namespace Renvaren.UIElements.Themes
 
 			baseStyle = style.AddBrushStyle("DisabledBackground");
 			if (m_bVistaStyleStdCtrls)
-				baseStyle.Add("Gradient", new GradientColor(this.ControlColor, FillDirection.TopToBottom));
+				baseStyle.Add("Gradient", new GradientColor(this.ControlColor, FillDirection.Vertical));
 			else
 				baseStyle.Add("BackColor", ControlColor);
 			baseStyle.Add("BorderColor", InactiveBorder);
@@ -267,7 +267,7 @@ namespace Renvaren.UIElements.Themes
 
 			baseStyle = style.AddBrushStyle("FocusedBackground");
 			if (m_bVistaStyleStdCtrls)
-				baseStyle.Add("Gradient", new GradientColor(this.ControlColor, FillDirection.TopToBottom));
+				baseStyle.Add("Gradient", new GradientColor(this.ControlColor, FillDirection.Vertical));
 			else
 				baseStyle.Add("BackColor", ControlColor);
 			baseStyle.Add("BorderColor", HighlightColor);
@@ -279,7 +279,7 @@ namespace Renvaren.UIElements.Themes
 			{
 				baseStyle = style.AddBrushStyle("PressedBackground");
 				if (m_bVistaStyleStdCtrls)
-					baseStyle.Add("Gradient", new GradientColor(this.HighlightColor, FillDirection.TopToBottom));
+					baseStyle.Add("Gradient", new GradientColor(this.HighlightColor, FillDirection.Vertical));
 				else
 					baseStyle.Add("BackColor", HighlightColor);
 
