@@ -245,9 +245,9 @@ namespace SELDAVIK.EASYMonitor
 
             #region SDO-Getter-and-Setter
 
-            // Both definitions are created with read-only access.
-            SDO_LoadParameterSet = new DefinitionUInt16(0x2116, 0, Access.ro);     // LoadParameterSet 0x2116
-            SDO_WriteOutput = new DefinitionUInt16(0x2320, 0, Access.ro);     // WriteOutput 0x2320
+            // Both definitions are written, so they are created with read and write access.
+            SDO_LoadParameterSet = new DefinitionUInt16(0x2116, 0, Access.rw);     // LoadParameterSet 0x2116
+            SDO_WriteOutput = new DefinitionUInt16(0x2320, 0, Access.rw);     // WriteOutput 0x2320
 
             #endregion
 		}
@@ -306,11 +306,11 @@ namespace SELDAVIK.EASYMonitor
                     // GetAllToleranceWindows, so that method must run first for it to take effect.
                     float offsetX = mHasRelativeWindows ? mDevice1.Process.OffsetX : 0f;
 
-                    // The chart's current X range is shifted by the process offset and labelled
-                    // with the physical unit plus the relative marker.
+                    // The X range is set first; the relative axis is then this range shifted by
+                    // the process offset and labelled with the physical unit plus the relative marker.
+                    mDiagramImplementation2.SetRangeX(MinX, MaxX);
                     if (mHasRelativeWindows)
                         mDiagramImplementation2.SetTXAxis(mDiagramImplementation2.XRangeMin - offsetX, mDiagramImplementation2.XRangeMax - offsetX, mDevice1.ChannelX.Scaling.PhysicalUnit + "(" + SELDAVIK.EASYMonitor.Properties.Resources.RELATIVE + ")");
-                    mDiagramImplementation2.SetRangeX(MinX, MaxX);
 
                     mDiagramImplementation2.SetRangeY(MinY, MaxY);
                 }
@@ -338,10 +338,10 @@ namespace SELDAVIK.EASYMonitor
             {
                 if (mDevice1.IsConnected)
                 {
-                    // DiffX is the last element of DataX, and MinX starts from its first. With
-                    // DataX running from 0 to 2, DiffX is 2 and the axis runs from -0.2 to 2.2.
+                    // DiffX is the span of DataX, and MinX starts from its first. With DataX
+                    // running from 1 to 3, DiffX is 2 and the axis runs from 0.8 to 3.2.
                     // DataX must not be empty, or the catch reports it.
-                    DiffX = DataX[DataX.Length - 1];
+                    DiffX = DataX[DataX.Length - 1] - DataX[0];
                     // Y limits come from the MaxY and MinY points of the device range window, with
                     // the same 10 percent margin.
                     DiffY = mDevice1.Evaluation.RangeWindow.MaxY.Y - mDevice1.Evaluation.RangeWindow.MinY.Y;
@@ -415,6 +415,7 @@ namespace SELDAVIK.EASYMonitor
             {
                 try
                 {
+                    mHasRelativeWindows = false;
                     // Nine windows, indices 0 to 8. The type is stored for every window, but
                     // corners, name and side states only for TOLERANCE windows; other entries keep
                     // their earlier contents.
@@ -437,8 +438,6 @@ namespace SELDAVIK.EASYMonitor
 
                             if (mXRelatives[i])
                             {
-                                // This method only ever sets the flag to true, never back to
-                                // false, so it stays set once a relative window has been read.
                                 mHasRelativeWindows = true;
                             }
                         }
@@ -483,7 +482,7 @@ namespace SELDAVIK.EASYMonitor
             {
                 // A single editor instance is reused. If BringToFront on the existing one throws,
                 // a new editor is created and shown instead.
-                if (mDlgPLC != null)
+                if (mDlgPLC != null && !mDlgPLC.IsDisposed)
                 {
                     try
                     {  //check if it is there

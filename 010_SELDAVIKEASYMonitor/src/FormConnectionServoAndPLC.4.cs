@@ -229,16 +229,9 @@ namespace SELDAVIK.EASYMonitor
                             if (loc_res == 0)
                             {
 
-                                // The second word counts hundredths, and the first word is added
-                                // as whole units unless it is -1. Example: words 2 and 350 give
-                                // 3.5 + 2 = 5.5. Words -1 and -5 give -0.05.
-                                Double nv1 = adresses_pos[1];
-                                tmpDrivePos = nv1 / 100;
-                                if (adresses_pos[0] != -1)
-                                {
-                                    tmpDrivePos = tmpDrivePos + adresses_pos[0];
-
-                                }
+                                // The two words are one 32-bit value in hundredths, high word
+                                // first. Example: words 0 and 550 give 5.5, words -1 and -5 give -0.05.
+                                tmpDrivePos = ((adresses_pos[0] << 16) | (ushort)adresses_pos[1]) / 100.0;
                                 ActualDrivePos = tmpDrivePos;
                                 // The home flag holds for any position strictly between -0.1 and
                                 // 0.1. So 0.05 counts as home, and 0.1 or -0.1 does not.
@@ -292,7 +285,7 @@ namespace SELDAVIK.EASYMonitor
                                     if (loc_res == 0)
                                     {
 
-                                        Int32 num = adresses_speed[1] + (adresses_speed[0] << 16);
+                                        Int32 num = (adresses_speed[0] << 16) | (ushort)adresses_speed[1];
                                         
                                         ActualSpeed = num;
                                     }
@@ -304,7 +297,7 @@ namespace SELDAVIK.EASYMonitor
                                 {
                                     if (loc_res == 0)
                                     {
-                                        Int32 num2 = adresses_current[1] + (adresses_current[0] << 16);
+                                        Int32 num2 = (adresses_current[0] << 16) | (ushort)adresses_current[1];
                                         ActualCurrent = num2;
                                     }
                                 }
@@ -439,8 +432,7 @@ namespace SELDAVIK.EASYMonitor
                 
 
                 // A reconnect request replaces mDevice1 with a new MP85, sets 100000 timeouts and
-                // connects to IPAddress1 on port 4020. The flag is not cleared here, so this
-                // repeats on each tick while it stays set.
+                // connects to IPAddress1 on port 4020. The flag is cleared after the attempt.
                 if (mDevice1TryToConnect) //will try
                 {
                     mIPaddress1 = aControlFunction.IPAddress1;
@@ -460,6 +452,10 @@ namespace SELDAVIK.EASYMonitor
                             // below shows in the alarm-reason label.
                             MyLogging.MyLogging.LogMyState(m, this.Name, "timerUpdateDevice_Tick1()");
                             ErrorTextDevice1 = m.Message;
+                        }
+                        finally
+                        {
+                            mDevice1TryToConnect = false;
                         }
                 }
 

@@ -256,6 +256,8 @@ public partial class FormConnectionServoAndPLC : System.Windows.Forms.Form
                 while (!Condition);
             }
 
+            if (myProtocol == null)
+                return;
             // The home coil is written false and then true, so the drive sees a rising edge. The
             // second write happens only if the first returned 0.
             res1 = myProtocol.writeCoil(1, int.Parse("40B", System.Globalization.NumberStyles.AllowHexSpecifier) + 1, false);
@@ -386,28 +388,28 @@ public partial class FormConnectionServoAndPLC : System.Windows.Forms.Form
                                     int TimeValue1 = int.Parse(TimerData.Rows[0][2].ToString());
                                     // A period of -1 makes the timer fire once, after the due time
                                     // in milliseconds. The due time is read from column 2 of the
-                                    // row with the slot's index.
-                                    PLCTimer1 = new System.Threading.Timer(new System.Threading.TimerCallback(Tick1), "", int.Parse(TimerData.Rows[0][2].ToString()), -1);
+                                    // found row.
+                                    PLCTimer1 = new System.Threading.Timer(new System.Threading.TimerCallback(Tick1), "", int.Parse(foundRow2[2].ToString()), -1);
                                     DoItOneTimeOnly = true;
                                     break;
                                 case 1:
                                     TimerClass.Timer2Ended = false;
-                                    PLCTimer2 = new System.Threading.Timer(new System.Threading.TimerCallback(Tick2), "", int.Parse(TimerData.Rows[1][2].ToString()), -1);
+                                    PLCTimer2 = new System.Threading.Timer(new System.Threading.TimerCallback(Tick2), "", int.Parse(foundRow2[2].ToString()), -1);
                                     DoItOneTimeOnly = true;
                                     break;
                                 case 2:
                                     TimerClass.Timer3Ended = false;
-                                    PLCTimer3 = new System.Threading.Timer(new System.Threading.TimerCallback(Tick3), "", int.Parse(TimerData.Rows[2][2].ToString()), -1);
+                                    PLCTimer3 = new System.Threading.Timer(new System.Threading.TimerCallback(Tick3), "", int.Parse(foundRow2[2].ToString()), -1);
                                     DoItOneTimeOnly = true;
                                     break;
                                 case 3:
                                     TimerClass.Timer4Ended = false;
-                                    PLCTimer4 = new System.Threading.Timer(new System.Threading.TimerCallback(Tick4), "", int.Parse(TimerData.Rows[3][2].ToString()), -1);
+                                    PLCTimer4 = new System.Threading.Timer(new System.Threading.TimerCallback(Tick4), "", int.Parse(foundRow2[2].ToString()), -1);
                                     DoItOneTimeOnly = true;
                                     break;
                                 case 4:
                                     TimerClass.Timer5Ended = false;
-                                    PLCTimer5 = new System.Threading.Timer(new System.Threading.TimerCallback(Tick5), "", int.Parse(TimerData.Rows[4][2].ToString()), -1);
+                                    PLCTimer5 = new System.Threading.Timer(new System.Threading.TimerCallback(Tick5), "", int.Parse(foundRow2[2].ToString()), -1);
                                     DoItOneTimeOnly = true;
                                     break;
                             }                            

@@ -482,7 +482,7 @@ namespace SELDAVIK.EASYMonitor
             {
                 // A kept reference may point to a form the user has already closed. If
                 // BringToFront throws, a new servo form is created on the same device.
-                if (mDlgMainServo != null)
+                if (mDlgMainServo != null && !mDlgMainServo.IsDisposed)
                 {
                     try
                     {
@@ -665,7 +665,7 @@ namespace SELDAVIK.EASYMonitor
                 }
                 else
                 {
-                    if (mDlgConnection != null)
+                    if (mDlgConnection != null && !mDlgConnection.IsDisposed)
                     {
                         try
                         {

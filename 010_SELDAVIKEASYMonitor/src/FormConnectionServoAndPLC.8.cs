@@ -165,16 +165,8 @@ namespace SELDAVIK.EASYMonitor
                 res = myProtocol.readMultipleRegisters(1, Convert.ToInt32("9000", 16) + 1, NewReadBlock, 2);      //Get the actual position
                 if (res == 0)
                 {
-                    // The position is rebuilt from two registers: slot 1 holds hundredths and slot
-                    // 0 holds the whole part. For example, 12 and 345 give 3.45 + 12 = 15.45. When
-                    // slot 0 reads -1 only the hundredths are used, so -50 gives -0.5.
-                    int i = NewReadBlock[1];
-                    double d = i;
-                    ActualValue = d / 100;
-                    if (NewReadBlock[0] != -1)
-                    {
-                        ActualValue = ActualValue + NewReadBlock[0];
-                    }
+                    // The position is one 32-bit value in hundredths, high word in slot 0.
+                    ActualValue = ((NewReadBlock[0] << 16) | (ushort)NewReadBlock[1]) / 100.0;
 
                     ActualDrivePos = ActualValue;
 
@@ -600,7 +592,7 @@ namespace SELDAVIK.EASYMonitor
                     return;
                 }
 
-                if (mDlgResults1 != null)
+                if (mDlgResults1 != null && !mDlgResults1.IsDisposed)
                 {
                     // An existing window is reused. If bringing it to front throws, a new FormMain
                     // replaces it.
@@ -856,6 +848,7 @@ namespace SELDAVIK.EASYMonitor
                 Td = Single.Parse(PIDRow[PID_D].ToString());
                 MaxSpeed = Single.Parse(PIDRow[PID_Speed].ToString());
                 ForceTolerance = Single.Parse(PIDRow[PID_TolForce].ToString());
+                string TolerancePercent = PIDRow[PID_TolForce].ToString();
                 StabTime = Single.Parse(PIDRow[PID_Time].ToString());
                 LoopTime = Single.Parse(PIDRow[PID_Loop].ToString());
                 SeuilActive = Single.Parse(PIDRow[PID_Active].ToString());
@@ -877,7 +870,7 @@ namespace SELDAVIK.EASYMonitor
                 PIDRow[PID_D] = Td.ToString();
                 PIDRow[PID_Speed] = MaxSpeed.ToString();
                 PIDRow[PID_Force] = MaxForce.ToString();
-                PIDRow[PID_TolForce] = ForceTolerance.ToString();
+                PIDRow[PID_TolForce] = TolerancePercent;
                 PIDRow[PID_Time] = StabTime.ToString();
                 PIDRow[PID_Loop] = LoopTime.ToString();
                 PIDRow[PID_Active] = SeuilActive.ToString();

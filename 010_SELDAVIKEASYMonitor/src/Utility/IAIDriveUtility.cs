@@ -1,5 +1,5 @@
 /*
- * Builds an eight-column, all-string table named DRIVE and fills it from drive.xml in the running
+ * Builds a nine-column, all-string table named DRIVE and fills it from drive.xml in the running
  * assembly's folder. If that file is missing, it adds a single placeholder row instead. Each call
  * builds a new table, and nothing is cached between calls.
  */
@@ -27,6 +27,7 @@ namespace Utility
             DataColumn colStopbits = new DataColumn("Stopbits", System.Type.GetType("System.String"));
             DataColumn colTimeout = new DataColumn("Timeout", System.Type.GetType("System.String"));
             DataColumn colDatabits = new DataColumn("Databits", System.Type.GetType("System.String"));
+            DataColumn colPollrelay = new DataColumn("Pollrelay", System.Type.GetType("System.String"));
 
             drive.Columns.Add(colBaudRate);
             drive.Columns.Add(colComPort);
@@ -36,6 +37,7 @@ namespace Utility
             drive.Columns.Add(colStopbits);
             drive.Columns.Add(colTimeout);
             drive.Columns.Add(colDatabits);
+            drive.Columns.Add(colPollrelay);
             // ReadXml matches XML elements against this table name, so renaming it would stop rows
             // in the file from loading.
             drive.TableName = "DRIVE";
@@ -62,6 +64,7 @@ namespace Utility
                 row[colStopbits] = "none";
                 row[colTimeout] = "none";
                 row[colDatabits] = "none";
+                row[colPollrelay] = "none";
                 drive.Rows.Add(row);
             }
             return drive;
