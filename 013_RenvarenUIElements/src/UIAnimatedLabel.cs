@@ -33,7 +33,7 @@ namespace Renvaren.UIElements
 		/// </summary>
 		public UIAnimatedLabel()
 		{
-			SetFlags(ElementInternalFlags.TransparentMouse, false);
+			SetFlags(ElementInternalFlags.TransparentMouse | ElementInternalFlags.AutoSizeMode, false);
 			SetFlags(ScrollViewFlags.LoopScrollEnabled, true);
 			ScrollBarsVisibility = System.Windows.Forms.ScrollBars.None;
 		}

@@ -107,5 +107,20 @@ namespace EasyMonitor.Tests
                 Assert.Equal(Color.Green.ToArgb(), loaded.GetPixel(8, 4).ToArgb());
             }
         }
+
+        [Fact]
+        public void ImageManagerServesAnImageByNameAndReloadsADisposedOne()
+        {
+            // 013's element images, embedded as Renvaren.UIElements.Resources.ElementImageManager.resources
+            Renvaren.ImageManager.ImageManager images = new Renvaren.ImageManager.ImageManager(
+                "Renvaren.UIElements.Resources.ElementImageManager", typeof(Renvaren.UIElements.UIElement).Assembly);
+            Bitmap roller = images.GetImage("Controls.RollerBkgnd");
+            Assert.Equal(new Size(40, 133), roller.Size);
+            Assert.Same(roller, images.GetImage("Controls.RollerBkgnd"));
+            roller.Dispose();
+            Bitmap again = images.GetImage("Controls.RollerBkgnd");
+            Assert.NotSame(roller, again);
+            Assert.Equal(40, again.Width);
+        }
     }
 }
