@@ -26,11 +26,20 @@ namespace OpenNETCF.Threading
             mThread.IsBackground = true;
         }
 
+        /// <summary>
+        /// Can be set more than once; the underlying thread takes the first name it is given.
+        /// </summary>
         public string Name
         {
-            get { return mThread.Name; }
-            set { if (mThread.Name != value) mThread.Name = value; }
+            get { return mName; }
+            set
+            {
+                mName = value;
+                if (mThread.Name == null)
+                    mThread.Name = value;
+            }
         }
+        private string mName;
 
         public bool IsAlive
         {
