@@ -77,8 +77,8 @@ namespace EasyMonitor.Tests
                 Assert.Equal(Color.Red.ToArgb(), target.GetPixel(5, 5).ToArgb());
                 Assert.Equal(Color.Blue.ToArgb(), target.GetPixel(25, 5).ToArgb());
 
-                // a saved background: a blit from the buffer's Graphics into another DIB
-                using (VirtualBitmap saved = new VirtualBitmap(10, 10))
+                // a saved background, as elements keep it: a blit from the buffer's Graphics into a 16 bpp DIB
+                using (VirtualBitmap saved = new VirtualBitmap(10, 10, PixelFormat.Format16bppRgb565))
                 {
                     saved.BlitFrom(gr, new Rectangle(5, 0, 10, 10), 0, 0);
                     gt.Clear(Color.Black);

@@ -2,8 +2,8 @@
  * Drawing entry points of the toolkit: screen DPI, aligned and wrapped text, gradients, blended
  * rectangles, and images, VirtualBitmaps among them, drawn onto a Graphics. Most members hand on
  * to DrawHelper and DrawTextHelper. A VirtualBitmap is drawn through a Bitmap over its own
- * pixels (Scan0), and FromVirtualImage gives a Graphics that draws into those pixels; its DC gets
- * the DIB selected, so that blits from that Graphics read the same pixels.
+ * pixels (Scan0), a 16 bpp one blitted from its DC; FromVirtualImage gives a Graphics that draws
+ * into those pixels, and its DC gets the DIB selected, so that blits from it read the same pixels.
  */
 using System;
 using System.Drawing;
@@ -116,8 +116,23 @@ namespace Renvaren.Drawing
 
 		public static void DrawImageEx(Graphics gr, VirtualBitmap image, Rectangle destRect, Rectangle srcRect)
 		{
-			using (Bitmap bmp = new Bitmap(image.Width, image.Height, image.Stride, image.PixelFormat, image.Scan0))
-				gr.DrawImage(bmp, destRect, srcRect, GraphicsUnit.Pixel);
+			if (image.PixelFormat == PixelFormat.Format32bppRgb || image.PixelFormat == PixelFormat.Format32bppArgb)
+			{
+				using (Bitmap bmp = new Bitmap(image.Width, image.Height, image.Stride, image.PixelFormat, image.Scan0))
+					gr.DrawImage(bmp, destRect, srcRect, GraphicsUnit.Pixel);
+				return;
+			}
+			// other formats (16 bpp) go through the DC of the bitmap, as GDI blits them
+			IntPtr hdc = gr.GetHdc();
+			try
+			{
+				VirtualBitmap.StretchBlt(hdc, destRect.X, destRect.Y, destRect.Width, destRect.Height, image.GetHdc(),
+					srcRect.X, srcRect.Y, srcRect.Width, srcRect.Height, VirtualBitmap.SRCCOPY);
+			}
+			finally
+			{
+				gr.ReleaseHdc(hdc);
+			}
 		}
 
 		public static void DrawImageEx(Graphics gr, VirtualBitmap image, int x, int y, Rectangle srcRect)

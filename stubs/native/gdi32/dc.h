@@ -242,7 +242,9 @@ static int rv_write(rv_dc *d, void *hdc, int dx, int dy, int dw, int dh, const u
     void *img = NULL, *gr = NULL;
     if (!rv_GdipCreateFromHDC || rv_GdipCreateFromHDC(hdc, &gr) != 0)
         return 0;
-    int ok = rv_GdipCreateBitmapFromScan0(sw, sh, sw * 4, 0x22009 /* Format32bppRgb */, (void *)buf, &img) == 0;
+    for (size_t i = 0; i < (size_t)sw * sh; i++)
+        ((uint32_t *)buf)[i] |= 0xFF000000u;  /* opaque */
+    int ok = rv_GdipCreateBitmapFromScan0(sw, sh, sw * 4, 0x26200A /* Format32bppArgb */, (void *)buf, &img) == 0;
     if (ok) {
         ok = rv_GdipDrawImageRectRectI(gr, img, dx, dy, dw, dh, 0, 0, sw, sh, 2 /* UnitPixel */, NULL, NULL, NULL) == 0;
         rv_GdipDisposeImage(img);
