@@ -922,7 +922,7 @@ namespace Renvaren.UIElements
 		/// Marks the end of text selection.
 		/// </summary>
 		/// <remarks>Use this method only when <see cref="TextSelectionMode">TextSelectionMode</see> is 
-		/// <see cref="UITextBoxSelectionMode.Never">Manual</see>.</remarks>
+		/// <see cref="UITextBoxSelectionMode.Manual">Manual</see>.</remarks>
 		public void EndTextSelection()
 		{
 			m_selectionEnabled = false;
