@@ -21,6 +21,9 @@
  *
  * Digital outputs: an output whose function (0x2310 + 2k) is 221 shows the total OK, 222 the
  * NOK; the others follow the word written to 0x2320. Logic 136 inverts an output.
+ *
+ * Force regulation: with MP85A_FORCE_DRIVE set, the idle force follows the simulated servo
+ * drive's position (DriveCoupling.cs), and only the program starts cycles.
  */
 using System;
 using System.Collections.Generic;
@@ -196,7 +199,7 @@ namespace SELDAVIK.MP85AToolkit.Simulation
             }
             else
             {
-                value = x ? 0.0 : 2.0;
+                value = x ? 0.0 : 2.0 + DriveForce();
             }
             value += Noise(x ? 0.002 : 0.3);
             return x ? value / XPerMillivolt : value / YPerMillivolt;
@@ -229,7 +232,7 @@ namespace SELDAVIK.MP85AToolkit.Simulation
                     Finish(3);  // stop by X threshold
                 }
             }
-            else if (Work.Get(0x2322, 0) <= 100 && (now - mLastCycleEnd).TotalMilliseconds >= AutoCycleMilliseconds
+            else if (Work.Get(0x2322, 0) <= 100 && string.IsNullOrEmpty(sForceDrive) && (now - mLastCycleEnd).TotalMilliseconds >= AutoCycleMilliseconds
                      && (now - mLastCommand).TotalMilliseconds >= CommandPauseMilliseconds)
             {
                 Start(false);
