@@ -678,7 +678,8 @@ namespace SELDAVIK.EASYMonitor
                     this.panelChargeStatus.BackColor = System.Drawing.Color.Green;
                     this.labelChargeStatus.Text = ResourceManager.Instance.GetString("BatterieON");
                 }
-                this.progressBarBattery.Value = this.mBatterieLife;
+                // 255 means unknown, which the bar (0..100) cannot show.
+                this.progressBarBattery.Value = this.mBatterieLife <= 100 ? this.mBatterieLife : 0;
             }
         }
 

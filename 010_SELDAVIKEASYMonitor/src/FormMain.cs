@@ -71,15 +71,13 @@ namespace SELDAVIK.EASYMonitor
                 {
 
                     // The grow branch has the same index guard as move mode. It refreshes the
-                    // entry and exit side text here. ThreadButtonRight and ThreadButtonUp do not
-                    // refresh it and use whatever this method or ThreadWindowListIndex last
-                    // stored.
+                    // entry and exit side text here, as ThreadButtonRight and ThreadButtonUp do.
                     if (WindowGrow && mWindowListIndex > 0)
                     {
-                        // The enum values are kept as text so the steps below can search them for
-                        // side names with IndexOf.
-                        mEntryStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].EntrySides.ToString();
-                        mExitStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].ExitSides.ToString();
+                        // The enum values are kept as upper-case text so the steps below can search
+                        // them for side names (LEFT, RIGHT, TOP, BOTTOM) with IndexOf.
+                        mEntryStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].EntrySides.ToString().ToUpper();
+                        mExitStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].ExitSides.ToString().ToUpper();
 
                         // The WindowSize flags are tested one after another rather than as
                         // alternatives. If several are set, each selected corner moves in this
@@ -245,9 +243,8 @@ namespace SELDAVIK.EASYMonitor
         {
             try
             {
-                // This method expects a selected window. The mWindowListIndex > 0 guard used in
-                // ThreadButtonLeft is not repeated, and this holds for the grow branch too.
-                if (WindowMove)
+                // Both branches have ThreadButtonLeft's guard against an unselected window.
+                if (WindowMove && mWindowListIndex > 0)
                 {
                     MP85Point tmpPoint = new MP85Point();
 
@@ -277,11 +274,11 @@ namespace SELDAVIK.EASYMonitor
                 else
                 {
 
-                    // The grow branch reads mEntryStatus and mExitStatus without refreshing them.
-                    // They must already hold the side text of the window now selected, filled by
-                    // ThreadWindowListIndex or by a grow step in ThreadButtonLeft.
-                    if (WindowGrow)
+                    // The grow branch refreshes the side text of the selected window first.
+                    if (WindowGrow && mWindowListIndex > 0)
                     {
+                        mEntryStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].EntrySides.ToString().ToUpper();
+                        mExitStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].ExitSides.ToString().ToUpper();
 
                         if (WindowSizeBl)
                         {
@@ -402,8 +399,7 @@ namespace SELDAVIK.EASYMonitor
             }
             catch (Exception ex)
             {
-                // Other exceptions are only logged. This includes one raised by an unselected
-                // window index or by empty status text.
+                // Other exceptions are only logged.
                 MyLogging.MyLogging.LogMyState(ex, this.Name, "ThreadButtonRight()");
             }
 
@@ -423,7 +419,7 @@ namespace SELDAVIK.EASYMonitor
         {
             try
             {
-                if (WindowMove)
+                if (WindowMove && mWindowListIndex > 0)
                 {
                     MP85Point tmpPoint = new MP85Point();
 
@@ -453,10 +449,11 @@ namespace SELDAVIK.EASYMonitor
                 else
                 {
 
-                    // Like ThreadButtonRight, this relies on mEntryStatus and mExitStatus already
-                    // describing the selected window.
-                    if (WindowGrow)
+                    // Like ThreadButtonRight, this refreshes the side text of the selected window.
+                    if (WindowGrow && mWindowListIndex > 0)
                     {
+                        mEntryStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].EntrySides.ToString().ToUpper();
+                        mExitStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].ExitSides.ToString().ToUpper();
 
                         if (WindowSizeBl)
                         {
@@ -673,9 +670,9 @@ namespace SELDAVIK.EASYMonitor
                 // it may belong to a previously selected window.
                 if (mDevice.IsConnected)
                 {
-                    // Like ThreadButtonRight, this expects mWindowListIndex to be at least 1.
-                    mEntryStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].EntrySides.ToString();
-                    mExitStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].ExitSides.ToString();
+                    // Its callers make sure mWindowListIndex is at least 1.
+                    mEntryStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].EntrySides.ToString().ToUpper();
+                    mExitStatus = mDevice.Evaluation.ToleranceWindows[mWindowListIndex - 1].ExitSides.ToString().ToUpper();
                 }
 
             }
