@@ -133,8 +133,9 @@ namespace SELDAVIK.EASYMonitor {
                 this.CurveDataY = this.mDevice.Process.Curve.VectorY;
                 this.NumberOfPoint = this.mDevice.Evaluation.ToleranceBand.PointCount;
                 // Setting the index raises SelectedIndexChanged, which fills NumberOfPoint_write.
-                // Integer division maps an odd count down: 9 gives 9/2-2 = 2, the item 8.
-                this.comboBoxToleranceBand.SelectedIndex = NumberOfPoint / 2 - 2;               
+                // Integer division maps an odd count down: 9 gives 9/2-2 = 2, the item 8. A device
+                // without a band (fewer than 4 points) shows the first item, 4.
+                this.comboBoxToleranceBand.SelectedIndex = Math.Max(0, NumberOfPoint / 2 - 2);               
                 
 
                 //show tolerance band for current curve
@@ -277,8 +278,10 @@ namespace SELDAVIK.EASYMonitor {
             // The parent's flag is raised for the whole build and cleared at the end on every
             // path, including the message-box exits.
             this.frmParent.Process_Bit = true;
-            // This tests the values stored at the last Enter, not the current text, so at least
-            // one Enter with non-zero offsets is needed first.
+            // The offsets are taken from the boxes as they are now; text that is not a number
+            // counts as 0.
+            float.TryParse(this.clickableTextBoxYoffset.Text, out this.OffsetY);
+            float.TryParse(this.clickableTextBoxXoffset.Text, out this.OffsetX);
             if (this.OffsetX != 0 && this.OffsetY != 0)
             {
                 // The curve needs more points than the band: more than 16 for 8 support points.

@@ -216,8 +216,8 @@ namespace SELDAVIK.EASYMonitor
 		public string mdimY = "";
 
 		/// <summary>
-		/// Position of the selected entry in the combo box; the workers use it as the device window
-		/// index, and the child dialogs receive it.
+		/// Device window index (0..8) of the selected entry, whose slot number the combo box shows;
+		/// the workers and the child dialogs use it. InitUI selects it as a combo position.
 		/// </summary>
 		public ushort mToleranceWindowIndex = 0;
 		/// <summary>
@@ -1635,7 +1635,7 @@ namespace SELDAVIK.EASYMonitor
 		/// <summary>
 		/// Loads the window at the combo's current position into the controls. When edits are
 		/// pending, DoNotReadValue is clear and the selection differs from the loaded window, the
-		/// user is asked: answer 2 loads, any other answer refuses and puts the selection back. A
+		/// user is asked: answer 1 loads, any other answer refuses and puts the selection back. A
 		/// load ends by recording the loaded index and clearing ValueHasChanged and DoNotReadValue.
 		/// </summary>
 		public void UpdateToleranceWindowDepended(bool FillValues)
@@ -1645,7 +1645,7 @@ namespace SELDAVIK.EASYMonitor
             if (ValueHasChanged && !DoNotReadValue && comboBoxToleranceWindow.SelectedIndex != InitialWindowNumberIndex)
             {
                 if (MyMessageBox.MyMessageBox.ShowBox(ResourceManager.Instance.GetString("MSGValueHasChangedText")
-                    , ResourceManager.Instance.GetString("MSGValueHasChangedTitle")) == "2")
+                    , ResourceManager.Instance.GetString("MSGValueHasChangedTitle")) == "1")
                 {
                     Origine = true;
                 }
@@ -1663,8 +1663,8 @@ namespace SELDAVIK.EASYMonitor
 
 
 
-				// The combo position is used directly as the device window index.
-				mToleranceWindowIndex = (ushort) comboBoxToleranceWindow.SelectedIndex;
+				// The combo lists slot numbers 1..9; the device window index is the slot less one.
+				mToleranceWindowIndex = (ushort) ((int) comboBoxToleranceWindow.SelectedItem - 1);
 
 				bool UpEnabled, DownEnabled;
 
@@ -2136,8 +2136,8 @@ namespace SELDAVIK.EASYMonitor
 		#region Button
 		/// <summary>
 		/// Moves to the next combo entry, which fires the change handler with its own confirmation.
-		/// The type check indexes mWindowType with the combo position plus one; Up is disabled on
-		/// the last entry, so that index stays within the nine slots.
+		/// The type check looks up the slot of the next entry; Up is disabled on the last entry, so
+		/// that entry exists.
 		/// </summary>
 		private void buttonToleranceWindowUp_Click(System.Object sender, System.EventArgs e)
 		{
@@ -2148,7 +2148,7 @@ namespace SELDAVIK.EASYMonitor
                 frmParent.Process_Bit = true;
                 keyboardPro1.Show(false);
 
-                    if (mWindowType[comboBoxToleranceWindow.SelectedIndex + 1] == WindowTypes.TOLERANCE)
+                    if (mWindowType[(int) comboBoxToleranceWindow.Items[comboBoxToleranceWindow.SelectedIndex + 1] - 1] == WindowTypes.TOLERANCE)
                     {
                         comboBoxToleranceWindow.SelectedIndex = comboBoxToleranceWindow.SelectedIndex + 1;
                     }
@@ -2341,7 +2341,7 @@ namespace SELDAVIK.EASYMonitor
 
 		/// <summary>
 		/// Sets the window's name and its four corners from the staged fields, then calls Apply on
-		/// the evaluation's AlarmWindow. Errors are logged or passed to the NotAus handling and are
+		/// the window. Errors are logged or passed to the NotAus handling and are
 		/// not returned to the caller.
 		/// </summary>
 		private void ThreadWriteToMP85WindowParameter()
@@ -2364,7 +2364,7 @@ namespace SELDAVIK.EASYMonitor
                 toplefttop.X = mValueBRX;
                 mDevice.Evaluation.ToleranceWindows[mToleranceWindowIndex2].BottomRight = toplefttop;
 
-				mDevice.Evaluation.AlarmWindow.Apply();
+				mDevice.Evaluation.ToleranceWindows[mToleranceWindowIndex2].Apply();
 			}
             catch (SELDAVIK.Communication.Connection.TimeoutException e)
             {
@@ -3127,10 +3127,10 @@ namespace SELDAVIK.EASYMonitor
                         }
 
                         // Example: deleting the entry at index 2 selects index 1 after the reload;
-                        // deleting index 0 keeps 0.
-                        if (mToleranceWindowIndex > 0)
+                        // deleting index 0 keeps 0 (InitUI takes it as the combo position).
+                        if (comboBoxToleranceWindow.SelectedIndex > 0)
                         {
-                            mToleranceWindowIndex--;
+                            mToleranceWindowIndex = (ushort) (comboBoxToleranceWindow.SelectedIndex - 1);
                         }
                         else
                         {

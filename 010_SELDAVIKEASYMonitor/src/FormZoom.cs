@@ -104,7 +104,7 @@ namespace SELDAVIK.EASYMonitor
         private String mNominalWindowBRY;
         /// <summary>
         /// Any edit, button fill or checkbox change sets this flag. The timer maps it to the Save
-        /// button, and buttonCloseZoom_Click asks before closing while it is true; only Save clears
+        /// button, and buttonCloseZoom_Click asks before closing while it is true; only Save and a load clear
         /// it.
         /// </summary>
         private Boolean ValueHasChanged = false;
@@ -591,9 +591,8 @@ namespace SELDAVIK.EASYMonitor
                 labelUnitChannelY.Text = frm.mDiagramImplementationYAxisLabel;
                 labelUnitChannelY2.Text = frm.mDiagramImplementationYAxisLabel;
 
-                // Only the exact string "1" counts as on. Setting Checked to true raises
-                // CheckStateChanged, wired in InitializeComponent, which also sets
-                // ValueHasChanged.
+                // Only the exact string "1" counts as on. Setting Checked raises
+                // CheckStateChanged, which sets ValueHasChanged; the loaded state is no edit.
                 if (obj.ForceFixedZoomOnStartup == "1")
                 {
                     checkBoxForceZoomOnStartup.Checked = true;
@@ -602,6 +601,7 @@ namespace SELDAVIK.EASYMonitor
                 {
                     checkBoxForceZoomOnStartup.Checked = false;
                 }
+                ValueHasChanged = false;
 
                 // The alarm and nominal buttons depend on device data; afterwards timerCheckChange
                 // re-enables or disables them once per second from IsConnected.
@@ -754,10 +754,10 @@ namespace SELDAVIK.EASYMonitor
             {
                 frmParent.mWaitCursor.Show();
                 frmParent.mWaitCursor.Refresh();
-                clickableTextBoxBRX.Text = ActualMaxY.ToString(frmParent.mDecimalPointX2);
-                clickableTextBoxTLX.Text = ActualMinY.ToString(frmParent.mDecimalPointX2);
-                clickableTextBoxBRY.Text = ActualMinX.ToString(frmParent.mDecimalPointY2);
-                clickableTextBoxTLY.Text = ActualMaxX.ToString(frmParent.mDecimalPointY2);
+                clickableTextBoxBRX.Text = ActualMaxX.ToString(frmParent.mDecimalPointX2);
+                clickableTextBoxTLX.Text = ActualMinX.ToString(frmParent.mDecimalPointX2);
+                clickableTextBoxBRY.Text = ActualMinY.ToString(frmParent.mDecimalPointY2);
+                clickableTextBoxTLY.Text = ActualMaxY.ToString(frmParent.mDecimalPointY2);
                 
                 ValueHasChanged = true;
                 frmParent.mWaitCursor.Hide();
@@ -982,6 +982,7 @@ namespace SELDAVIK.EASYMonitor
                 {
                     checkBoxForceZoomOnStartup.Checked = false;
                 }
+                ValueHasChanged = false;
 
                 clickableTextBoxBRX.Text = double.Parse(obj.FixedZoomBRX).ToString(mDecimalPointX);
                 clickableTextBoxTLX.Text = double.Parse(obj.FixedZoomTLX).ToString(mDecimalPointX);
@@ -1270,9 +1271,9 @@ namespace SELDAVIK.EASYMonitor
         }
 
         /// <summary>
-        /// Also fires when Checked is set from code, for example by the constructor, Load or
-        /// Delete, whenever the state actually flips. It writes into obj, but nothing is persisted
-        /// until Save.
+        /// Also fires when Checked is set from code, whenever the state actually flips; the
+        /// constructor and Load clear ValueHasChanged after it. It writes into obj, but nothing is
+        /// persisted until Save.
         /// </summary>
         private void checkBoxForceZoomOnStartup_CheckStateChanged(object sender, EventArgs e)
         {
