@@ -111,7 +111,13 @@ namespace SELDAVIK.EASYMonitor
             XmlElement root = doc.CreateElement("Settings");
             doc.AppendChild(root);
             foreach (FieldInfo field in typeof(clControlFunction).GetFields())
-                root.AppendChild(doc.CreateElement(field.Name)).InnerText = (string)field.GetValue(obj) ?? "";
+            {
+                XmlElement element = doc.CreateElement(field.Name);
+                string value = (string)field.GetValue(obj);
+                if (!string.IsNullOrEmpty(value))
+                    element.InnerText = value;
+                root.AppendChild(element);
+            }
             doc.Save(FileOf(path));
         }
     }
