@@ -72,6 +72,8 @@ namespace SELDAVIK.EASYMonitor
 		
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
+			if (lbTopics.SelectedIndex < 0)
+				return;
 			DialogResult = DialogResult.OK;
 			SelectedTopic = (HtmlHelp.IndexTopic)m_Topics[lbTopics.SelectedIndex];
 			Close();

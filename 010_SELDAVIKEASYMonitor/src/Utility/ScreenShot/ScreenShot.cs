@@ -1,5 +1,5 @@
 /*
- * Grabs the full primary screen into a 16-bit bitmap, asks the operator for a target file, and
+ * Grabs the full primary screen into a 24-bit bitmap, asks the operator for a target file, and
  * saves the image there as a BMP. The screen is copied with native GDI calls before the dialog
  * opens, so the capture shows the screen as it was before the dialog appeared. Free space on the
  * chosen folder's drive is checked before writing. Errors are logged and shown, and the wait
@@ -82,9 +82,8 @@ namespace Utility.ScreenShot
 
 				// create our bitmap
 				Bitmap bitmap;
-				// RGB565 stores 2 bytes per pixel, so a 240x320 screen needs 240 × 320 × 2 =
-				// 153,600 bytes of pixel data.
-				bitmap = new Bitmap(bounds.Width, bounds.Height, PixelFormat.Format16bppRgb565); // position defaults to 0
+				// 24 bits per pixel: libgdiplus (Mono) makes no Graphics on a 16-bit RGB565 bitmap.
+				bitmap = new Bitmap(bounds.Width, bounds.Height, PixelFormat.Format24bppRgb); // position defaults to 0
 				// create the Graphics to we can use bitmap.Graphisc.GetHdc 
 				using (Graphics gBitmap = System.Drawing.Graphics.FromImage(bitmap))
 				{
@@ -127,7 +126,8 @@ namespace Utility.ScreenShot
 					{			// Save the graphics (as bitmap)
 						try
 						{
-							bitmap.Save(d2.SelectedFileWithPath, ImageFormat.Bmp);
+							// the full path, in this host's form: libgdiplus opens the name as it is given
+							bitmap.Save(Path.GetFullPath(d2.SelectedFileWithPath), ImageFormat.Bmp);
 						}
 						catch(Exception se)
 						{
