@@ -84,7 +84,7 @@ namespace SELDAVIK.EASYMonitor
                             // the outer catch.
                             MyDeviceToConnect.ConnectSupersede(IPaddress);
                             MyDeviceToConnect.Disconnect();
-                            MyDeviceToConnect.Connect(IPaddress);
+                            MyDeviceToConnect.Connect(IPaddress, 4020);
                             MyLogging.MyLogging.LogMyInformation(Name, "DeviceNumber = " + DeviceNumber.ToString() + ", AutoConnection Superseded successful", null);
                         }
                         catch (System.Net.Sockets.SocketException)

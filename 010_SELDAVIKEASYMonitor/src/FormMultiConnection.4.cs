@@ -287,9 +287,9 @@ namespace SELDAVIK.EASYMonitor
           // This check reads mDevice2 as left by the attempt above, or by an earlier tick when no
           // connect was requested this time.
           if (mDevice2.IsConnected) {
-            // In this slot, an exception while reading is caught by an empty handler: nothing is
-            // logged or stored. Controls updated before the failing read keep their new values
-            // until a later pass succeeds.
+            // An exception while reading is logged and its message stored in ErrorTextDevice2.
+            // Controls updated before the failing read keep their new values until a later pass
+            // succeeds.
             try {
               btn2Zoom.Enabled = true;
               btn2Connect.Text = ResourceManager.Instance.GetString("btnUnConnectMulti");
@@ -422,11 +422,13 @@ namespace SELDAVIK.EASYMonitor
                   labelStopReasonValue2.Text = "";
                   break;
               }
-            } catch {
+            } catch (System.Exception ex) {
+              MyLogging.MyLogging.LogMyState(ex, this.Name, "timerUpdateDevice_Tick2()");
+              ErrorTextDevice2 = ex.Message;
             }
           } else {
-            // Not connected: this slot disables its zoom button and blanks its alarm-reason label,
-            // so ErrorTextDevice2 is not displayed on this row.
+            // Not connected: this slot disables its zoom button, and its alarm-reason label shows
+            // ErrorTextDevice2.
             btn2Zoom.Enabled = false;
             labelDevice2Name.Text = ResourceManager.Instance.GetString("no_device");
             labelProcess2Number.Text = "";
@@ -434,7 +436,7 @@ namespace SELDAVIK.EASYMonitor
             labelCHy2.Text = "";
             PanelResult2.BackColor = Color.Gray;
             labelStopReasonValue2.Text = "";
-            labelAlarmReasonValue2.Text = "";
+            labelAlarmReasonValue2.Text = ErrorTextDevice2;
             labelSampleX2.Text = "";	
             labelSampleY2.Text = "";
             // The button caption returns to the connect action.
@@ -599,11 +601,13 @@ namespace SELDAVIK.EASYMonitor
                   labelStopReasonValue3.Text = "";
                   break;
               }
-            } catch {
+            } catch (System.Exception ex) {
+              MyLogging.MyLogging.LogMyState(ex, this.Name, "timerUpdateDevice_Tick3()");
+              ErrorTextDevice3 = ex.Message;
             }
           } else {
             // Slot 3 reset: zoom disabled, gray panel, every data label emptied and the alarm
-            // label blank.
+            // label showing ErrorTextDevice3.
             btn3Zoom.Enabled = false;
             labelDevice3Name.Text = ResourceManager.Instance.GetString("no_device");
             labelProcess3Number.Text = "";
@@ -611,7 +615,7 @@ namespace SELDAVIK.EASYMonitor
             labelCHy3.Text = "";
             PanelResult3.BackColor = Color.Gray;
             labelStopReasonValue3.Text = "";
-            labelAlarmReasonValue3.Text = "";
+            labelAlarmReasonValue3.Text = ErrorTextDevice3;
             labelSampleX3.Text = "";
             labelSampleY3.Text = "";
             btn3Connect.Text = ResourceManager.Instance.GetString("btnConnectMulti");
@@ -771,7 +775,9 @@ namespace SELDAVIK.EASYMonitor
                   labelStopReasonValue4.Text = "";
                   break;
               }
-            } catch {
+            } catch (System.Exception ex) {
+              MyLogging.MyLogging.LogMyState(ex, this.Name, "timerUpdateDevice_Tick4()");
+              ErrorTextDevice4 = ex.Message;
             }
           } else {
             // Slot 4 disconnected: zoom disabled, the row blanked and the button offering to
@@ -783,7 +789,7 @@ namespace SELDAVIK.EASYMonitor
             labelCHy4.Text = "";
             PanelResult4.BackColor = Color.Gray;
             labelStopReasonValue4.Text = "";
-            labelAlarmReasonValue4.Text = "";
+            labelAlarmReasonValue4.Text = ErrorTextDevice4;
             labelSampleX4.Text = "";
             labelSampleY4.Text = "";
             btn4Connect.Text = ResourceManager.Instance.GetString("btnConnectMulti");
@@ -812,7 +818,7 @@ namespace SELDAVIK.EASYMonitor
           }
           // Live display or reset row for slot 5.
           if (mDevice5.IsConnected) {
-            // Exceptions while reading slot 5 are discarded by the empty handler.
+            // Exceptions while reading slot 5 are logged and kept in ErrorTextDevice5.
             try {
               btn5Zoom.Enabled = true;
               btn5Connect.Text = ResourceManager.Instance.GetString("btnUnConnectMulti");
@@ -943,10 +949,13 @@ namespace SELDAVIK.EASYMonitor
                   labelStopReasonValue5.Text = "";
                   break;
               }
-            } catch {
+            } catch (System.Exception ex) {
+              MyLogging.MyLogging.LogMyState(ex, this.Name, "timerUpdateDevice_Tick5()");
+              ErrorTextDevice5 = ex.Message;
             }
           } else {
-            // Slot 5 reset: zoom disabled and every data label blanked, including the alarm label.
+            // Slot 5 reset: zoom disabled and every data label blanked; the alarm label shows
+            // ErrorTextDevice5.
             btn5Zoom.Enabled = false;
             labelDevice5Name.Text = ResourceManager.Instance.GetString("no_device");
             labelProcess5Number.Text = "";
@@ -954,7 +963,7 @@ namespace SELDAVIK.EASYMonitor
             labelCHy5.Text = "";
             PanelResult5.BackColor = Color.Gray;
             labelStopReasonValue5.Text = "";
-            labelAlarmReasonValue5.Text = "";
+            labelAlarmReasonValue5.Text = ErrorTextDevice5;
             labelSampleX5.Text = "";
             labelSampleY5.Text = "";
             btn5Connect.Text = ResourceManager.Instance.GetString("btnConnectMulti");
@@ -983,8 +992,8 @@ namespace SELDAVIK.EASYMonitor
           }
           // Live display or reset row for slot 6.
           if (mDevice6.IsConnected) {
-            // An exception here is swallowed by the empty catch, and the remaining slot-6 controls
-            // keep their earlier text.
+            // An exception here is logged and kept in ErrorTextDevice6, and the remaining slot-6
+            // controls keep their earlier text.
             try {
               btn6Zoom.Enabled = true;
               btn6Connect.Text = ResourceManager.Instance.GetString("btnUnConnectMulti");
@@ -1113,7 +1122,9 @@ namespace SELDAVIK.EASYMonitor
                   labelStopReasonValue6.Text = "";
                   break;
               }
-            } catch {
+            } catch (System.Exception ex) {
+              MyLogging.MyLogging.LogMyState(ex, this.Name, "timerUpdateDevice_Tick6()");
+              ErrorTextDevice6 = ex.Message;
             }
           } else {
             // Slot 6 reset: zoom disabled, gray panel and empty fields.
@@ -1124,7 +1135,7 @@ namespace SELDAVIK.EASYMonitor
             labelCHy6.Text = "";
             PanelResult6.BackColor = Color.Gray;
             labelStopReasonValue6.Text = "";
-            labelAlarmReasonValue6.Text = "";
+            labelAlarmReasonValue6.Text = ErrorTextDevice6;
             labelSampleX6.Text = "";
             labelSampleY6.Text = "";
             btn6Connect.Text = ResourceManager.Instance.GetString("btnConnectMulti");
