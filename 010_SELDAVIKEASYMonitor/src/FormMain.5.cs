@@ -76,6 +76,7 @@ namespace SELDAVIK.EASYMonitor
             public byte BatteryChemistry;
         }
 
+        [StructLayout(LayoutKind.Sequential)]
         public class SYSTEM_POWER_STATUS_EX
         {
             public byte ACLineStatus;

@@ -127,8 +127,9 @@ namespace SELDAVIK.EASYMonitor
         private string mIPAddress;
         private bool mClosing;
         private Process.enState mProcessState;
+        private uint mProcessNumber;
         private uint mLastProcessNumber;
-        private ushort mLastParameterSet;
+        private string mLastParameterSet;
         /// <summary>
         /// Axis limits (range window with 10 % on each side) that the windows are drawn within.
         /// </summary>
@@ -260,7 +261,7 @@ namespace SELDAVIK.EASYMonitor
         private string RegVolume;
 
         [DllImport("coredll")]
-        private static extern int GetSystemPowerStatusEx(SYSTEM_POWER_STATUS_EX pStatus, bool fUpdate);
+        private static extern int GetSystemPowerStatusEx([In, Out] SYSTEM_POWER_STATUS_EX pStatus, bool fUpdate);
         #endregion
 
         /// <summary>
@@ -287,6 +288,9 @@ namespace SELDAVIK.EASYMonitor
             mDisplayBatterie = obj.DisplayBatterie == "1";
             mDisplayResult = obj.DisplayResult == "1";
             mDrawPanelResult = mDisplayResult ? 1 : 0;
+            // alarm and stop reason of the last cycle, as the overview reads them
+            SDO_AlarmReason = new DefinitionUInt16(0x2950, 5, Access.ReadOnly);
+            SDO_EndReason = new DefinitionUInt16(0x2950, 6, Access.ReadOnly);
             labelAlarmReason.Text = ResourceManager.Instance.GetString("labelAlarmReason");
             labelStopReason.Text = ResourceManager.Instance.GetString("labelStopReason");
 
@@ -306,16 +310,17 @@ namespace SELDAVIK.EASYMonitor
             if (mDevice != null && mDevice.IsConnected)
             {
                 mIPAddress = mDevice.IPAddress.ToString();
-                mLastProcessNumber = mDevice.Process.ProcessNumber;
-                mLastParameterSet = mDevice.CurrentParameterset;
+                VolatileData2.StoreFor(this, mDevice);
                 UpdateAll();
+                mLastProcessNumber = mProcessNumber;
+                mLastParameterSet = mlabelParameterSet;
+                timerUpdateDevice.Enabled = true;
             }
             else
             {
                 ShowOffline();
             }
             timerSplashScreenMain.Enabled = true;
-            timerUpdateDevice.Enabled = true;
         }
 
         #region Members other forms use (methods)
@@ -475,7 +480,8 @@ namespace SELDAVIK.EASYMonitor
         #region Timer and display
 
         /// <summary>
-        /// Live values on every tick; when a cycle has finished (a new process number with the
+        /// Live values on every tick (a lost connection shows in the workers' timeouts, which start
+        /// ThreadNotAusStop); when a cycle has finished (a new process number with the
         /// ready bit), after another parameter set or when a setup screen set updateBit, the
         /// curve, windows and results too.
         /// </summary>
@@ -485,27 +491,18 @@ namespace SELDAVIK.EASYMonitor
             {
                 return;
             }
-            if (!mDevice.IsConnected)
-            {
-                timerUpdateDevice.Enabled = false;
-                ShowOffline();
-                return;
-            }
             try
             {
                 UpdateReadings();
-                mProcessState = mDevice.Process.State;
-                uint processNumber = mDevice.Process.ProcessNumber;
-                ushort parameterSet = mDevice.CurrentParameterset;
                 UpdateResults();
                 UpdateProcessInformation();
 
                 if ((mProcessState & MP85.enProcessState.psREADY_FOR_EVAL) != 0 &&
-                    (processNumber != mLastProcessNumber || parameterSet != mLastParameterSet || updateBit))
+                    (mProcessNumber != mLastProcessNumber || mlabelParameterSet != mLastParameterSet || updateBit))
                 {
                     updateBit = false;
-                    mLastProcessNumber = processNumber;
-                    mLastParameterSet = parameterSet;
+                    mLastProcessNumber = mProcessNumber;
+                    mLastParameterSet = mlabelParameterSet;
                     UpdateAll();
                 }
                 if (oiçà.Visible)
@@ -529,7 +526,9 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         private void UpdateAll()
         {
+            UpdateReadings();
             UpdateProcessInformation();
+            UpdateResults();
             UpdateDecimalPoint();
             comboBoxTick_SelectedIndexChanged(comboBoxTick, EventArgs.Empty);
             UpdateAlarmRangewindow();
@@ -617,7 +616,9 @@ namespace SELDAVIK.EASYMonitor
                 mThreadUpdateResults.Start();
                 mThreadUpdateResults.Join();
             }
-            labelProcessNumber.Text = mDevice.Process.ProcessNumber.ToString();
+            mProcessState = mDevice.Process.State;
+            mProcessNumber = mDevice.Process.ProcessNumber;
+            labelProcessNumber.Text = mProcessNumber.ToString();
             if ((mProcessState & MP85.enProcessState.psREADY_FOR_EVAL) == 0)
             {
                 labelResult.Text = EASYMonitor.Properties.Resources.RUNNING;

@@ -224,7 +224,7 @@ namespace SELDAVIK.EASYMonitor
             // labelResult
             // 
             this.labelResult.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelResult.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
+            this.labelResult.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
             this.labelResult.ForeColor = System.Drawing.Color.White;
             this.labelResult.Name = "labelResult";
             this.labelResult.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
