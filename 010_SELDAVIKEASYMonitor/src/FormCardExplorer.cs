@@ -330,15 +330,15 @@ namespace SELDAVIK.EASYMonitor
                                 this.listBoxExplorer.Items.Add("..");
                                 for (int i = 0; i < test.Length; i++)
                                 {
-                                    if (test[i].Substring(test[i].LastIndexOf(@"\") + 1) != "Temp")
-                                        this.listBoxExplorer.Items.Add(test[i].Substring(test[i].LastIndexOf(@"\") + 1));
+                                    if (Path.GetFileName(test[i]) != "Temp")
+                                        this.listBoxExplorer.Items.Add(Path.GetFileName(test[i]));
                                 }
                                 test = Directory.GetFiles(DataStoragePathExternal, "*.R85");
                                 if (test.Length > 0)
                                 {
                                     for (int k = 0; k < test.Length; k++)
                                     {
-                                        this.listBoxExplorer.Items.Add(test[k].Substring(test[k].LastIndexOf(@"\") + 1));
+                                        this.listBoxExplorer.Items.Add(Path.GetFileName(test[k]));
                                     }
                                 }
                             }
@@ -356,7 +356,7 @@ namespace SELDAVIK.EASYMonitor
                                 this.listBoxExplorer.Items.Add("..");
                                 for (int i = 0; i < test.Length; i++)
                                 {
-                                    this.listBoxExplorer.Items.Add(test[i].Substring(test[i].LastIndexOf(@"\") + 1));
+                                    this.listBoxExplorer.Items.Add(Path.GetFileName(test[i]));
                                 }
                                 test = Directory.GetFiles(DataStoragePathExternal, "*.R85");
                                 if (test.Length > 0)
@@ -375,10 +375,10 @@ namespace SELDAVIK.EASYMonitor
                                             // Kb and anything under 1024 bytes as 0 Kb.
                                             long Size = file.Length / 1024;
                                             DateTime Creation = file.CreationTime;
-                                            this.listBoxExplorer.Items.Add(test[k].Substring(test[k].LastIndexOf(@"\") + 1) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
+                                            this.listBoxExplorer.Items.Add(Path.GetFileName(test[k]) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
                                         }
                                         else
-                                            this.listBoxExplorer.Items.Add(test[k].Substring(test[k].LastIndexOf(@"\") + 1));
+                                            this.listBoxExplorer.Items.Add(Path.GetFileName(test[k]));
                                     }
                                 }
                                 this.test2 = Directory.GetFiles(DataStoragePathExternal, "*.C85");
@@ -395,7 +395,7 @@ namespace SELDAVIK.EASYMonitor
                                             FileInfo file = new FileInfo(test2[k]);
                                             long Size = file.Length / 1024;
                                             DateTime Creation = file.CreationTime;
-                                            this.listBoxExplorer.Items.Add(test2[k].Substring(test2[k].LastIndexOf(@"\") + 1) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
+                                            this.listBoxExplorer.Items.Add(Path.GetFileName(test2[k]) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
                                         }
                                     }
                                 }
@@ -411,7 +411,7 @@ namespace SELDAVIK.EASYMonitor
                                             FileInfo file = new FileInfo(test3[k]);
                                             long Size = file.Length / 1024;
                                             DateTime Creation = file.CreationTime;
-                                            this.listBoxExplorer.Items.Add(test3[k].Substring(test3[k].LastIndexOf(@"\") + 1) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
+                                            this.listBoxExplorer.Items.Add(Path.GetFileName(test3[k]) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
                                         }
                                     }
                                 }
@@ -485,7 +485,7 @@ namespace SELDAVIK.EASYMonitor
                     this.listBoxExplorer.Items.Add("..");
                     for (int i = 0; i < test.Length; i++)
                     {
-                        this.listBoxExplorer.Items.Add(test[i].Substring(test[i].LastIndexOf(@"\") + 1));
+                        this.listBoxExplorer.Items.Add(Path.GetFileName(test[i]));
                     }
                     test = Directory.GetFiles(DataStoragePathExternal, "*.R85");
                     if (test.Length > 0)
@@ -499,10 +499,10 @@ namespace SELDAVIK.EASYMonitor
                                 FileInfo file = new FileInfo(test[k]);
                                 long Size = file.Length / 1024;
                                 DateTime Creation = file.CreationTime;
-                                this.listBoxExplorer.Items.Add(test[k].Substring(test[k].LastIndexOf(@"\") + 1) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
+                                this.listBoxExplorer.Items.Add(Path.GetFileName(test[k]) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
                             }
                             else
-                                this.listBoxExplorer.Items.Add(test[k].Substring(test[k].LastIndexOf(@"\") + 1));
+                                this.listBoxExplorer.Items.Add(Path.GetFileName(test[k]));
                         }
                     }
                     test2 = Directory.GetFiles(DataStoragePathExternal, "*.C85");
@@ -517,7 +517,7 @@ namespace SELDAVIK.EASYMonitor
                                 FileInfo file = new FileInfo(test2[k]);
                                 long Size = file.Length / 1024;
                                 DateTime Creation = file.CreationTime;
-                                this.listBoxExplorer.Items.Add(test2[k].Substring(test2[k].LastIndexOf(@"\") + 1) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
+                                this.listBoxExplorer.Items.Add(Path.GetFileName(test2[k]) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
                             }
                         }
                     }
@@ -533,7 +533,7 @@ namespace SELDAVIK.EASYMonitor
                                 FileInfo file = new FileInfo(test3[k]);
                                 long Size = file.Length / 1024;
                                 DateTime Creation = file.CreationTime;
-                                this.listBoxExplorer.Items.Add(test3[k].Substring(test3[k].LastIndexOf(@"\") + 1) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
+                                this.listBoxExplorer.Items.Add(Path.GetFileName(test3[k]) + " - " + Creation.ToString() + " - " + Size.ToString() + " Kb");
                             }
                         }
                     }
@@ -547,8 +547,8 @@ namespace SELDAVIK.EASYMonitor
                     this.listBoxExplorer.Items.Add("..");
                     for (int i = 0; i < test.Length; i++)
                     {
-                        if (test[i].Substring(test[i].LastIndexOf(@"\") + 1) != "Temp")
-                            this.listBoxExplorer.Items.Add(test[i].Substring(test[i].LastIndexOf(@"\") + 1));
+                        if (Path.GetFileName(test[i]) != "Temp")
+                            this.listBoxExplorer.Items.Add(Path.GetFileName(test[i]));
                     }
 
                 }
@@ -661,8 +661,8 @@ namespace SELDAVIK.EASYMonitor
         }
 
         /// <summary>
-        /// Deletes the selected entry after confirmation, for either source, but only while the
-        /// device reports a connection.
+        /// Deletes the selected entry after confirmation, for either source; a card file only
+        /// while the device reports a connection.
         /// </summary>
         private void buttonDelete_Click(object sender, EventArgs e)
         {
@@ -679,7 +679,7 @@ namespace SELDAVIK.EASYMonitor
                     // path3 must already hold the entry's folder: UpdateExplorer sets it for the
                     // card, and a file tap sets it for local storage.
                     string str = this.path3 + st;
-                    if (mDevice.IsConnected == true)
+                    if ((mDevice.IsConnected == true) || (frmParent2.comboBoxReadSource.SelectedIndex == 1))
                     {
                         try
                         {

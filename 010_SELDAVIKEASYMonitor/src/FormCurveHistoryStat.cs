@@ -769,9 +769,9 @@ namespace SELDAVIK.EASYMonitor
                             // that this has been done.
                             if (xUnitSet == false)
                             {
-                                // The ten offsets listed here take their unit from the key
-                                // "555876354"; every other offset uses "555876353".
-                                if ((ValueOffset == 32) || (ValueOffset == 33) || (ValueOffset == 19) || (ValueOffset == 20) || (ValueOffset == 22) || (ValueOffset == 35)
+                                // The ten Y offsets (MaxY, MinY, MeanY) listed here take their
+                                // unit from the key "555876354"; every X offset uses "555876353".
+                                if ((ValueOffset == 32) || (ValueOffset == 30) || (ValueOffset == 19) || (ValueOffset == 17) || (ValueOffset == 22) || (ValueOffset == 35)
                                    || (ValueOffset == 28) || (ValueOffset == 26) || (ValueOffset == 16) || (ValueOffset == 14))
                                 {
                                     yUnit = s[frmParent2.IndexFromCAN(frmParent2.CanBaseLine, "555876354")];

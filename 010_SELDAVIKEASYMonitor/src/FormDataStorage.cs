@@ -794,10 +794,11 @@ namespace SELDAVIK.EASYMonitor
                 #endregion
 
                 // InitUI selects combo items and sets check boxes, which fires the change handlers
-                // and sets ValueHasChanged; resetting it afterwards keeps Apply disabled until the
-                // user really edits something.
+                // and sets ValueHasChanged and NeedReset; resetting them afterwards keeps Apply
+                // disabled and the reboot unasked until the user really edits something.
                 InitUI();
                 ValueHasChanged = false;
+                NeedReset = false;
                 // Starts the one-second poll that enables Apply after an edit.
                 timer1.Enabled = true;
             }
@@ -1107,7 +1108,7 @@ namespace SELDAVIK.EASYMonitor
 						break;
 				}
                 
-				// All three storage method codes select index 0.
+				// 0 and 6665 select index 0, 6666 index 1.
 				switch (mStorageMethod)
 				{
 					case 0:
@@ -1117,7 +1118,7 @@ namespace SELDAVIK.EASYMonitor
 						comboBoxStorageMethod.SelectedIndex = 0;
 						break;
 					case 6666:
-						comboBoxStorageMethod.SelectedIndex = 0;
+						comboBoxStorageMethod.SelectedIndex = 1;
 						break;
 
 				}
@@ -1519,13 +1520,13 @@ namespace SELDAVIK.EASYMonitor
         /// <returns>Double value</returns>
         private double StrToDouble(string sVal, char Separator, long Precision)
         {
-            // Reads the text before the separator as the whole part and the text after it as
-            // hundredths, so the fraction must have exactly two digits to match the text. Example:
-            // "2.31" splits into "2" and "31", gives 2*100+31 = 231, and returns 2.31. Text
-            // without the separator throws IndexOutOfRangeException, and non-digits throw
+            // Reads the text before the separator as the whole part and the digits after it as the
+            // fraction, rounded to Precision: "2.31" gives 2.31, "2.5." 2.5 and "2.1s" 2.1. Text
+            // without the separator throws IndexOutOfRangeException, and a non-digit whole part
             // FormatException.
             string[] sTmp = sVal.Split(Separator);
-            double lNum = System.Convert.ToInt64(sTmp[0]) * Precision + System.Convert.ToInt64(sTmp[1]);
+            string sFraction = System.Text.RegularExpressions.Regex.Match(sTmp[1], "^[0-9]*").Value;
+            double lNum = System.Convert.ToInt64(sTmp[0]) * Precision + Math.Round(double.Parse("0." + sFraction + "0", System.Globalization.CultureInfo.InvariantCulture) * Precision);
             return lNum / Precision;
         }
 
@@ -1719,10 +1720,9 @@ namespace SELDAVIK.EASYMonitor
 				}
 				else
 				{
-					tb.Text = tb.Text.Substring(0,tb.SelectionStart);
 					if(tb.SelectionLength != 0)
 					{
-						tb.Text = tb.Text.Substring(tb.SelectionStart+tb.SelectionLength);
+						tb.Text = tb.Text.Substring(0,tb.SelectionStart) + tb.Text.Substring(tb.SelectionStart+tb.SelectionLength);
 					}
 					else if (e.Control == false)
 					{

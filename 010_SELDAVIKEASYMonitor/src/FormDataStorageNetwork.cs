@@ -298,9 +298,8 @@ namespace SELDAVIK.EASYMonitor
 				}
 				else
 				{
-					curr.Text = curr.Text.Substring(0, curr.SelectionStart);
 					if (curr.SelectionLength != 0)
-						curr.Text = curr.Text.Substring(curr.SelectionStart+curr.SelectionLength);
+						curr.Text = curr.Text.Substring(0, curr.SelectionStart) + curr.Text.Substring(curr.SelectionStart+curr.SelectionLength);
 					else if (!e.Control)
 						curr.Text = curr.Text.Substring(0, curr.SelectionStart) + curr.Text.Substring(curr.SelectionStart +1);
 				}

@@ -259,7 +259,7 @@ namespace SELDAVIK.EASYMonitor
 
         private void buttonCurveHistory_Click(object sender, EventArgs e)
         {
-            ShowSetupForm(ref mDlgCurveHistory, () => new FormCurveHistory(), "buttonCurveHistory_Click()");
+            ShowSetupForm(ref mDlgCurveHistory, () => new FormCurveHistory(ref mDevice, frmParent, this), "buttonCurveHistory_Click()");
         }
 
         private void buttonLog_Click(object sender, EventArgs e)

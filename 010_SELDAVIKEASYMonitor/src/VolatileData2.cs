@@ -74,7 +74,7 @@ namespace SELDAVIK.EASYMonitor
     /// </summary>
     public class DataTransferInterruptWarningException : ApplicationException
     {
-      public DataTransferInterruptWarningException(Exception innerException)
+      public DataTransferInterruptWarningException(Exception innerException) : base(innerException.Message, innerException)
       {
       }
     }
@@ -84,7 +84,7 @@ namespace SELDAVIK.EASYMonitor
     /// </summary>
     public class DataTransferInterruptErrorException : ApplicationException
     {
-      public DataTransferInterruptErrorException(Exception innerException)
+      public DataTransferInterruptErrorException(Exception innerException) : base(innerException.Message, innerException)
       {
       }
     }
@@ -357,6 +357,33 @@ namespace SELDAVIK.EASYMonitor
     #endregion // implement
 
     #region public functions
+
+    /// <summary>
+    /// Stores the files of the device that frm shows while frm is open, as the settings of
+    /// FormDataStorage say: under "\Hard Disk" with the USB path, else under the data folder
+    /// (frm.LastFolder, which starts as the settings' Path), in a folder per day.
+    /// </summary>
+    public static VolatileData2 StoreFor(FormMain frm, MP85 Device)
+    {
+      clControlFunction obj = new clControlFunction();
+      new clControlXML().LoadSetting("", ref obj);
+      frm.LastFolder = obj.Path;
+      VolatileData2 data = new VolatileData2(ref Device);
+      data.AutoCreate_DateTimeSubdir_TimeSpan = 1440; //One day
+      // now and on the idle passes: the folder chosen since in FormDataStorage
+      SELDAVIK.Common.Types.ProgressMessageCallback follow = delegate(string name)
+      {
+        string folder = obj.USBPath == "1" ? "\\Hard Disk" : frm.LastFolder;
+        if (name == "" && !string.IsNullOrEmpty(folder) && folder != data.TargetDirectory)
+        {
+          data.TargetDirectory = folder;
+        }
+      };
+      follow("");
+      data.StartStoring(follow);
+      frm.Disposed += delegate { data.StopStoring(); };
+      return data;
+    }
 
     public void StartStoring()
     {

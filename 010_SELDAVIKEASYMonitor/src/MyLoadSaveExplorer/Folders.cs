@@ -23,6 +23,9 @@ namespace MyLoadSaveExplorer
                     try
                     {
                         list = Directory.GetDirectories(path);
+                        // in the form of path, with backslashes: \tmp, not Mono's \/tmp
+                        for (int i = 0; i < list.Length; i++)
+                            list[i] = path.TrimEnd('\\') + "\\" + Path.GetFileName(list[i]);
                         Array.Sort(list, StringComparer.OrdinalIgnoreCase);
                     }
                     catch (Exception)

@@ -945,7 +945,7 @@ namespace MyLoadSaveExplorer{
                 Renvaren.Controls.AdvancedList.Row row = new Renvaren.Controls.AdvancedList.Row();
                 for (int i = 0; i < filearray.Length; i++){
                     FileInfo fi = new FileInfo(filearray[i]);
-                    string name = filearray[i].Substring(filearray[i].LastIndexOf("\\") + 1);
+                    string name = System.IO.Path.GetFileName(filearray[i]);
                     // Integer division truncates to whole kilobytes: 1500 bytes shows as 1, and
                     // any file under 1024 bytes shows as 0.
                     long size = fi.Length / 1024;
@@ -972,10 +972,12 @@ namespace MyLoadSaveExplorer{
                 if (LoadFunction){
                     Renvaren.Controls.AdvancedList.Row row = new Renvaren.Controls.AdvancedList.Row();
                     row = advancedList1.SelectedRow;
-                    // In load mode with no row selected, SelectedFileWithPath keeps its earlier
-                    // value but the dialog still returns OK.
+                    // In load mode with no row selected, no file is chosen (only the folder,
+                    // ActualPath); a file of the root folder \ is \name.
                     if (row != null){
-                        SelectedFileWithPath = ActualPath + "\\" + row[0];
+                        SelectedFileWithPath = ActualPath.TrimEnd('\\') + "\\" + row[0];
+                    }else{
+                        SelectedFileWithPath = null;
                     }
                 }else{
                     ActualPath = advancedTree1.Footer[0].ToString();

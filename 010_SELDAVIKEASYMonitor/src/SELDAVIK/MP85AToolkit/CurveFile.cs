@@ -227,11 +227,10 @@ namespace SELDAVIK.MP85AToolkit
 			
 			try
 			{
-				StreamReader mStreamReader = new StreamReader(FileName);
-
-				this.Interprete(mStreamReader);				
-
-				mStreamReader = null;
+				using (StreamReader mStreamReader = new StreamReader(FileName))
+				{
+					this.Interprete(mStreamReader);
+				}
 							
 			}
 			catch
