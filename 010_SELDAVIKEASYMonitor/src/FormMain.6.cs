@@ -698,8 +698,8 @@ namespace SELDAVIK.EASYMonitor
             }
             labelCHx.Text = string.IsNullOrEmpty(mlabelCHx) ? "X :" : mlabelCHx;
             labelCHy.Text = string.IsNullOrEmpty(mlabelCHy) ? "Y :" : mlabelCHy;
-            mDiagramImplementation.XAxisLabel = mDiagramImplementationXAxisLabel;
-            mDiagramImplementation.YAxisLabel = mDiagramImplementationYAxisLabel;
+            mDiagramImplementation.XAxisLabel = mDiagramImplementationXAxisLabel ?? "";
+            mDiagramImplementation.YAxisLabel = mDiagramImplementationYAxisLabel ?? "";
 
             double DiffX = mRangeWindow.BottomRight.X - mRangeWindow.TopLeft.X;
             double DiffY = mRangeWindow.TopLeft.Y - mRangeWindow.BottomRight.Y;
