@@ -78,10 +78,11 @@ namespace SELDAVIK.EASYMonitor
             clControlFunction obj = new clControlFunction();
             new clControlXML().LoadSetting("", ref obj);
             string folder = string.IsNullOrEmpty(frmParent.LastFolder) ? obj.Path : frmParent.LastFolder;
-            if (!string.IsNullOrEmpty(folder))
+            if (string.IsNullOrEmpty(folder))
             {
-                DataStoragePathOrigine = folder.TrimEnd('\\', '/') + "\\";
+                folder = SELDAVIK.Common.Types.Common.GetDefaultDataPath();
             }
+            DataStoragePathOrigine = folder.TrimEnd('\\', '/') + "\\";
             labelPath.Text = DataStoragePathOrigine;
             comboBoxReadSource.SelectedIndex = 1;
         }

@@ -361,14 +361,15 @@ namespace SELDAVIK.EASYMonitor
     /// <summary>
     /// Stores the files of the device that frm shows while frm is open, as the settings of
     /// FormDataStorage say: under "\Hard Disk" with the USB path, else under the data folder
-    /// (frm.LastFolder, which starts as the settings' Path), in a folder per day.
+    /// (frm.LastFolder, which starts as the settings' Path or the default data folder), in a folder
+    /// per day.
     /// </summary>
     public static VolatileData2 StoreFor(FormMain frm, MP85 Device)
     {
       clControlFunction obj = new clControlFunction();
       new clControlXML().LoadSetting("", ref obj);
-      frm.LastFolder = obj.Path;
       VolatileData2 data = new VolatileData2(ref Device);
+      frm.LastFolder = obj.Path.Length > 0 ? obj.Path : data.TargetDirectory;
       data.AutoCreate_DateTimeSubdir_TimeSpan = 1440; //One day
       // now and on the idle passes: the folder chosen since in FormDataStorage
       SELDAVIK.Common.Types.ProgressMessageCallback follow = delegate(string name)

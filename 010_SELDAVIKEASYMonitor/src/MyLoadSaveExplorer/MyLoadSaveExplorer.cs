@@ -944,7 +944,8 @@ namespace MyLoadSaveExplorer{
                 Renvaren.Controls.AdvancedList.Mapping map = new Renvaren.Controls.AdvancedList.Mapping(Names);
                 Renvaren.Controls.AdvancedList.Row row = new Renvaren.Controls.AdvancedList.Row();
                 for (int i = 0; i < filearray.Length; i++){
-                    FileInfo fi = new FileInfo(filearray[i]);
+                    // in the folder's own form: Mono lists the root's files as \/name
+                    FileInfo fi = new FileInfo(ActualPath.TrimEnd('\\') + "\\" + System.IO.Path.GetFileName(filearray[i]));
                     string name = System.IO.Path.GetFileName(filearray[i]);
                     // Integer division truncates to whole kilobytes: 1500 bytes shows as 1, and
                     // any file under 1024 bytes shows as 0.

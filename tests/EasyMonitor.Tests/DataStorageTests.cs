@@ -1,0 +1,211 @@
+/* Tests of data storage (010): FormDataStorage's settings, the files of finished cycles that
+   FormMain stores (VolatileData2) from the simulated MP85A at 127.0.0.31, and "Saved data":
+   FormCurveHistory, FormCardExplorer and FormCurveHistoryStat on the stored files. */
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CompactFramework.Utilities.Localization;
+using SELDAVIK.Communication.SDO;
+using SELDAVIK.EASYMonitor;
+using SELDAVIK.MP85AToolkit;
+using Xunit;
+
+namespace EasyMonitor.Tests
+{
+    [Collection("EasyMonitor settings")]
+    public class DataStorageTests : IDisposable
+    {
+        /// <summary>
+        /// The data folder holding the files of three cycles, stored once for all tests.
+        /// </summary>
+        static string sFolder;
+        MP85 mOffline = new MP85();
+        FormMain mMain;
+
+        public DataStorageTests()
+        {
+            ResourceManager.Instance.CallingAssembly = typeof(FormMain).Assembly;
+            // the program's paths are Windows CE paths: it runs with MONO_IOMAP=all (README)
+            Assert.True(Environment.GetEnvironmentVariable("MONO_IOMAP") == "all", "MONO_IOMAP=all is not set");
+            if (sFolder == null)
+            {
+                sFolder = Store(3);
+            }
+            mMain = new FormMain(mOffline, null, null, false, true);
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                f.Dispose();
+            mMain.Dispose();
+        }
+
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        static void Click(object o, string handler)
+        {
+            o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
+        }
+
+        static void Settings(string path, string network)
+        {
+            clControlFunction s = new clControlFunction();
+            s.PanelType = "0";
+            s.USBPath = "0";
+            s.Path = path;
+            s.PathIsNetwork = network;
+            s.NetworkPath = path;
+            new clControlXML().SaveSetting("", s);
+        }
+
+        /// <summary>
+        /// Applies "all results, all curves, to the terminal" in FormDataStorage, then keeps a device
+        /// screen open until count curves of finished cycles are in today's folder.
+        /// </summary>
+        static string Store(int count)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "DataStorageTests-" + Guid.NewGuid().ToString("N"));
+            Settings(folder, "1");
+            MP85 device = new MP85();
+            device.Connect("127.0.0.31");
+            FormMain main = new FormMain(device, null, null, false, true);
+            try
+            {
+                FormDataStorage form = new FormDataStorage(ref device, main, main);
+                // the settings read back: nothing asks for a reboot before a change
+                Assert.False((bool)Field(form, "NeedReset"));
+                ((ComboBox)Field(form, "comboBoxStorageLocation")).SelectedIndex = 1;
+                ((ComboBox)Field(form, "comboBoxStorageMethod")).SelectedIndex = 1;
+                ((ComboBox)Field(form, "comboBoxSaveResults")).SelectedIndex = 1;
+                ((ComboBox)Field(form, "comboBoxSaveCurves")).SelectedIndex = 1;
+                Click(form, "buttonApply_Click_1");
+                form.Dispose();
+                Assert.Equal(6621, device.Connection.ReadSDO(new DefinitionUInt16(0x2115, 0, Access.RW)));
+                Assert.Equal(6641, device.Connection.ReadSDO(new DefinitionUInt16(0x2812, 0, Access.RW)));
+                form = new FormDataStorage(ref device, main, main);
+                Assert.Equal(1, ((ComboBox)Field(form, "comboBoxStorageMethod")).SelectedIndex);
+                Assert.Equal(1, ((ComboBox)Field(form, "comboBoxSaveResults")).SelectedIndex);
+                Assert.Equal(folder, ((Control)Field(form, "textBoxSubDirectory")).Text);
+                form.Dispose();
+
+                string day = Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd"));
+                for (int i = 0; i < 300 && !(Directory.Exists(day) && Directory.GetFiles(day, "*.C85").Length >= count); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.True(Directory.GetFiles(day, "*.C85").Length >= count);
+                Assert.Empty(Directory.GetFiles(day, "*.tmp"));
+            }
+            finally
+            {
+                main.Dispose();
+                device.Disconnect();
+            }
+            return folder;
+        }
+
+        FormCurveHistory History()
+        {
+            Settings(sFolder, "0");
+            FormCurveHistory history = new FormCurveHistory(ref mOffline, mMain, mMain);
+            history.Show();
+            Click(history, "buttonRead_Click");
+            return history;
+        }
+
+        [Fact]
+        public void SavedDataListsTheStoredRecordsAndOpensTheirCurve()
+        {
+            FormCurveHistory history = History();
+            DataTable table = (DataTable)history.dataGridResult.DataSource;
+            string[] results = Directory.GetFiles(sFolder, "*.R85", SearchOption.AllDirectories);
+            Assert.Equal(results.Length, table.Rows.Count);
+            Assert.Equal(results.Length, history.ResultFileInArray.Count);
+
+            history.dataGridResult.CurrentRowIndex = 1;
+            string file = (string)table.DefaultView[1]["File"];
+            CurveFile curve = new CurveFile();
+            curve.Open(Path.ChangeExtension(file, ".C85"));
+            Assert.Equal(300, curve.X.Length);
+            Assert.Equal(Path.GetFileNameWithoutExtension(file), history.FileName);
+            Assert.Equal(300, ((C1.Win.C1Chart.C1Chart)Field(history, "c1ChartCurve")).ChartGroups[0].ChartData.SeriesList[0].X.Length);
+            // CurveFile left no file open: it can be written again
+            File.Copy(Path.ChangeExtension(file, ".C85"), file + ".copy");
+            curve.Open(file + ".copy");
+            File.AppendAllText(file + ".copy", "");
+            File.Delete(file + ".copy");
+        }
+
+        [Fact]
+        public void CardExplorerDeletesALocalFileWithoutADevice()
+        {
+            FormCurveHistory history = History();
+            FormCardExplorer explorer = new FormCardExplorer(ref mOffline, mMain, history);
+            explorer.Show();
+            ListBox list = (ListBox)Field(explorer, "listBoxExplorer");
+            string day = DateTime.Now.ToString("yyyyMMdd");
+            Assert.Contains(day, list.Items.Cast<string>());
+            list.SelectedItem = day;
+            string entry = list.Items.Cast<string>().First(x => x.Contains(".R85"));
+            string name = entry.Substring(0, entry.IndexOf(' '));
+            Assert.True(File.Exists(Path.Combine(Path.Combine(sFolder, day), name)));
+            list.SelectedItem = entry;
+            SetupTestsModal(() => Click(explorer, "buttonDelete_Click"));
+            Assert.False(File.Exists(Path.Combine(Path.Combine(sFolder, day), name)));
+            Assert.DoesNotContain(entry, list.Items.Cast<string>());
+        }
+
+        /// <summary>
+        /// Runs action while a timer answers its confirmation with Yes.
+        /// </summary>
+        static void SetupTestsModal(Action action)
+        {
+            bool answered = false;
+            using (Timer t = new Timer())
+            {
+                t.Interval = 50;
+                t.Tick += delegate
+                {
+                    foreach (MyMessageBox.MyMessageBox f in Application.OpenForms.OfType<MyMessageBox.MyMessageBox>().ToArray())
+                    {
+                        Button yes = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == "Yes");
+                        if (f.Visible && yes != null && !answered)
+                        {
+                            answered = true;
+                            yes.PerformClick();
+                        }
+                    }
+                };
+                t.Start();
+                action();
+            }
+            Assert.True(answered);
+        }
+
+        [Fact]
+        public void StatisticsShowMinMaxAndMeanOfAWindowValueOverTheRecords()
+        {
+            FormCurveHistory history = History();
+            FormCurveHistoryStat stat = new FormCurveHistoryStat(mMain, history);
+            stat.Show();
+            ComboBox window = (ComboBox)Field(stat, "comboBoxWindowSource");
+            window.SelectedIndex = window.Items.Cast<string>().ToList().FindIndex(x => x.StartsWith("1-"));
+            ((ComboBox)Field(stat, "comboBoxValueType")).SelectedIndex = 1; // MinY of window 1
+            Click(stat, "buttonBuild_Click");
+
+            int at = history.IndexFromCAN(history.CanBaseLine, "692256769") + 17;
+            double[] values = history.ResultFileInArray.Select(r => double.Parse(r[at], System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            DataTable table = (DataTable)((DataGrid)Field(stat, "dataGridResultStat")).DataSource;
+            Assert.Equal(values.Max().ToString("0.000"), table.Rows[0][1]);
+            Assert.Equal(values.Min().ToString("0.000"), table.Rows[1][1]);
+            Assert.Equal(values.Average().ToString("0.000"), table.Rows[2][1]);
+            Assert.Equal(values.Length.ToString(), table.Rows[3][1]);
+            Assert.Equal("N", table.Rows[1][2]);
+        }
+    }
+}
