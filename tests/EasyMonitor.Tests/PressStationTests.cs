@@ -24,6 +24,7 @@ namespace EasyMonitor.Tests
         public class StationFixture : IDisposable
         {
             public readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
+            public readonly int TcpPort = ZenveTroTests.DriveFixture.FreePort();
             readonly string mPort, mDrive = "/tmp/press-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             readonly Process mSocat, mSim;
 
@@ -37,7 +38,7 @@ namespace EasyMonitor.Tests
                 mSocat = Run("socat", "pty,raw,echo=0,link=" + mPort + " pty,raw,echo=0,link=" + mDrive);
                 for (int i = 0; i < 100 && !(File.Exists(mPort) && File.Exists(mDrive)); i++)
                     System.Threading.Thread.Sleep(50);
-                mSim = Run("mono", "\"" + Path.Combine(Dir, "DriveSim.exe") + "\" " + mDrive);
+                mSim = Run("mono", "\"" + Path.Combine(Dir, "DriveSim.exe") + "\" " + mDrive + " -tcp " + TcpPort);
                 Task<string> ready = mSim.StandardOutput.ReadLineAsync();
                 if (!ready.Wait(20000) || ready.Result == null || !ready.Result.EndsWith("ready"))
                 {
@@ -48,12 +49,6 @@ namespace EasyMonitor.Tests
                 File.WriteAllText(Path.Combine(Dir, "drive.xml"), "<DocumentElement><DRIVE><BaudRate>2</BaudRate><ComPort>" + index
                     + "</ComPort><Parity>0</Parity><Protocol>0</Protocol><Retries>0</Retries><Stopbits>0</Stopbits><Timeout>1000</Timeout>"
                     + "<Databits>0</Databits><Pollrelay>0</Pollrelay></DRIVE></DocumentElement>");
-                clControlFunction s = new clControlFunction();
-                s.Language = "0";
-                s.PanelType = "3";
-                s.AutoConnect = "Enabled";
-                s.IPAddress1 = "127.0.0.21";
-                new clControlXML().SaveSetting("", s);
                 ResourceManager.Instance.CallingAssembly = typeof(FormConnectionServoAndPLC).Assembly;
             }
 
@@ -123,6 +118,12 @@ namespace EasyMonitor.Tests
         /* Runs the station form in Auto mode (connected to the simulated device) and ends it again. */
         void InAuto(Action<FormConnectionServoAndPLC> job)
         {
+            clControlFunction s = new clControlFunction();
+            s.Language = "0";
+            s.PanelType = "3";
+            s.AutoConnect = "Enabled";
+            s.IPAddress1 = "127.0.0.21";
+            new clControlXML().SaveSetting("", s);
             FormConnectionServoAndPLC form = new FormConnectionServoAndPLC();
             try
             {
@@ -201,6 +202,30 @@ namespace EasyMonitor.Tests
                 Assert.True(WaitFor(() => label("labelHEND").ForeColor == Color.White && position() == 0, 10000));
                 Assert.True((bool)Call(form, "CheckEquation", "IN_HEND*IN_HENDNOW"));
             });
+        }
+
+        [Fact]
+        public void ForceRegulationDrivesUntilTheForceHolds()
+        {
+            // the simulated force follows the drive: 100 N per mm beyond 10 mm (stubs/MP85AToolkit)
+            Environment.SetEnvironmentVariable("MP85A_FORCE_DRIVE", "127.0.0.1:" + mStation.TcpPort);
+            Write("plc.xml", "PLC", Step("0", "SET_Output[OUT_SON]", "IN_SV"), Step("1", "START_Force_Controled_Movement[]", "IN_FREGDONE"));
+            try
+            {
+                InAuto(form =>
+                {
+                    Assert.True(WaitFor(() => ((Control)Field(form, "buttonIAI")).ForeColor == Color.Green, 10000));
+                    Call(form, "buttonStart_Click");
+                    Assert.True(WaitFor(() => (bool)Field(form, "ForceRegulationDone"), 20000));
+                    // pid.xml: 500 N within 5 %
+                    Assert.InRange(((MP85)Field(form, "mDevice1")).ChannelY.Sample, 475f, 525f);
+                    Assert.InRange((double)Field(form, "ActualDrivePos"), 14.75, 15.25);
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MP85A_FORCE_DRIVE", null);
+            }
         }
 
         [Fact]

@@ -15,7 +15,10 @@ namespace SELDAVIK.MP85AToolkit.Simulation
     internal partial class SimulatedDevice
     {
         const double ContactMillimetres = 10.0, NewtonPerMillimetre = 100.0;
-        static readonly string sForceDrive = Environment.GetEnvironmentVariable("MP85A_FORCE_DRIVE");
+        static string sForceDrive
+        {
+            get { return Environment.GetEnvironmentVariable("MP85A_FORCE_DRIVE"); }
+        }
 
         /// <summary>The spring force at the drive's position; 0 without a coupled drive or on any error.</summary>
         static double DriveForce()
