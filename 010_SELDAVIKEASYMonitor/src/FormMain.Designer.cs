@@ -511,6 +511,16 @@ namespace SELDAVIK.EASYMonitor
             this.imagebuttonUnzoom.Size = new System.Drawing.Size(110, 50);
             this.imagebuttonUnzoom.Text = "Unzoom";
             // 
+            // buttonSetup: the setup menu of this device
+            // 
+            System.Windows.Forms.Button buttonSetup = new System.Windows.Forms.Button();
+            buttonSetup.Location = new System.Drawing.Point(362, 404);
+            buttonSetup.Name = "buttonSetup";
+            buttonSetup.Size = new System.Drawing.Size(110, 50);
+            buttonSetup.Text = "Setup";
+            buttonSetup.Click += delegate { new FormParametre(ref mDevice, this).Show(); };
+            this.Controls.Add(buttonSetup);
+            // 
             // buttonHelp
             // 
             this.buttonHelp.Location = new System.Drawing.Point(590, 404);
