@@ -100,6 +100,7 @@ namespace SELDAVIK.EASYMonitor
                 mHostTable.Columns.Add("Ping", typeof(string));
                 DataGridTableStyle style = new DataGridTableStyle();
                 style.MappingName = mHostTable.TableName;
+                style.RowHeadersVisible = false;
                 int[] widths = { 90, 250, 160 };
                 for (int i = 0; i < widths.Length; i++)
                 {

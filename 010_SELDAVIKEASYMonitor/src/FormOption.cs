@@ -46,7 +46,7 @@ namespace SELDAVIK.EASYMonitor
                 {
                     type.Items.AddRange(new object[] { none, ResourceManager.Instance.GetString("RangeWindow"), "Channel" });
                     for (int i = 1; i <= 9; i++)
-                        type.Items.Add(ResourceManager.Instance.GetString("FormTolWindow") + " " + i.ToString());
+                        type.Items.Add("Tolerance window " + i.ToString());
                 }
                 comboBoxStartPanel.Items.AddRange(new object[] { "Evaluation", "Window editing", "Battery", "Results" });
                 for (int i = 1; i <= 6; i++)
