@@ -28,8 +28,8 @@ namespace EasyMonitor.Tests
             new clControlXML().SaveSetting("", s);
             mDevice.Connect("127.0.0.3");
             mMain = new FormMain(mDevice, null, null, false, false);
-            mMenu = new FormParametre(ref mDevice, mMain);
-            mMenu.Show();
+            typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(mMain.Controls["buttonSetup"], new object[] { EventArgs.Empty });
+            mMenu = Application.OpenForms.OfType<FormParametre>().Single();
         }
 
         public void Dispose()
