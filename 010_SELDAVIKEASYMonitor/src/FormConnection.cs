@@ -110,7 +110,6 @@ namespace SELDAVIK.EASYMonitor
                     style.GridColumnStyles.Add(column);
                 }
                 dataGridHost.TableStyles.Add(style);
-                dataGridHost.DataSource = mHostTable;
 
                 UpdateDataGridHost();
             }
@@ -192,12 +191,15 @@ namespace SELDAVIK.EASYMonitor
                     count = Math.Max(1, Math.Min(6, int.Parse(obj.NBDevice)));
 
                 labelDevice.Text = ResourceManager.Instance.GetString("groupBoxDeviceName") + " " + DeviceNumber.ToString();
+                // The grid takes the table again once it is filled (Mono's grid keeps a stale row list otherwise).
+                dataGridHost.DataSource = null;
                 mHostTable.Rows.Clear();
                 for (int i = 0; i < count; i++)
                 {
                     mHostTable.Rows.Add(new object[] { (i + 1).ToString(), addresses[i],
                         ResourceManager.Instance.GetString(Ping(addresses[i]) ? "present" : "not_present") });
                 }
+                dataGridHost.DataSource = mHostTable;
                 if (DeviceNumber >= 1 && DeviceNumber <= 6)
                     textBoxIPAddress.Text = addresses[DeviceNumber - 1];
             }

@@ -222,7 +222,8 @@ namespace EasyMonitor.Tests
         {
             SaveSettings();
             MP85 device = null;
-            using (FormConnection dialog = new FormConnection(null, 1, ref device, null, null, false))
+            // As the press station opens it: one slot, one row.
+            using (FormConnection dialog = new FormConnection(null, 1, ref device, null, null, true))
             {
                 dialog.Show();
                 WhenShown<FormPassword>(password =>
