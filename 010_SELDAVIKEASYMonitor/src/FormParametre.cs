@@ -30,6 +30,8 @@ namespace SELDAVIK.EASYMonitor
         private Renvaren.Controls.OutlookControls.ImageButton buttonAbout;
         private Renvaren.Controls.OutlookControls.ImageButton buttonCurveHistory;
         private Renvaren.Controls.OutlookControls.ImageButton buttonLog;
+        private Renvaren.Controls.OutlookControls.ImageButton buttonToleranceBand;
+        private Renvaren.Controls.OutlookControls.ImageButton buttonZoom;
         private Renvaren.Controls.OutlookControls.ImageButton buttonHelp;
         private Renvaren.Controls.OutlookControls.ImageButton buttonCloseSetup;
 
@@ -51,6 +53,8 @@ namespace SELDAVIK.EASYMonitor
         private FormAbout mDlgAbout;
         private FormCurveHistory mDlgCurveHistory;
         private FormLog mDlgLog;
+        private FormBandeDeTol mDlgToleranceBand;
+        private FormZoom mDlgZoom;
         private FormPassword mDlgPassword;
         private FormHelp mDlgHelp;
 
@@ -75,6 +79,8 @@ namespace SELDAVIK.EASYMonitor
             buttonAbout.Text = ResourceManager.Instance.GetString("FormAbout");
             buttonCurveHistory.Text = ResourceManager.Instance.GetString("FormCurveHistory");
             buttonLog.Text = ResourceManager.Instance.GetString("labelTitlePanelLog");
+            buttonToleranceBand.Text = "Tolerance band";
+            buttonZoom.Text = ResourceManager.Instance.GetString("groupBoxZoom");
 
             frmParent.mWaitCursor.Hide();
             frmParent.mWaitCursor.Refresh();
@@ -150,6 +156,8 @@ namespace SELDAVIK.EASYMonitor
             this.buttonAbout = NewMenuButton("buttonAbout", 1, 2, this.buttonAbout_Click);
             this.buttonCurveHistory = NewMenuButton("buttonCurveHistory", 2, 2, this.buttonCurveHistory_Click);
             this.buttonLog = NewMenuButton("buttonLog", 0, 3, this.buttonLog_Click);
+            this.buttonToleranceBand = NewMenuButton("buttonToleranceBand", 1, 3, this.buttonToleranceBand_Click);
+            this.buttonZoom = NewMenuButton("buttonZoom", 2, 3, this.buttonZoom_Click);
             this.buttonHelp = NewIconButton("buttonHelp", "Help", 676, this.buttonHelp_Click);
             this.buttonCloseSetup = NewIconButton("buttonCloseSetup", "Exit", 741, this.buttonCloseSetup_Click);
 
@@ -265,6 +273,24 @@ namespace SELDAVIK.EASYMonitor
         private void buttonLog_Click(object sender, EventArgs e)
         {
             ShowSetupForm(ref mDlgLog, () => new FormLog(frmParent), "buttonLog_Click()");
+        }
+
+        /// <summary>
+        /// The band is built from the last curve on the screen's own chart.
+        /// </summary>
+        private void buttonToleranceBand_Click(object sender, EventArgs e)
+        {
+            if (PasswordIsValid())
+                ShowSetupForm(ref mDlgToleranceBand, () => new FormBandeDeTol(ref mDevice, null, frmParent), "buttonToleranceBand_Click()");
+        }
+
+        /// <summary>
+        /// The fixed zoom, with the view that FormMain's chart shows now.
+        /// </summary>
+        private void buttonZoom_Click(object sender, EventArgs e)
+        {
+            C1.Win.C1Chart.C1Chart view = (C1.Win.C1Chart.C1Chart)frmParent.Controls["DiagramCurve"];
+            ShowSetupForm(ref mDlgZoom, () => new FormZoom(ref mDevice, frmParent, this, view.ChartArea.AxisX.Min, view.ChartArea.AxisX.Max, view.ChartArea.AxisY.Min, view.ChartArea.AxisY.Max), "buttonZoom_Click()");
         }
 
         private void buttonCloseSetup_Click(object sender, EventArgs e)

@@ -154,7 +154,7 @@ namespace EasyMonitor.Tests
                 d.clickableTextBoxYTrigger.Text = "100";
                 Click(d, "buttonOK_Click");
             });
-            f.Dispose();
+            f.Close();
 
             FormTolWindow g = OpenTolWindow();
             Assert.True(g.IsMeanWindow);
@@ -164,6 +164,7 @@ namespace EasyMonitor.Tests
             Assert.Equal(1.5f, g.mXRelativeOffset);
             Assert.Equal(100f, g.mYTriggerLevel);
             Assert.Equal(Window.enEvaluationType.DYNAMICS, g.mEvaluationType);
+            Assert.Equal("relative", g.label_rel_abs.Text);
         }
 
         [Fact]

@@ -357,6 +357,11 @@ namespace SELDAVIK.Common.GraphImp.ComponentOne
 
         private void DrawAnnotation( Graphics g, Annotation A, Font Font )
         {
+            // an empty point list (a device without a tolerance band) draws nothing
+            if( A.Points.Length == 0 )
+            {
+                return;
+            }
             System.Drawing.Point[] P = new System.Drawing.Point[A.Points.Length];
             for( int i = 0; i < P.Length; i++ )
             {
