@@ -39,6 +39,7 @@ namespace Renvaren.Controls.OutlookControls
         {
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer
                 | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor | ControlStyles.Selectable, true);
+            SetStyle(ControlStyles.StandardDoubleClick, false);
         }
 
         public event EventHandler CheckStateChanged;
@@ -130,6 +131,9 @@ namespace Renvaren.Controls.OutlookControls
             mPressed = false;
             Invalidate();
             base.OnMouseUp(e);
+            // Mono raises no Click for the second of two quick taps; a touch button takes it as one
+            if (e.Clicks > 1 && e.Button == MouseButtons.Left && ClientRectangle.Contains(e.Location))
+                OnClick(e);
         }
 
         protected override void OnClick(EventArgs e)
