@@ -981,8 +981,8 @@ namespace SELDAVIK.EASYMonitor
                 // for ".../HelpTopics/Results.htm" with the last slash at index 10, "htm" starts
                 // at 19, the length is 19 + 2 - 10 = 11, and characters 11 to 21 give
                 // "Results.htm". Anything after the extension, such as an anchor, is cut off. If
-                // no "htm" follows the last slash (about:blank, for example), the name is empty
-                // and no node is selected.
+                // no "htm" follows the last slash (a link to a picture, for example), the name
+                // is empty and no node is selected.
                 string aa = e.Url.ToString().LastIndexOf("htm") <= e.Url.ToString().LastIndexOf("/") ? "" : e.Url.ToString().Substring(e.Url.ToString().LastIndexOf("/") + 1, e.Url.ToString().LastIndexOf("htm") + 2 - e.Url.ToString().LastIndexOf("/"));
                 // Same node positions as UpdateTree, but keyed by file name instead of screen
                 // name; both tables must change together when the tree order changes. Pages
