@@ -155,15 +155,15 @@ namespace EasyMonitor.Tests
             string name = entry.Substring(0, entry.IndexOf(' '));
             Assert.True(File.Exists(Path.Combine(Path.Combine(sFolder, day), name)));
             list.SelectedItem = entry;
-            SetupTestsModal(() => Click(explorer, "buttonDelete_Click"));
+            Answer("Yes", () => Click(explorer, "buttonDelete_Click"));
             Assert.False(File.Exists(Path.Combine(Path.Combine(sFolder, day), name)));
             Assert.DoesNotContain(entry, list.Items.Cast<string>());
         }
 
         /// <summary>
-        /// Runs action while a timer answers its confirmation with Yes.
+        /// Runs action while a timer answers its message box with the button named answer.
         /// </summary>
-        static void SetupTestsModal(Action action)
+        static void Answer(string answer, Action action)
         {
             bool answered = false;
             using (Timer t = new Timer())
@@ -173,7 +173,7 @@ namespace EasyMonitor.Tests
                 {
                     foreach (MyMessageBox.MyMessageBox f in Application.OpenForms.OfType<MyMessageBox.MyMessageBox>().ToArray())
                     {
-                        Button yes = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == "Yes");
+                        Button yes = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == answer);
                         if (f.Visible && yes != null && !answered)
                         {
                             answered = true;
@@ -185,6 +185,22 @@ namespace EasyMonitor.Tests
                 action();
             }
             Assert.True(answered);
+        }
+
+        [Fact]
+        public void NetworkShareIsTestedAndHandedToTheStorageSettings()
+        {
+            Settings(sFolder, "1");
+            FormDataStorage storage = new FormDataStorage(ref mOffline, mMain, mMain);
+            Click(storage, "buttonNetworkFolder_Click");
+            FormDataStorageNetwork network = (FormDataStorageNetwork)Field(storage, "mDlgNetwork");
+            string day = Path.Combine(sFolder, DateTime.Now.ToString("yyyyMMdd"));
+            ((Control)Field(network, "textBoxEnterNetworkName")).Text = day;
+            Answer("OK", () => Click(network, "buttonSearchNetworkName_Click"));
+            Assert.Contains(Directory.GetFiles(day)[0], ((OpenNETCF.Windows.Forms.ListBox2)Field(network, "listBoxResultNetworkName")).Items.Cast<object>().Select(x => x.ToString()));
+            Click(network, "buttonOKStorageNetwork_Click");
+            Assert.Equal(day, storage.mNetworkPath);
+            Assert.True(storage.ValueHasChanged);
         }
 
         [Fact]
