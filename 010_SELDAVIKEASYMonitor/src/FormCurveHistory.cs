@@ -95,7 +95,7 @@ namespace SELDAVIK.EASYMonitor
             button.BorderColor = Color.DimGray;
             button.BorderCornerSize = 0;
             button.Font = new Font("Tahoma", 12F, FontStyle.Bold);
-            button.Location = new Point(left, 421);
+            button.Location = new Point(left, 400);
             button.Name = name;
             button.PressedBackColor = Color.DimGray;
             button.Size = new Size(120, 55);
@@ -126,12 +126,12 @@ namespace SELDAVIK.EASYMonitor
             this.dataGridResult.Name = "dataGridResult";
             this.dataGridResult.ReadOnly = true;
             this.dataGridResult.RowHeadersVisible = false;
-            this.dataGridResult.Size = new Size(380, 377);
+            this.dataGridResult.Size = new Size(380, 356);
             this.dataGridResult.CurrentCellChanged += new EventHandler(this.dataGridResult_CurrentCellChanged);
             this.c1ChartCurve = new C1Chart();
             this.c1ChartCurve.Location = new Point(389, 38);
             this.c1ChartCurve.Name = "c1ChartCurve";
-            this.c1ChartCurve.Size = new Size(408, 377);
+            this.c1ChartCurve.Size = new Size(408, 356);
             this.Controls.Add(this.comboBoxReadSource);
             this.Controls.Add(this.labelPath);
             this.Controls.Add(this.dataGridResult);
