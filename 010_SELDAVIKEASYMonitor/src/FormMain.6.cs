@@ -310,7 +310,8 @@ namespace SELDAVIK.EASYMonitor
             if (mDevice != null && mDevice.IsConnected)
             {
                 mIPAddress = mDevice.IPAddress.ToString();
-                VolatileData2.StoreFor(this, mDevice);
+                if (!FromServoAndPLC) // the press station stores its device's files itself
+                    VolatileData2.StoreFor(this, mDevice);
                 UpdateAll();
                 mLastProcessNumber = mProcessNumber;
                 mLastParameterSet = mlabelParameterSet;
