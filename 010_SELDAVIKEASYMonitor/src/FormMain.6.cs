@@ -409,14 +409,20 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         public void ThreadNotAusStop()
         {
+            // the workers start this thread in the foreground; it must not keep the program alive
+            Thread.CurrentThread.IsBackground = true;
             try
             {
+                if (mClosing || IsDisposed || !IsHandleCreated)
+                {
+                    return;
+                }
                 Invoke(new DisconnectFromThread(StopUpdates));
                 if (mDevice != null)
                 {
                     mDevice.Disconnect();
                 }
-                while (TryToReconnect && !mClosing && mIPAddress != null)
+                while (TryToReconnect && !mClosing && !IsDisposed && mIPAddress != null)
                 {
                     Thread.Sleep(1000);
                     try

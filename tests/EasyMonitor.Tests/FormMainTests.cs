@@ -17,6 +17,8 @@ namespace EasyMonitor.Tests
     [Collection("EasyMonitor settings")]
     public class FormMainTests : IDisposable
     {
+        readonly System.Collections.Generic.List<MP85> mDevices = new System.Collections.Generic.List<MP85>();
+
         public FormMainTests()
         {
             ResourceManager.Instance.CallingAssembly = typeof(FormMain).Assembly;
@@ -24,8 +26,11 @@ namespace EasyMonitor.Tests
 
         public void Dispose()
         {
+            // the screens' timers stop before their devices go
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 f.Dispose();
+            foreach (MP85 device in mDevices)
+                device.Disconnect();
         }
 
         static T Field<T>(object o, string name)
@@ -57,11 +62,12 @@ namespace EasyMonitor.Tests
             return done();
         }
 
-        static FormMain Open(string address)
+        FormMain Open(string address)
         {
             new clControlXML().SaveSetting("", new clControlFunction { Language = "0" });
             MP85 device = new MP85();
             device.Connect(address);
+            mDevices.Add(device);
             FormMain main = new FormMain(device, null, null, false, false);
             main.Show();
             return main;
@@ -78,12 +84,14 @@ namespace EasyMonitor.Tests
             FormMultiConnection overview = new FormMultiConnection();
             overview.Show();
             MP85 device = Field<MP85>(overview, "mDevice1");
+            mDevices.Add(device);
             device.Process.Start();     // no cycle of its own for 30 s after this one
             Assert.True(Wait(() => (device.Process.State & Process.enState.Ready) != 0));
 
             Click(overview, "btn1Zoom_Click");
             FormMain main = Field<FormMain>(overview, "mDlgResults1");
             Assert.False(overview.timerUpdateDevice.Enabled);
+            Assert.True(Wait(() => Field<Panel>(main, "panelleft").BackColor != System.Drawing.Color.Gray));
             Assert.Equal(device.Name, Text(main, "labelDeviceName"));
             Assert.Equal(device.Process.ProcessNumber.ToString(), Text(main, "labelProcessNumber"));
             Assert.StartsWith("1 - ", Text(main, "labelParameterSet"));
@@ -102,7 +110,6 @@ namespace EasyMonitor.Tests
             FormMain again = Field<FormMain>(overview, "mDlgResults1");
             Assert.NotSame(main, again);
             Assert.True(again.Visible);
-            device.Disconnect();
         }
 
         [Fact]
@@ -121,7 +128,6 @@ namespace EasyMonitor.Tests
             Click(main, "buttonRight_Click");
             device.Connection.WriteSDO(new DefinitionUInt16(0x2116, 0, Access.RW), 1);    // load set 1 again
             Assert.Equal(left + 1, w.TopLeft.X, 3);
-            device.Disconnect();
         }
 
         [Fact]
@@ -142,7 +148,6 @@ namespace EasyMonitor.Tests
             Assert.Equal(right + 1, w.BottomRight.X, 3);
             Assert.Equal(right + 1, w.TopRight.X, 3);
             Assert.Equal(left, w.TopLeft.X, 3);
-            device.Disconnect();
         }
 
         [Fact]
@@ -157,7 +162,6 @@ namespace EasyMonitor.Tests
             Assert.True(Wait(() => device.IsConnected && !main.mThreadNotAusSopIsAlive && Field<System.Windows.Forms.Timer>(main, "timerUpdateDevice").Enabled));
             Assert.False(main.TryToReconnect);
             other.Disconnect();
-            device.Disconnect();
         }
     }
 }
