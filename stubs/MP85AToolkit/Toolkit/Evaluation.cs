@@ -43,10 +43,8 @@ namespace SELDAVIK.MP85AToolkit
     {
         public enum enEvaluationType
         {
-            STATICS = 0, XY = STATICS,
-            DYNAMICS = 1, TRACKED = DYNAMICS,
-            INSIDE_OF_TOLERANCE_VALUE = 2,
-            OUTSIDE_OF_TOLERANCE_VALUE = 3,
+            STATICS = 0, XY = STATICS, INSIDE_OF_TOLERANCE_VALUE = STATICS,
+            DYNAMICS = 1, TRACKED = DYNAMICS, OUTSIDE_OF_TOLERANCE_VALUE = DYNAMICS,
             CONSTANT = 4
         }
 
