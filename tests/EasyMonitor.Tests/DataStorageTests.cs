@@ -111,7 +111,7 @@ namespace EasyMonitor.Tests
 
         FormCurveHistory History()
         {
-            Settings(sFolder, "0");
+            mMain.LastFolder = sFolder;
             FormCurveHistory history = new FormCurveHistory(ref mOffline, mMain, mMain);
             history.Show();
             Click(history, "buttonRead_Click");
@@ -123,7 +123,9 @@ namespace EasyMonitor.Tests
         {
             FormCurveHistory history = History();
             DataTable table = (DataTable)history.dataGridResult.DataSource;
-            string[] results = Directory.GetFiles(sFolder, "*.R85", SearchOption.AllDirectories);
+            // the files the storing finished: a key line and a value line after [DATA]
+            string[] results = Directory.GetFiles(sFolder, "*.R85", SearchOption.AllDirectories)
+                .Where(f => File.ReadAllLines(f).SkipWhile(l => l != "[DATA]").Count() == 3).ToArray();
             Assert.Equal(results.Length, table.Rows.Count);
             Assert.Equal(results.Length, history.ResultFileInArray.Count);
 
