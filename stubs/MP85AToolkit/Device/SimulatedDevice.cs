@@ -718,8 +718,8 @@ namespace SELDAVIK.MP85AToolkit.Simulation
         /// <summary>
         /// A result file: the header, then a line of keys (index * 65536 + sub-index, decimal) and a
         /// line of the values under those keys, both separated by ';'. The range window's block
-        /// (0x2942, from sub 2 = its name) holds MinY, MinX, MaxY, MaxX 14..17 fields after the
-        /// name; each tolerance window's block (0x2943 + w, from sub 1 = its type code) holds its
+        /// (0x2942, from sub 1, its name at sub 2) holds MinY, MinX, MaxY, MaxX 14..17 fields
+        /// after sub 1; each tolerance window's block (0x2943 + w, from sub 1 = its type code) holds its
         /// name next, its result, its mode word 14 fields after the type, then MinY, MinX, MaxY,
         /// MaxX, MeanX, MeanY 17..22 fields after it. Fields between them are 0.
         /// </summary>
@@ -738,12 +738,12 @@ namespace SELDAVIK.MP85AToolkit.Simulation
             block(0x2950, 1, new string[] { ProcessNumber.ToString(), TotalOK ? "1" : "0", ((uint)State).ToString(), CurrentSet.ToString(), AlarmReason.ToString(), EndReason.ToString() });
             block(0x2950, 50, new string[] { "2040" });
             string[] range = new string[18];
-            range[0] = Work.RangeWindow.Name;
+            range[1] = Work.RangeWindow.Name;
             range[14] = F(RangeMinY.Y);
             range[15] = F(RangeMinX.X);
             range[16] = F(RangeMaxY.Y);
             range[17] = F(RangeMaxX.X);
-            block(0x2942, 2, range);
+            block(0x2942, 1, range);
             for (int w = 0; w < 9; w++)
             {
                 WindowData win = Work.ToleranceWindows[w];
