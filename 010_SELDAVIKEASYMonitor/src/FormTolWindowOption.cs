@@ -122,26 +122,6 @@ namespace SELDAVIK.EASYMonitor
             return box;
         }
 
-        private Renvaren.Controls.OutlookControls.ImageButton NewIconButton(string name, string icon, int left, EventHandler click)
-        {
-            Renvaren.Controls.OutlookControls.ImageButton button = new Renvaren.Controls.OutlookControls.ImageButton();
-            button.AutoTransparent = false;
-            button.BorderColor = System.Drawing.Color.DimGray;
-            button.BorderCornerSize = 0;
-            button.ImageDefault = ImageManager1.GetImage("MyIcons." + icon);
-            button.ImageDisabled = ImageManager1.GetImage("MyIcons." + icon + "_disabled");
-            button.ImagePressed = ImageManager1.GetImage("MyIcons." + icon + "_pressed");
-            button.Location = new System.Drawing.Point(left, 340);
-            button.Name = name;
-            button.PressedBackColor = System.Drawing.Color.DimGray;
-            button.Size = new System.Drawing.Size(59, 59);
-            button.StretchImage = true;
-            button.Text = icon;
-            button.Click += click;
-            this.Controls.Add(button);
-            return button;
-        }
-
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -178,9 +158,9 @@ namespace SELDAVIK.EASYMonitor
             this.radioButtonYToMean = NewRadioButton(panelY, "radioButtonYToMean", "Y relative to the mean", 35);
             this.Controls.Add(this.panelY);
 
-            this.buttonHelp = NewIconButton("buttonHelp", "Help", 350, this.buttonHelp_Click);
-            this.buttonOK = NewIconButton("buttonOK", "OK", 420, this.buttonOK_Click);
-            this.buttonClose = NewIconButton("buttonClose", "Exit", 490, this.buttonClose_Click);
+            this.buttonHelp = FormTolWindowType.NewIconButton(this, "buttonHelp", "Help", 350, 340, this.buttonHelp_Click);
+            this.buttonOK = FormTolWindowType.NewIconButton(this, "buttonOK", "OK", 420, 340, this.buttonOK_Click);
+            this.buttonClose = FormTolWindowType.NewIconButton(this, "buttonClose", "Exit", 490, 340, this.buttonClose_Click);
 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;

@@ -86,7 +86,10 @@ namespace SELDAVIK.EASYMonitor
             return box;
         }
 
-        private Renvaren.Controls.OutlookControls.ImageButton NewIconButton(string name, string icon, int left, EventHandler click)
+        /// <summary>
+        /// An icon button of the window dialogs (this one and FormTolWindowOption) on form at (left, top).
+        /// </summary>
+        internal static Renvaren.Controls.OutlookControls.ImageButton NewIconButton(System.Windows.Forms.Form form, string name, string icon, int left, int top, EventHandler click)
         {
             Renvaren.Controls.OutlookControls.ImageButton button = new Renvaren.Controls.OutlookControls.ImageButton();
             button.AutoTransparent = false;
@@ -95,14 +98,14 @@ namespace SELDAVIK.EASYMonitor
             button.ImageDefault = ImageManager1.GetImage("MyIcons." + icon);
             button.ImageDisabled = ImageManager1.GetImage("MyIcons." + icon + "_disabled");
             button.ImagePressed = ImageManager1.GetImage("MyIcons." + icon + "_pressed");
-            button.Location = new System.Drawing.Point(left, 300);
+            button.Location = new System.Drawing.Point(left, top);
             button.Name = name;
             button.PressedBackColor = System.Drawing.Color.DimGray;
             button.Size = new System.Drawing.Size(59, 59);
             button.StretchImage = true;
             button.Text = icon;
             button.Click += click;
-            this.Controls.Add(button);
+            form.Controls.Add(button);
             return button;
         }
 
@@ -137,9 +140,9 @@ namespace SELDAVIK.EASYMonitor
             this.checkBoxRespectOrder = NewCheckBox("checkBoxRespectOrder", "Respect the order of the windows", 210);
             this.checkBoxActivateNext = NewCheckBox("checkBoxActivateNext", "Active on exit of the previous window", 250);
 
-            this.buttonHelp = NewIconButton("buttonHelp", "Help", 350, this.buttonHelp_Click);
-            this.buttonOK = NewIconButton("buttonOK", "OK", 420, this.buttonOK_Click);
-            this.buttonClose = NewIconButton("buttonClose", "Exit", 490, this.buttonClose_Click);
+            this.buttonHelp = NewIconButton(this, "buttonHelp", "Help", 350, 300, this.buttonHelp_Click);
+            this.buttonOK = NewIconButton(this, "buttonOK", "OK", 420, 300, this.buttonOK_Click);
+            this.buttonClose = NewIconButton(this, "buttonClose", "Exit", 490, 300, this.buttonClose_Click);
 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
