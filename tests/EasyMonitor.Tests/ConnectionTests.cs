@@ -7,6 +7,7 @@ using CompactFramework.Utilities.Localization;
 using SELDAVIK.EASYMonitor;
 using SELDAVIK.MP85AToolkit;
 using Xunit;
+using static EasyMonitor.Tests.Reflect;
 
 namespace EasyMonitor.Tests
 {
@@ -14,11 +15,6 @@ namespace EasyMonitor.Tests
     public class ConnectionTests
     {
         const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, All).GetValue(o);
-        }
 
         static void Call(object o, string name)
         {

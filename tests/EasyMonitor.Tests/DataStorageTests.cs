@@ -12,6 +12,7 @@ using SELDAVIK.Communication.SDO;
 using SELDAVIK.EASYMonitor;
 using SELDAVIK.MP85AToolkit;
 using Xunit;
+using static EasyMonitor.Tests.Reflect;
 
 namespace EasyMonitor.Tests
 {
@@ -42,16 +43,6 @@ namespace EasyMonitor.Tests
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 f.Dispose();
             mMain.Dispose();
-        }
-
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
-        static void Click(object o, string handler)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
         }
 
         static void Settings(string path, string network)

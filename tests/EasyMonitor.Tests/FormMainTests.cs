@@ -11,6 +11,7 @@ using SELDAVIK.Communication.SDO;
 using SELDAVIK.EASYMonitor;
 using SELDAVIK.MP85AToolkit;
 using Xunit;
+using static EasyMonitor.Tests.Reflect;
 
 namespace EasyMonitor.Tests
 {
@@ -33,19 +34,9 @@ namespace EasyMonitor.Tests
                 device.Disconnect();
         }
 
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
         static string Text(object o, string control)
         {
             return Field<Control>(o, control).Text;
-        }
-
-        static void Click(object o, string handler)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ using Renvaren.Controls.AdvancedTree;
 using SELDAVIK.EASYMonitor;
 using SELDAVIK.MP85AToolkit;
 using Xunit;
+using static EasyMonitor.Tests.Reflect;
 
 namespace EasyMonitor.Tests
 {
@@ -31,11 +32,6 @@ namespace EasyMonitor.Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 f.Dispose();
-        }
-
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
         static void Call(object o, string name, params object[] args)

@@ -15,6 +15,7 @@ using SELDAVIK.EASYMonitor;
 using SELDAVIK.MP85AToolkit;
 using Xunit;
 using Process = System.Diagnostics.Process;
+using static EasyMonitor.Tests.Reflect;
 
 namespace EasyMonitor.Tests
 {
@@ -73,11 +74,6 @@ namespace EasyMonitor.Tests
         public PressStationTests(StationFixture station)
         {
             mStation = station;
-        }
-
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
         static object Call(object o, string name, params object[] args)

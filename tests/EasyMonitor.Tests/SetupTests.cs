@@ -9,6 +9,7 @@ using CompactFramework.Utilities.Localization;
 using SELDAVIK.EASYMonitor;
 using SELDAVIK.MP85AToolkit;
 using Xunit;
+using static EasyMonitor.Tests.Reflect;
 
 namespace EasyMonitor.Tests
 {
@@ -37,16 +38,6 @@ namespace EasyMonitor.Tests
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 f.Dispose();
             mDevice.Disconnect();
-        }
-
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
-        static void Click(object o, string handler)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
         }
 
         /// <summary>
