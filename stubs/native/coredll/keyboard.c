@@ -5,21 +5,8 @@
  * This host has no soft input panel, so SipShowIM shows nothing and fails, as it does on a
  * device without one.
  */
-#include "../../HostBridge/hostbridge.h"
-#include <stdint.h>
-
-void *GetFocus(void)
-{
-    void **result = hostbridge_call("GetFocus", 0, NULL);
-    return result ? *result : NULL;
-}
-
-intptr_t SendMessage(void *hwnd, unsigned int msg, uintptr_t wParam, intptr_t lParam)
-{
-    void *args[] = { &hwnd, &msg, &wParam, &lParam };
-    intptr_t *result = hostbridge_call("SendMessage", 4, args);
-    return result ? *result : 0;
-}
+/* the same GetFocus and SendMessage as user32's (touch this file when that one changes) */
+#include "../user32/keyboard.c"
 
 int SipShowIM(unsigned int flags)
 {
