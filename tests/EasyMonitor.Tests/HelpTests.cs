@@ -100,7 +100,8 @@ namespace EasyMonitor.Tests
                 // the page that AfterNodeSelect finds and hands to the browser
                 string page = (string)Field(help, "path") + tree.SelectedNode[1];
                 Assert.Contains(language == "2" ? "WebHelp_DE" : language == "1" ? "WebHelp_FR" : "WebHelp_EN", page);
-                Assert.Contains("<h1>The main screen</h1>", File.ReadAllText(page));
+                // each language's page is titled with the topic's caption in the tree
+                Assert.Contains("<h1>" + tree.SelectedNode[0] + "</h1>", File.ReadAllText(page));
             }
         }
 

@@ -1,5 +1,8 @@
 /* Tests of the monitor program's start (010): the first-start wizard and the device overview. */
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -20,8 +23,16 @@ namespace EasyMonitor.Tests
     }
 
     [Collection("EasyMonitor settings")]
-    public class StartTests
+    public class StartTests : IDisposable
     {
+        /// <summary>
+        /// The wizard's language step sets the strings' culture for the whole process: back to the default.
+        /// </summary>
+        public void Dispose()
+        {
+            ResourceManager.Instance.Culture = null;
+        }
+
         static void Call(object o, string name)
         {
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
@@ -54,6 +65,32 @@ namespace EasyMonitor.Tests
             Assert.Equal("3", s.PanelType);
             Assert.Equal("2", s.NBDevice);
             Assert.Equal("Enabled", s.AutoConnect);
+        }
+
+        [Fact]
+        public void EachSatelliteHoldsEveryKeyAndFrancaisInTheWizardGivesItsNextStepInFrench()
+        {
+            Assembly program = typeof(FormFirstDeviceSetting).Assembly;
+            System.Resources.ResourceManager strings = new System.Resources.ResourceManager("SELDAVIK.EASYMonitor.Strings", program);
+            List<string> missing = new List<string>();
+            foreach (string culture in new[] { "fr", "de", "cs" })
+            {
+                // the satellite's own set, without the fallback to English
+                System.Resources.ResourceSet own = strings.GetResourceSet(new CultureInfo(culture), true, false);
+                foreach (DictionaryEntry entry in strings.GetResourceSet(CultureInfo.InvariantCulture, true, false))
+                    if (own == null || own.GetString((string)entry.Key) == null)
+                        missing.Add(culture + ": " + entry.Key);
+            }
+            Assert.Empty(missing);
+
+            File.Delete(clControlXML.DefaultFile);
+            ResourceManager.Instance.CallingAssembly = program;
+            using (FormFirstDeviceSetting form = new FormFirstDeviceSetting())
+            {
+                Field<Renvaren.UIElements.Controls.UIRollerPanelControl>(form, "uiRollerPanelControl").Rollers[0].SelectedIndex = 1;
+                Call(form, "imageButtonNext_Click");
+                Assert.Equal("Type de panneau", Field<Control>(form, "uiAnimatedLabelControl").Text);
+            }
         }
 
         [Fact]
