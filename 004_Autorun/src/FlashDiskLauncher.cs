@@ -9,6 +9,7 @@ namespace Autorun
             try
             {
                 myNewProcess.StartInfo.FileName = @"\Flash Disk\EasyMonitorCE\SELDAVIK.EasyMonitor.exe";
+                myNewProcess.StartInfo.WorkingDirectory = @"\Flash Disk\EasyMonitorCE";
                 myNewProcess.Start();
             }
             catch { }

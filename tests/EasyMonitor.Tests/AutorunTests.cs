@@ -1,4 +1,4 @@
-/* Tests of 004_Autorun: the launcher starts the monitor program from the flash disk. */
+/* Tests of 004_Autorun: the launcher starts the monitor program from the flash disk, from any folder. */
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -15,6 +15,7 @@ namespace EasyMonitor.Tests
         {
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Launcher + "\"");
             info.UseShellExecute = false;
+            info.WorkingDirectory = Path.GetTempPath(); // not the monitor's folder
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process p = Process.Start(info))
             {
@@ -23,27 +24,40 @@ namespace EasyMonitor.Tests
             }
         }
 
+        /* The monitor that the launcher started, found by the path it was given. */
+        static Process Monitor()
+        {
+            foreach (string dir in Directory.GetDirectories("/proc"))
+            {
+                try
+                {
+                    if (File.ReadAllText(dir + "/cmdline").Contains(@"\Flash Disk\EasyMonitorCE\SELDAVIK.EasyMonitor.exe"))
+                        return Process.GetProcessById(int.Parse(Path.GetFileName(dir)));
+                }
+                catch (Exception) { }
+            }
+            return null;
+        }
+
         [Fact]
-        public void LauncherStartsTheMonitorOnTheFlashDisk()
+        public void LauncherStartsTheMonitorOnTheFlashDiskFromAnotherFolder()
         {
             bool created = !Directory.Exists(TargetFolder);
-            string target = Path.Combine(TargetFolder, "SELDAVIK.EasyMonitor.exe");
-            string mark = Path.Combine(Path.GetTempPath(), "autorun-mark-" + Guid.NewGuid().ToString("N"));
+            // the monitor's output folder: tests/EasyMonitor.Tests/bin/... becomes 010_SELDAVIKEASYMonitor/bin/...
+            string monitor = AppDomain.CurrentDomain.BaseDirectory.Replace(Path.Combine("tests", "EasyMonitor.Tests"), "010_SELDAVIKEASYMonitor");
             Directory.CreateDirectory(TargetFolder);
-            File.WriteAllText(target, "#!/bin/sh\ntouch '" + mark + "'\n");
-            Process.Start("chmod", "+x \"" + target + "\"").WaitForExit();
+            Process.Start("cp", "-r \"" + monitor + ".\" \"" + TargetFolder + "\"").WaitForExit();
+            Process started = null;
             try
             {
                 Assert.Equal(0, RunLauncher());
-                DateTime until = DateTime.Now.AddSeconds(10);
-                while (!File.Exists(mark) && DateTime.Now < until)
-                    System.Threading.Thread.Sleep(100);
-                Assert.True(File.Exists(mark));
+                System.Threading.Thread.Sleep(5000);
+                started = Monitor();
+                Assert.NotNull(started); // one that misses the libraries beside it has ended by now
             }
             finally
             {
-                File.Delete(target);
-                File.Delete(mark);
+                if (started != null) started.Kill();
                 if (created) Directory.Delete(TargetFolder, true);
             }
         }
