@@ -134,8 +134,11 @@ namespace SELDAVIK.EASYMonitor
             this.buttonOKNewPassword.Enabled = false;
             this.buttonOKNewPassword2.Enabled = false;
             // Fills obj by reference before the operator can press the first OK, so step 1
-            // compares against the value stored when the form loaded.
+            // compares against the value stored when the form loaded, 1111 while none is stored
+            // (as FormPassword takes it).
             this.oSettings.LoadSetting("", ref this.obj);
+            if (this.obj.Password.Length == 0)
+                this.obj.Password = "1111";
 
             frmParent.mWaitCursor.Hide();
             frmParent.mWaitCursor.Refresh();

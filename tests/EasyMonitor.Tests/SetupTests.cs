@@ -209,17 +209,21 @@ namespace EasyMonitor.Tests
             Assert.Contains(((ListBox)Field(log, "listBoxLogData")).Items.Cast<string>(), line => line.Contains("Password successful"));
         }
 
-        [Fact]
-        public void PasscodeIsChangedInThreeSteps()
+        [Theory]
+        [InlineData("2468", "2468")]
+        [InlineData("", "1111")] // settings without a passcode, as on a fresh install
+        public void PasscodeIsChangedInThreeSteps(string stored, string current)
         {
+            clControlFunction s = new clControlFunction();
+            s.Password = stored;
+            new clControlXML().SaveSetting("", s);
             FormChangePassword form = Open<FormChangePassword>("buttonChangePassword_Click", "mDlgChangePassword");
-            foreach (string step in new[] { "2468:buttonOKPassword_Click", "1357:buttonOKNewPassword_Click", "1357:buttonOKNewPassword2_Click" })
+            foreach (string step in new[] { current + ":buttonOKPassword_Click", "1357:buttonOKNewPassword_Click", "1357:buttonOKNewPassword2_Click" })
             {
                 foreach (char c in step.Split(':')[0])
                     Click(form, "button_char" + c + "_Click");
                 Click(form, step.Split(':')[1]);
             }
-            clControlFunction s = new clControlFunction();
             new clControlXML().LoadSetting("", ref s);
             Assert.Equal("1357", s.Password);
         }
