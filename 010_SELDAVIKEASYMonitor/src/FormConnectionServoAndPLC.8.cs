@@ -849,6 +849,7 @@ namespace SELDAVIK.EASYMonitor
                 MaxSpeed = Single.Parse(PIDRow[PID_Speed].ToString());
                 ForceTolerance = Single.Parse(PIDRow[PID_TolForce].ToString());
                 string TolerancePercent = PIDRow[PID_TolForce].ToString();
+                string RegulatorType = PIDRow[PID_Type].ToString();
                 StabTime = Single.Parse(PIDRow[PID_Time].ToString());
                 LoopTime = Single.Parse(PIDRow[PID_Loop].ToString());
                 SeuilActive = Single.Parse(PIDRow[PID_Active].ToString());
@@ -868,6 +869,7 @@ namespace SELDAVIK.EASYMonitor
                 PIDRow[PID_P] = Kp.ToString();
                 PIDRow[PID_I] = Ti.ToString();
                 PIDRow[PID_D] = Td.ToString();
+                PIDRow[PID_Type] = RegulatorType;
                 PIDRow[PID_Speed] = MaxSpeed.ToString();
                 PIDRow[PID_Force] = MaxForce.ToString();
                 PIDRow[PID_TolForce] = TolerancePercent;

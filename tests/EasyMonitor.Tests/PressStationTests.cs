@@ -225,6 +225,30 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void SetpointEntryKeepsTheRegulatorType()
+        {
+            string pid = Path.Combine(mStation.Dir, "pid.xml"), shipped = File.ReadAllText(pid);
+            Write("pid.xml", "PID", new[] { "P", "0.5", "I", "1", "D", "0", "Type", "PI", "Speed", "20", "Force", "500", "Tolerance", "5", "Time", "500", "Loop", "50", "Active", "20" });
+            try
+            {
+                InAuto(form =>
+                {
+                    Control setpoint = (Control)Field(form, "clickableTextBoxConsigne");
+                    setpoint.Text = "400";
+                    Call(form, "textBox_KeyDown_PID", setpoint, new KeyEventArgs(Keys.Enter));
+                });
+                DataSet saved = new DataSet();
+                saved.ReadXml(pid);
+                Assert.Equal("400", saved.Tables["PID"].Rows[0]["Force"]);
+                Assert.Equal("PI", saved.Tables["PID"].Rows[0]["Type"]);
+            }
+            finally
+            {
+                File.WriteAllText(pid, shipped);
+            }
+        }
+
+        [Fact]
         public void PlcEditorAddsAStepSavesAndLoadsIt()
         {
             Write("plc.xml", "PLC", Step("0", "SET_Output[Q_READY]", ""), Step("1", "RESET_Output[Q_READY]", ""));
