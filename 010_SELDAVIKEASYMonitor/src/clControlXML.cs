@@ -18,7 +18,10 @@ namespace SELDAVIK.EASYMonitor
     public class clControlFunction
     {
         public string Language = "";
-        public string PanelType = "";
+        /// <summary>
+        /// Read with int.Parse by Data storage and Terminal IP, so it starts at "0", the wizard's default.
+        /// </summary>
+        public string PanelType = "0";
         public string NBDevice = "";
         public string AutoConnect = "";
         public string AutoConnect1 = "";
@@ -46,8 +49,11 @@ namespace SELDAVIK.EASYMonitor
         public string LoginTime = "0";
         public string Password = "";
         public string Path = "";
-        public string USBPath = "";
-        public string PathIsNetwork = "";
+        /// <summary>
+        /// Read with Int32.Parse by Data storage, so they start at "0".
+        /// </summary>
+        public string USBPath = "0";
+        public string PathIsNetwork = "0";
         public string NetworkPath = "";
         public string NetworkLogin = "";
         public string NetworkPassword = "";
