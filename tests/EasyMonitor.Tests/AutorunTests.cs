@@ -46,7 +46,7 @@ namespace EasyMonitor.Tests
             // the monitor's output folder: tests/EasyMonitor.Tests/bin/... becomes 010_SELDAVIKEASYMonitor/bin/...
             string monitor = AppDomain.CurrentDomain.BaseDirectory.Replace(Path.Combine("tests", "EasyMonitor.Tests"), "010_SELDAVIKEASYMonitor");
             Directory.CreateDirectory(TargetFolder);
-            Process.Start("cp", "-r \"" + monitor + ".\" \"" + TargetFolder + "\"").WaitForExit();
+            Process.Start("cp", "-r \"" + Path.Combine(monitor, ".") + "\" \"" + TargetFolder + "\"").WaitForExit();
             Process started = null;
             try
             {
