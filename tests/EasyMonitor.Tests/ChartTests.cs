@@ -1,6 +1,7 @@
 /* Tests of 002_C1Win: an XY chart on a form, drawn to a bitmap the way the form paints it. */
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1Chart;
 using Xunit;
@@ -101,6 +102,44 @@ namespace EasyMonitor.Tests
             Draw(chart);
             Assert.Equal(-20, chart.ChartArea.AxisY.Min);
             Assert.Equal(80, chart.ChartArea.AxisY.Max);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void ZoomedAxisLabelsDoNotRunTogether()
+        {
+            Form form;
+            C1Chart chart = NewChart(out form);
+            chart.Font = new Font("Tahoma", 6F);
+            chart.Size = new Size(540, 300);
+            Line(chart, new double[] { 0, 50 }, new double[] { 0, 5 });
+            Draw(chart);
+            chart.ChartArea.AxisX.Min = 18; chart.ChartArea.AxisX.Max = 32;
+            Bitmap bmp = Draw(chart);
+            float box = Graphics.FromImage(bmp).MeasureString("88.8", chart.Font).Width;
+            // the X labels are the dark rows at the bottom; a label is a run of dark columns whose
+            // glyphs stand less than 4 pixels apart, and the boxes of two labels must not overlap
+            Func<int, int, bool> dark = (x, y) => bmp.GetPixel(x, y).GetBrightness() < 0.3;
+            int bottom = bmp.Height - 1, top, blank = 4, start = 0;
+            while (!Enumerable.Range(0, bmp.Width).Any(x => dark(x, bottom)))
+                bottom--;
+            for (top = bottom; Enumerable.Range(0, bmp.Width).Any(x => dark(x, top - 1)); top--) ;
+            var centres = new System.Collections.Generic.List<float>();
+            for (int x = 0; x < bmp.Width; x++)
+            {
+                if (!Enumerable.Range(top, bottom - top + 1).Any(y => dark(x, y)))
+                {
+                    blank++;
+                    continue;
+                }
+                if (blank >= 4)
+                    centres.Add(start = x);
+                centres[centres.Count - 1] = (start + x) / 2f;
+                blank = 0;
+            }
+            Assert.True(centres.Count >= 5);
+            for (int i = 1; i < centres.Count; i++)
+                Assert.True(centres[i] - centres[i - 1] >= box, "labels overlap at x " + centres[i]);
             form.Dispose();
         }
 

@@ -39,35 +39,35 @@ namespace C1.Win.C1ChartBase
 			return dvr == 0 ? 0 : num / dvr;
 		}
 
-		// decimal exponent of the number: 250 -> 2, 0.03 -> -2
+		// digits after the point of the number's first digit: 250 -> -2, 0.03 -> 2
 		public static int NicePrecision(double d)
 		{
 			d = Math.Abs(d);
 			if (d == 0 || double.IsNaN(d) || double.IsInfinity(d))
 				return 0;
-			return (int)Math.Floor(Math.Log10(d));
+			return -(int)Math.Floor(Math.Log10(d));
 		}
 
-		// rounds up to a multiple of 10^-prec
+		// rounds up to a multiple of 10^prec
 		public static double PrecCeil(int prec, double d)
 		{
-			double f = Math.Pow(10, prec);
+			double f = Math.Pow(10, -prec);
 			return Math.Ceiling(Math.Round(d * f, 9)) / f;
 		}
 
 		public static double PrecFloor(int prec, double d)
 		{
-			double f = Math.Pow(10, prec);
+			double f = Math.Pow(10, -prec);
 			return Math.Floor(Math.Round(d * f, 9)) / f;
 		}
 
-		// a number of the series 1, 2, 5 x 10^n: the largest one not above d when below is
-		// true, else the smallest one not under d
+		// a number of the series 1, 2, 5 x 10^n, n not under prec - 1: the largest one not above d
+		// when below is true, else the smallest one not under d
 		public static double NiceNumber(double d, int prec, bool below)
 		{
 			if (d <= 0 || double.IsNaN(d) || double.IsInfinity(d))
 				return d;
-			double p = Math.Pow(10, NicePrecision(d));
+			double p = Math.Pow(10, Math.Max(-NicePrecision(d), prec - 1));
 			double m = Math.Round(d / p, 9);
 			double r = below ? 1 : 10;
 			foreach (double n in nice)
@@ -85,7 +85,7 @@ namespace C1.Win.C1ChartBase
 
 		public static double NiceTickNumber(double d)
 		{
-			return NiceNumber(d, 0, false);
+			return NiceNumber(d, 1 - NicePrecision(d), false);
 		}
 
 		public static double[] getTickValues(double max, double min, double step, int prec)
@@ -99,7 +99,7 @@ namespace C1.Win.C1ChartBase
 			if (!(step > 0) || double.IsInfinity(max - min) || (max - min) / step > 10000)
 				return new double[0];
 			double start = aligned ? Math.Ceiling(Math.Round(min / step, 9)) * step : min;
-			int digits = Math.Max(0, Math.Min(15, 2 - prec));
+			int digits = Math.Max(0, Math.Min(15, 2 + prec));
 			System.Collections.Generic.List<double> l = new System.Collections.Generic.List<double>();
 			for (int i = 0; ; i++)
 			{
