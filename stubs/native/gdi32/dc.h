@@ -12,7 +12,8 @@
  *   with XGetImage and draw into it through libgdiplus.
  * - Any other handle is taken as the HDC of a Mono System.Drawing Graphics (libgdiplus hands its
  *   Graphics pointer out as the HDC). Selecting a bitmap into it says that the Graphics draws on
- *   that bitmap's pixels; blits into it from our DCs are drawn through libgdiplus.
+ *   that bitmap's pixels, which blits from it read; blits into it from our DCs are drawn through
+ *   libgdiplus, on whatever Graphics now has that handle.
  * Only SRCCOPY blits are done. libgdiplus and libX11 are opened with dlopen when first needed.
  */
 #include <dlfcn.h>
@@ -168,7 +169,7 @@ static void rv_set(rv_bitmap *b, int x, int y, uint32_t c)
     unsigned char *p = rv_row(b, y);
     unsigned r = (c >> 16) & 255, g = (c >> 8) & 255, bl = c & 255;
     switch (b->bpp) {
-    case 32: ((uint32_t *)p)[x] = c & 0xFFFFFF; break;
+    case 32: ((uint32_t *)p)[x] = c | 0xFF000000u; break;   /* opaque */
     case 24: p += x * 3; p[0] = bl; p[1] = g; p[2] = r; break;
     case 16:
         ((uint16_t *)p)[x] = b->r565 ? (uint16_t)(((r >> 3) << 11) | ((g >> 2) << 5) | (bl >> 3))
@@ -219,7 +220,7 @@ static int rv_write(rv_dc *d, void *hdc, int dx, int dy, int dw, int dh, const u
 {
     if (dw <= 0 || dh <= 0 || sw <= 0 || sh <= 0)
         return 1;
-    if (d && d->bmp) {
+    if (d && d->bmp && d->kind != RV_DC_ALIAS) {
         rv_bitmap *b = d->bmp;
         for (int j = 0; j < dh; j++) {
             int y = dy + j;
