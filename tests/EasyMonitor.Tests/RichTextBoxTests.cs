@@ -50,6 +50,36 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void TheReadmeExampleSavesBoldAndASecondBoxLoadsItBold()
+        {
+            string rtf = Path.GetTempFileName(), saved = Path.GetTempFileName();
+            File.WriteAllText(rtf, @"{\rtf1\ansi{\fonttbl{\f0 Tahoma;}}\f0\fs20 Dear Sir}");
+            try
+            {
+                OnForm(box =>
+                {
+                    box.LoadFile(rtf);
+                    box.Select(0, 5);
+                    box.SelectionFont = new Font("Arial", 12, FontStyle.Bold);
+                    box.SaveFile(saved);
+                });
+                Assert.Matches(@"\\b[\\ ]", File.ReadAllText(saved));
+                OnForm(box =>
+                {
+                    box.LoadFile(saved);
+                    Assert.Equal("Dear Sir", box.Text);
+                    Assert.True(box.SelectionFont.Bold);
+                    Assert.Equal(12, box.SelectionFont.Size);
+                });
+            }
+            finally
+            {
+                File.Delete(rtf);
+                File.Delete(saved);
+            }
+        }
+
+        [Fact]
         public void SelectGivesSelectedTextAndSelectionChanged()
         {
             OnForm(box =>

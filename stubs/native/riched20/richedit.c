@@ -279,14 +279,20 @@ static void EncodeUtf8(const uint16_t *s, int n, Bytes *out)
 
 /* The text of an RTF document: groups marked \* and the font, colour, style, info and picture
    tables are skipped; \par and \line end a paragraph, \tab is a tab, \'hh a Latin-1 character,
-   \uN a Unicode character (followed by \ucN fallback characters, 1 by default). */
-static void ReadRtf(const uint8_t *s, int n, Bytes *out)
+   \uN a Unicode character (followed by \ucN fallback characters, 1 by default). The one
+   character format is the first font's face, the colour of \cf in the colour table, and the last
+   \fs, \b, \i and \ul. */
+static void ReadRtf(const uint8_t *s, int n, Bytes *out, CHARFORMAT2W *cf)
 {
 	static const char *skipped[] = { "fonttbl", "colortbl", "stylesheet", "info", "pict",
 		"header", "footer", "listtable", "listoverridetable", NULL };
-	int skipAt[256], depth = 0, skip = -1, uc = 1, pending = 0, i = 0, k, neg;
+	int skipAt[256], depth = 0, skip = -1, uc = 1, pending = 0, i = 0, k, neg, digits;
+	int table = 0 /* 1 font table, 2 colour table */, nface = 0, ncol = 0, color = 0;
+	uint32_t col[16] = { 0 }, cur = 0;
+	uint16_t face[32];
 	char word[32];
 	long param;
+	cf->dwEffects &= ~7u;
 	while (i < n)
 	{
 		uint8_t c = s[i++];
@@ -301,6 +307,8 @@ static void ReadRtf(const uint8_t *s, int n, Bytes *out)
 			depth--;
 			skip = depth >= 0 && depth < 256 ? skipAt[depth] : -1;
 			pending = 0;
+			if (skip < 0)
+				table = 0;
 		}
 		else if (c == '\r' || c == '\n')
 			continue;
@@ -337,12 +345,24 @@ static void ReadRtf(const uint8_t *s, int n, Bytes *out)
 					param = -param;
 				if (i < n && s[i] == ' ')
 					i++;
+				digits = k;
 				for (k = 0; skipped[k] && strcmp(skipped[k], word); k++);
 				if (skipped[k] && skip < 0)
-					skip = depth;
+					skip = depth, table = k < 2 ? k + 1 : 0;
+				if (table == 2 && (!strcmp(word, "red") || !strcmp(word, "green") || !strcmp(word, "blue")))
+					cur |= (uint32_t)(param & 255) << (word[0] == 'r' ? 0 : word[0] == 'g' ? 8 : 16);
 				if (skip >= 0)
 					continue;
-				if (!strcmp(word, "par") || !strcmp(word, "line"))
+				if (!strcmp(word, "fs"))
+					cf->yHeight = (int32_t)param * 10;
+				else if (!strcmp(word, "b") || !strcmp(word, "i") || !strcmp(word, "ul") || !strcmp(word, "ulnone"))
+				{
+					k = word[0] == 'b' ? 1 : word[0] == 'i' ? 2 : 4;
+					cf->dwEffects = strcmp(word, "ulnone") && (digits == 0 || param) ? cf->dwEffects | k : cf->dwEffects & ~k;
+				}
+				else if (!strcmp(word, "cf"))
+					color = (int)param;
+				else if (!strcmp(word, "par") || !strcmp(word, "line"))
 					PutUnit(out, '\r');
 				else if (!strcmp(word, "tab"))
 					PutUnit(out, '\t');
@@ -368,19 +388,33 @@ static void ReadRtf(const uint8_t *s, int n, Bytes *out)
 			pending--;
 		else if (skip < 0)
 			PutUnit(out, c);
+		else if (table == 2 && c == ';' && ncol < 16)
+			col[ncol++] = cur, cur = 0;
+		else if (table == 1 && nface >= 0 && c == ';')
+			face[nface] = 0, memcpy(cf->szFaceName, face, sizeof face), nface = -1;
+		else if (table == 1 && nface >= 0 && nface < 31 && (nface > 0 || c != ' '))
+			face[nface++] = c;
 	}
+	if (color > 0 && color < ncol)
+		cf->crTextColor = col[color], cf->dwEffects &= ~0x40000000u;
+	else
+		cf->dwEffects |= 0x40000000; /* automatic text colour */
 }
 
 static void WriteRtf(Window *w, int from, int to, Bytes *out)
 {
 	char face[64], tmp[64];
+	uint32_t e = w->cf.dwEffects, c = w->cf.crTextColor;
 	int i;
 	for (i = 0; i < 31 && w->cf.szFaceName[i]; i++)
 		face[i] = w->cf.szFaceName[i] < 0x80 ? (char)w->cf.szFaceName[i] : '?';
 	face[i] = 0;
 	PutStr(out, "{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0 ");
 	PutStr(out, face);
-	sprintf(tmp, ";}}\\f0\\fs%d ", w->cf.yHeight / 10);
+	sprintf(tmp, ";}}{\\colortbl ;\\red%u\\green%u\\blue%u;}", c & 255, (c >> 8) & 255, (c >> 16) & 255);
+	PutStr(out, tmp);
+	sprintf(tmp, "\\f0\\fs%d\\cf%d%s%s%s ", w->cf.yHeight / 10, e & 0x40000000 ? 0 : 1, e & 1 ? "\\b" : "",
+		e & 2 ? "\\i" : "", e & 4 ? "\\ul" : "");
 	PutStr(out, tmp);
 	for (i = from; i < to; i++)
 	{
@@ -417,7 +451,7 @@ static intptr_t StreamIn(Window *w, int flags, EDITSTREAM *es)
 	if (es->dwError == 0)
 	{
 		if (flags & SF_RTF)
-			ReadRtf(in.p, in.n, &text);
+			ReadRtf(in.p, in.n, &text, &w->cf);
 		else if (flags & SF_UNICODE)
 			Put(&text, in.p, in.n & ~1);
 		else
