@@ -437,8 +437,9 @@ namespace C1.Win.C1Chart
                         prec = C1.Win.C1ChartBase.baseChartUtils.NicePrecision(range) + 1;
                         if (prec < 0 || prec > 15)
                             prec = 0;
-						maxExt = g.MeasureString(m_anno.getAnnoFormatString(System.Math.Round(m_max, prec)), m_ChartStyle.Font);
-						minExt = g.MeasureString(m_anno.getAnnoFormatString(System.Math.Round(m_min, prec)), m_ChartStyle.Font);
+						// with all prec digits, as the labels have them: 9 is measured as 9.9
+						maxExt = g.MeasureString(m_anno.getAnnoFormatString(System.Math.Truncate(m_max) + System.Math.Sign(m_max) * (1 - System.Math.Pow(10, -prec))), m_ChartStyle.Font);
+						minExt = g.MeasureString(m_anno.getAnnoFormatString(System.Math.Truncate(m_min) + System.Math.Sign(m_min) * (1 - System.Math.Pow(10, -prec))), m_ChartStyle.Font);
                     }
 
                     if (maxExt.Width < minExt.Width)
