@@ -3,9 +3,14 @@
  * wireless (Wireless Zero Config). Here GetAllNetworkInterfaces lists this machine's interfaces
  * (System.Net.NetworkInformation); this machine has no wireless interfaces, so none of the
  * wireless types is ever listed. Their members work on the interface's own lists of access points.
+ * The device keeps each adapter's settings in the registry key Comm\<adapter>\Parms\TcpIp; an
+ * adapter listed here with none stored there gets its current ones (no DHCP, its first IPv4
+ * address, subnet mask and gateway).
  */
 using System.Collections;
 using System.Collections.Generic;
+using System.Net.Sockets;
+using Microsoft.Win32;
 
 namespace OpenNETCF.Net.NetworkInformation
 {
@@ -37,9 +42,38 @@ namespace OpenNETCF.Net.NetworkInformation
             List<INetworkInterface> list = new List<INetworkInterface>();
             foreach (System.Net.NetworkInformation.NetworkInterface ni in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
             {
+                StoreSettings(ni);
                 list.Add(new NetworkInterface(ni.Name));
             }
             return list.ToArray();
+        }
+
+        private static void StoreSettings(System.Net.NetworkInformation.NetworkInterface ni)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey("Comm\\" + ni.Name + "\\Parms\\TcpIp"))
+            {
+                if (key.GetValue("EnableDHCP") != null)
+                    return;
+                string ip = "", mask = "", gateway = "";
+                System.Net.NetworkInformation.IPInterfaceProperties p = ni.GetIPProperties();
+                foreach (System.Net.NetworkInformation.UnicastIPAddressInformation a in p.UnicastAddresses)
+                {
+                    if (a.Address.AddressFamily == AddressFamily.InterNetwork && ip.Length == 0)
+                    {
+                        ip = a.Address.ToString();
+                        mask = a.IPv4Mask.ToString();
+                    }
+                }
+                foreach (System.Net.NetworkInformation.GatewayIPAddressInformation g in p.GatewayAddresses)
+                {
+                    if (g.Address.AddressFamily == AddressFamily.InterNetwork && gateway.Length == 0)
+                        gateway = g.Address.ToString();
+                }
+                key.SetValue("IpAddress", ip);
+                key.SetValue("Subnetmask", mask);
+                key.SetValue("DefaultGateway", gateway);
+                key.SetValue("EnableDHCP", 0);
+            }
         }
     }
 
