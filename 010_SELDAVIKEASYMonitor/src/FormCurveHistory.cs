@@ -295,24 +295,23 @@ namespace SELDAVIK.EASYMonitor
         }
 
         /// <summary>
-        /// The card's folder listing, its files' sizes and dates (FAT date and time words) come from
-        /// directory objects of the device that the device library does not offer; they list no
-        /// file, and a result below 0 tells so.
+        /// The card's folder listing (path is the folder with its pattern, "\MP85\*.*"), its files'
+        /// sizes in bytes and dates (FAT date word in the high 16 bits, time word in the low ones),
+        /// read from the connected device's card; a result below 0 tells that the folder is not there.
         /// </summary>
         public int ListDirectory2(string path, out string[] files)
         {
-            files = new string[0];
-            return -1;
+            return mDevice.ProcessFiles.MMC.ListDirectory(path, out files);
         }
 
         public uint GetFileSize2(string path)
         {
-            return 0;
+            return mDevice.ProcessFiles.MMC.GetFileSize(path);
         }
 
         public uint GetFileDate2(string path)
         {
-            return 0;
+            return mDevice.ProcessFiles.MMC.GetFileDate(path);
         }
 
         /// <summary>

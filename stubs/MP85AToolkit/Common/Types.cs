@@ -46,10 +46,13 @@ namespace SELDAVIK.Common.Types
 
     public static class Common
     {
-        /// <summary>Default folder of the local data files (not created here).</summary>
+        /// <summary>
+        /// Default folder of the local data files (not created here): the home folder's MP85Data,
+        /// written as the terminal writes paths, with backslashes (MONO_IOMAP maps them).
+        /// </summary>
         public static string GetDefaultDataPath()
         {
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "MP85Data");
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "MP85Data").Replace('/', '\\');
         }
     }
 }

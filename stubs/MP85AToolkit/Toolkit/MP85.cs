@@ -7,6 +7,8 @@
  * evaluation, process, I/O, card) reads and writes the device's active parameter set.
  */
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -278,6 +280,62 @@ namespace SELDAVIK.MP85AToolkit
                     return (uint)Math.Max(0, Capacity - used);
                 });
             }
+        }
+
+        /// <summary>
+        /// Lists a card folder given with its pattern ("\MP85\*.*"): ".", "..", then the names of its
+        /// folders and files; returns their number, or -1 (and no names) when the folder is not there.
+        /// </summary>
+        public int ListDirectory(string path, out string[] files)
+        {
+            int cut = path.LastIndexOf('\\');
+            files = mOwner.Get(d =>
+            {
+                string folder = OnCard(d, path.Substring(0, cut + 1));
+                if (!Directory.Exists(folder))
+                {
+                    return new string[0];
+                }
+                List<string> names = new List<string>();
+                foreach (string f in Directory.GetFileSystemEntries(folder, path.Substring(cut + 1)))
+                {
+                    names.Add(Path.GetFileName(f));
+                }
+                names.Sort(StringComparer.OrdinalIgnoreCase);
+                names.InsertRange(0, new string[] { ".", ".." });
+                return names.ToArray();
+            });
+            return files.Length > 0 ? files.Length : -1;
+        }
+
+        /// <summary>Size in bytes of a card file ("\MP85\&lt;file&gt;"), 0 when it is not there.</summary>
+        public uint GetFileSize(string path)
+        {
+            return mOwner.Get(d =>
+            {
+                FileInfo f = new FileInfo(OnCard(d, path));
+                return f.Exists ? (uint)f.Length : 0;
+            });
+        }
+
+        /// <summary>
+        /// Date and time of a card file's last change, 0 when it is not there: the FAT date word
+        /// (day, month, years since 1980) in the high 16 bits, the time word in the low ones.
+        /// </summary>
+        public uint GetFileDate(string path)
+        {
+            return mOwner.Get(d =>
+            {
+                FileInfo f = new FileInfo(OnCard(d, path));
+                DateTime t = f.LastWriteTime;
+                return f.Exists ? (uint)((t.Year - 1980) << 25 | t.Month << 21 | t.Day << 16 | t.Hour << 11 | t.Minute << 5 | t.Second / 2) : 0;
+            });
+        }
+
+        /// <summary>The local path of a card path: "\MP85" is the device's card folder.</summary>
+        static string OnCard(SimulatedDevice d, string path)
+        {
+            return Path.Combine(Path.GetDirectoryName(d.CardFolder), path.Replace('\\', '/').TrimStart('/'));
         }
     }
 }
