@@ -153,6 +153,78 @@ namespace EasyMonitor.Tests
             Assert.DoesNotContain(entry, list.Items.Cast<string>());
         }
 
+        [Fact]
+        public void CardExplorerListsTheCardsResultFilesWithTheirDateAndDeletesOne()
+        {
+            Settings(sFolder, "1");
+            MP85 device = new MP85();
+            device.Connect("127.0.0.32");
+            FormMain main = new FormMain(device, null, null, false, true);
+            try
+            {
+                FormDataStorage storage = new FormDataStorage(ref device, main, main);
+                ((ComboBox)Field(storage, "comboBoxStorageLocation")).SelectedIndex = 0; // SD card
+                Click(storage, "buttonApply_Click_1");
+                storage.Dispose();
+                string card = Path.Combine(Path.Combine(Path.GetTempPath(), "MP85A_127.0.0.32"), "MP85");
+                DateTime start = DateTime.Now.AddSeconds(-1);
+                Func<string[]> results = () => (Directory.Exists(card) ? Directory.GetFiles(card, "*.R85") : new string[0])
+                    .Where(f => File.GetLastWriteTime(f) >= start).ToArray();
+                for (int i = 0; i < 300 && results().Length < 2; i++)
+                    System.Threading.Thread.Sleep(100);
+
+                FormCurveHistory history = new FormCurveHistory(ref device, main, main);
+                history.Show();
+                history.comboBoxReadSource.SelectedIndex = 0;
+                Click(history, "buttonExplorer_Click");
+                FormCardExplorer explorer = (FormCardExplorer)Field(history, "mDlgCardExplorer");
+                ListBox list = (ListBox)Field(explorer, "listBoxExplorer");
+                string[] entries = results().Select(f => Path.GetFileName(f) + " - " + DateTime.Now.ToString("yyyy'/'MM'/'dd") + " - " + new FileInfo(f).Length / 1024 + " Kb").ToArray();
+                Assert.True(entries.Length >= 2);
+                Assert.All(entries, x => Assert.Contains(x, list.Items.Cast<string>()));
+                list.SelectedItem = entries[0];
+                Answer("Yes", () => Click(explorer, "buttonDelete_Click"));
+                Assert.False(File.Exists(Path.Combine(card, entries[0].Substring(0, entries[0].IndexOf(' ')))));
+                Assert.DoesNotContain(entries[0], list.Items.Cast<string>());
+            }
+            finally
+            {
+                main.Dispose();
+                device.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void LocalExplorerWalksIntoTheDayOfTheDefaultDataFolderAndBackUp()
+        {
+            // the folder a device screen stores to when no Path is set (VolatileData2.StoreFor)
+            mMain.LastFolder = SELDAVIK.Common.Types.Common.GetDefaultDataPath();
+            string day = DateTime.Now.ToString("yyyyMMdd");
+            string file = mMain.LastFolder + "\\" + day + "\\" + Guid.NewGuid().ToString("N") + ".R85";
+            Directory.CreateDirectory(mMain.LastFolder + "\\" + day);
+            File.Copy(Directory.GetFiles(sFolder, "*.R85", SearchOption.AllDirectories)[0], file);
+            try
+            {
+                FormCurveHistory history = new FormCurveHistory(ref mOffline, mMain, mMain);
+                history.Show();
+                Click(history, "buttonExplorer_Click");
+                ListBox list = (ListBox)Field(Field(history, "mDlgCardExplorer"), "listBoxExplorer");
+                list.SelectedItem = day;
+                Assert.Contains(list.Items.Cast<string>(), x => x.StartsWith(Path.GetFileName(file) + " - "));
+                list.SelectedItem = "..";
+                string[] there = Directory.GetDirectories(mMain.LastFolder).Select(Path.GetFileName).Where(x => x != "Temp")
+                    .Concat(Directory.GetFiles(mMain.LastFolder, "*.R85").Select(Path.GetFileName)).ToArray();
+                Assert.Equal(new[] { ".." }.Concat(there), list.Items.Cast<string>());
+                // and on up to the home folder, which holds the data folder
+                list.SelectedItem = "..";
+                Assert.Contains(Path.GetFileName(mMain.LastFolder), list.Items.Cast<string>());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         /// <summary>
         /// Runs action while a timer answers its message box with the button named answer.
         /// </summary>
