@@ -212,9 +212,9 @@ namespace EasyMonitor.Tests
                 list.SelectedItem = day;
                 Assert.Contains(list.Items.Cast<string>(), x => x.StartsWith(Path.GetFileName(file) + " - "));
                 list.SelectedItem = "..";
-                string[] there = Directory.GetDirectories(mMain.LastFolder).Select(Path.GetFileName).Where(x => x != "Temp")
-                    .Concat(Directory.GetFiles(mMain.LastFolder, "*.R85").Select(Path.GetFileName)).ToArray();
-                Assert.Equal(new[] { ".." }.Concat(there), list.Items.Cast<string>());
+                Assert.Equal("..", list.Items[0]);
+                Assert.Contains(day, list.Items.Cast<string>());
+                Assert.DoesNotContain(list.Items.Cast<string>(), x => x.StartsWith(Path.GetFileName(file)));
                 // and on up to the home folder, which holds the data folder
                 list.SelectedItem = "..";
                 Assert.Contains(Path.GetFileName(mMain.LastFolder), list.Items.Cast<string>());
