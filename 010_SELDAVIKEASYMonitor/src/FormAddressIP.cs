@@ -280,8 +280,9 @@ namespace SELDAVIK.EASYMonitor
 		}
 
 		/// <summary>
-		/// Handles Backspace, Delete and paste by rewriting Text directly. The first step records
-		/// OriginalText before any edit so that textBoxMax255 can undo it.
+		/// Handles Backspace, Delete and paste by rewriting Text directly (Delete is marked handled,
+		/// so the box does not delete again). The first step records OriginalText before any edit so
+		/// that textBoxMax255 can undo it.
 		/// </summary>
 		private void textBox_KeyDown(object sender, KeyEventArgs e) 
 		{
@@ -330,6 +331,7 @@ namespace SELDAVIK.EASYMonitor
 			}
 			else if (e.KeyCode == Keys.Delete && textBox1.Text.Length>0) 
 			{
+				e.Handled = true;
 				if (textBox1.SelectionStart==textBox1.Text.Length) 
 				{
 					if (e.Shift==true) 
@@ -339,10 +341,9 @@ namespace SELDAVIK.EASYMonitor
 				}
 				else
 				{
-					textBox1.Text = textBox1.Text.Substring(0, textBox1.SelectionStart);
 					if (textBox1.SelectionLength!=0) 
 					{
-						textBox1.Text = textBox1.Text.Substring(textBox1.SelectionStart + textBox1.SelectionLength);
+						textBox1.Text = textBox1.Text.Substring(0, textBox1.SelectionStart) + textBox1.Text.Substring(textBox1.SelectionStart + textBox1.SelectionLength);
 					}
 					else
 					{

@@ -214,6 +214,21 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void DeleteInAnAddressBoxRemovesTheCharacterAfterTheCaret()
+        {
+            SaveSettings();
+            using (FormAddressIP address = new FormAddressIP(null, null, null))
+            {
+                TextBox box = Field<TextBox>(address, "textBoxIPAddr1");
+                box.Text = "127";
+                box.SelectionStart = 1;
+                // the key as it reaches the box: its KeyDown handlers, then the box's own handling
+                box.GetType().GetMethod("WndProc", All).Invoke(box, new object[] { Message.Create(box.Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero) });
+                Assert.Equal("17", box.Text);
+            }
+        }
+
+        [Fact]
         public void TheTerminalAddressIsChangedBehindThePasscodeAndKeptWhenTheFormReopens()
         {
             SaveSettings();
