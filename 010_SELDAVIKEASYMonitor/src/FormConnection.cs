@@ -297,7 +297,7 @@ namespace SELDAVIK.EASYMonitor
                 if (PasswordIsOK)
                 {
                     mDlgAddressIP = new FormAddressIP(this, null, frmParent2);
-                    mDlgAddressIP.Show();
+                    mDlgAddressIP.ShowDialog();
                 }
             }
             catch (Exception ex)

@@ -237,23 +237,25 @@ namespace EasyMonitor.Tests
             using (FormConnection dialog = new FormConnection(null, 1, ref device, null, null, true))
             {
                 dialog.Show();
+                string text = null;
+                // FormAddressIP covers the dialog until it is closed
                 WhenShown<FormPassword>(password =>
                 {
                     Field<TextBox>(password, "textBox_password").Text = "1111";
                     Call(password, "button_OK_Click");
-                }, () => Call(dialog, "buttonAddressIP_Click"));
+                }, () => WhenShown<FormAddressIP>(address =>
+                {
+                    string[] boxes = { "textBoxIPAddr", "textBoxSubnet", "textBoxGateway" };
+                    string[][] values = { new[] { "127", "0", "0", "5" }, new[] { "255", "0", "0", "0" }, new[] { "127", "0", "0", "254" } };
+                    for (int b = 0; b < 3; b++)
+                        for (int i = 0; i < 4; i++)
+                            Field<TextBox>(address, boxes[b] + (i + 1)).Text = values[b][i];
+                    Field<CheckBox>(address, "checkBoxDHCP").Checked = false;
+                    text = AnswerBox("No", () => Call(address, "buttonApplyIP_Click"));
+                }, () => Call(dialog, "buttonAddressIP_Click")));
                 Assert.True(dialog.PasswordIsOK);
-                FormAddressIP address = Field<FormAddressIP>(dialog, "mDlgAddressIP");
-                Assert.True(address.Visible);
-
-                string[] boxes = { "textBoxIPAddr", "textBoxSubnet", "textBoxGateway" };
-                string[][] values = { new[] { "127", "0", "0", "5" }, new[] { "255", "0", "0", "0" }, new[] { "127", "0", "0", "254" } };
-                for (int b = 0; b < 3; b++)
-                    for (int i = 0; i < 4; i++)
-                        Field<TextBox>(address, boxes[b] + (i + 1)).Text = values[b][i];
-                Field<CheckBox>(address, "checkBoxDHCP").Checked = false;
-                Assert.Equal(ResourceManager.Instance.GetString("MSGResetMonitorText"), AnswerBox("No", () => Call(address, "buttonApplyIP_Click")));
-                Assert.True(address.IsDisposed);
+                Assert.Equal(ResourceManager.Instance.GetString("MSGResetMonitorText"), text);
+                Assert.False(Field<FormAddressIP>(dialog, "mDlgAddressIP").Visible);
             }
             using (FormAddressIP reopened = new FormAddressIP(null, null, null))
             {
