@@ -214,7 +214,7 @@ namespace SELDAVIK.EASYMonitor
 			this.buttonHelp.Size = new System.Drawing.Size(59, 59);
 			this.buttonHelp.StretchImage = true;
 			this.buttonHelp.TabIndex = 217;
-			this.buttonHelp.Click += new System.EventHandler(this.buttonHelp_Click);
+			this.buttonHelp.Click += new System.EventHandler(this.buttonHelp_Click_1);
 			// 
 			// panel1
 			// 

@@ -105,6 +105,20 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void HelpOfThePasscodeScreenOpensTheLogInTopic()
+        {
+            new clControlXML().SaveSetting("", new clControlFunction { Language = "0" });
+            MP85 device = new MP85();
+            FormPassword password = new FormPassword(ref device, null, null, null, null);
+            password.Show();
+            Call(Field(password, "buttonHelp"), "OnClick", EventArgs.Empty);
+            FormHelp help = (FormHelp)Field(password, "mDlgHelp");
+            Assert.True(help.Visible);
+            AdvancedTree tree = (AdvancedTree)Field(help, "advancedTree1");
+            Assert.Same(tree.Nodes[4], tree.SelectedNode);
+        }
+
+        [Fact]
         public void APageReachedByALinkSelectsItsTopicAndAPictureSelectsNone()
         {
             FormHelp help = Help("0", "FormZoom");
