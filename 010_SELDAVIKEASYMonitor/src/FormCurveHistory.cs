@@ -126,6 +126,7 @@ namespace SELDAVIK.EASYMonitor
             this.dataGridResult.Name = "dataGridResult";
             this.dataGridResult.ReadOnly = true;
             this.dataGridResult.RowHeadersVisible = false;
+            this.dataGridResult.DataSource = new DataTable("Result");
             this.dataGridResult.Size = new Size(380, 356);
             this.dataGridResult.CurrentCellChanged += new EventHandler(this.dataGridResult_CurrentCellChanged);
             this.c1ChartCurve = new C1Chart();

@@ -135,6 +135,18 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void ATapOnTheListBeforeReadKeepsSavedDataRunningAndReadThenLists()
+        {
+            mMain.LastFolder = sFolder;
+            FormCurveHistory history = new FormCurveHistory(ref mOffline, mMain, mMain);
+            history.Show();
+            history.dataGridResult.Focus();
+            ((Control)Field(history, "buttonRead")).Focus(); // the tap on Read leaves the list
+            Click(history, "buttonRead_Click");
+            Assert.NotEqual(0, ((DataTable)history.dataGridResult.DataSource).Rows.Count);
+        }
+
+        [Fact]
         public void CardExplorerDeletesALocalFileWithoutADevice()
         {
             FormCurveHistory history = History();
