@@ -1953,15 +1953,15 @@ namespace SELDAVIK.EASYMonitor
             }
 		}
         /// <summary>
-        /// Keeps at most one network dialog. If BringToFront on the stored dialog throws, a new
-        /// dialog is created in its place. The dialog is modeless, so this form stays usable while
+        /// Keeps at most one network dialog. If the stored dialog was closed, or BringToFront on it
+        /// throws, a new dialog is created in its place. The dialog is modeless, so this form stays usable while
         /// it is open.
         /// </summary>
         private void ShowNetwork()
         {
             try
             {
-                if (this.mDlgNetwork != null)
+                if (this.mDlgNetwork != null && !this.mDlgNetwork.IsDisposed)
                 {
                     try
                     {

@@ -193,7 +193,7 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
-        public void NetworkShareIsTestedAndHandedToTheStorageSettings()
+        public void NetworkShareIsTestedAndHandedToTheStorageSettingsAndItsScreenOpensAgain()
         {
             Settings(sFolder, "1");
             FormDataStorage storage = new FormDataStorage(ref mOffline, mMain, mMain);
@@ -206,6 +206,8 @@ namespace EasyMonitor.Tests
             Click(network, "buttonOKStorageNetwork_Click");
             Assert.Equal(day, storage.mNetworkPath);
             Assert.True(storage.ValueHasChanged);
+            Click(storage, "buttonNetworkFolder_Click");
+            Assert.True(((Form)Field(storage, "mDlgNetwork")).Visible);
         }
 
         [Fact]
