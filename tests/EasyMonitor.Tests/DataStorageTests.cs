@@ -135,6 +135,18 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void ATapOnTheListBeforeReadKeepsSavedDataRunningAndReadThenLists()
+        {
+            mMain.LastFolder = sFolder;
+            FormCurveHistory history = new FormCurveHistory(ref mOffline, mMain, mMain);
+            history.Show();
+            history.dataGridResult.Focus();
+            ((Control)Field(history, "buttonRead")).Focus(); // the tap on Read leaves the list
+            Click(history, "buttonRead_Click");
+            Assert.NotEqual(0, ((DataTable)history.dataGridResult.DataSource).Rows.Count);
+        }
+
+        [Fact]
         public void CardExplorerDeletesALocalFileWithoutADevice()
         {
             FormCurveHistory history = History();
@@ -253,7 +265,7 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
-        public void NetworkShareIsTestedAndHandedToTheStorageSettings()
+        public void NetworkShareIsTestedAndHandedToTheStorageSettingsAndItsScreenOpensAgain()
         {
             Settings(sFolder, "1");
             FormDataStorage storage = new FormDataStorage(ref mOffline, mMain, mMain);
@@ -266,6 +278,8 @@ namespace EasyMonitor.Tests
             Click(network, "buttonOKStorageNetwork_Click");
             Assert.Equal(day, storage.mNetworkPath);
             Assert.True(storage.ValueHasChanged);
+            Click(storage, "buttonNetworkFolder_Click");
+            Assert.True(((Form)Field(storage, "mDlgNetwork")).Visible);
         }
 
         [Fact]
