@@ -12,8 +12,7 @@
  *   with XGetImage and draw into it through libgdiplus.
  * - Any other handle is taken as the HDC of a Mono System.Drawing Graphics (libgdiplus hands its
  *   Graphics pointer out as the HDC). Selecting a bitmap into it says that the Graphics draws on
- *   that bitmap's pixels, which blits from it read; blits into it from our DCs are drawn through
- *   libgdiplus, on whatever Graphics now has that handle.
+ *   that bitmap's pixels; blits into it from our DCs are drawn through libgdiplus.
  * Only SRCCOPY blits are done. libgdiplus and libX11 are opened with dlopen when first needed.
  */
 #include <dlfcn.h>
@@ -220,7 +219,7 @@ static int rv_write(rv_dc *d, void *hdc, int dx, int dy, int dw, int dh, const u
 {
     if (dw <= 0 || dh <= 0 || sw <= 0 || sh <= 0)
         return 1;
-    if (d && d->bmp && d->kind != RV_DC_ALIAS) {
+    if (d && d->bmp) {
         rv_bitmap *b = d->bmp;
         for (int j = 0; j < dh; j++) {
             int y = dy + j;
