@@ -470,7 +470,6 @@ namespace SELDAVIK.EASYMonitor
                 objDataTable.Columns.Add(OwnerCol);
                 
                 dataGridMP85.RowHeadersVisible = false;
-                dataGridMP85.ReadOnly = true;
                 // Giving the grid lines the grid's own back color makes them invisible.
                 dataGridMP85.GridLineColor = dataGridMP85.BackColor;
                 dataGridMP85.DataSource = objDataTable;

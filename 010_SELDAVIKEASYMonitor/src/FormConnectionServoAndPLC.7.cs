@@ -65,7 +65,6 @@ namespace SELDAVIK.EASYMonitor
             // Row headers are hidden and the grid lines take the background colour, so the step
             // table reads as plain rows of number, name and transition.
             this.dataGridPLC.RowHeadersVisible = false;
-            this.dataGridPLC.ReadOnly = true;
             this.dataGridPLC.ColumnHeadersVisible = true;
             this.dataGridPLC.GridLineColor = this.dataGridPLC.BackColor;
             this.dataGridPLC.DataSource = this.PLCInfoData;

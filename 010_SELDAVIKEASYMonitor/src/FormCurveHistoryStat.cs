@@ -920,7 +920,6 @@ namespace SELDAVIK.EASYMonitor
                     dataTable.Columns.Add(dataValueCol);
                     dataTable.Columns.Add(dataUnitCol);
                     this.dataGridResultStat.RowHeadersVisible = false;
-                    this.dataGridResultStat.ReadOnly = true;
                     this.dataGridResultStat.GridLineColor = dataGridResultStat.BackColor; // this makes the lines invisible again:-)
 
 

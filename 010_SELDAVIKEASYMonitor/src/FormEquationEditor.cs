@@ -205,7 +205,6 @@ namespace SELDAVIK.EASYMonitor
             // The grid lines take the grid's own background color, so they blend into it.
             Color grayColor = this.dataGridOutputIAI.BackColor;
             this.dataGridOutputIAI.RowHeadersVisible = false;
-            this.dataGridOutputIAI.ReadOnly = true;
             this.dataGridOutputIAI.ColumnHeadersVisible = true;
             this.dataGridOutputIAI.GridLineColor = grayColor;
             this.dataGridOutputIAI.DataSource = OutputIAI;
@@ -272,7 +271,6 @@ namespace SELDAVIK.EASYMonitor
 
             Color grayColor = this.dataGridPosition.BackColor;
             this.dataGridPosition.RowHeadersVisible = false;
-            this.dataGridPosition.ReadOnly = true;
             this.dataGridPosition.ColumnHeadersVisible = true;
             this.dataGridPosition.GridLineColor = grayColor;
             this.dataGridPosition.DataSource = PositionData;
@@ -363,7 +361,6 @@ namespace SELDAVIK.EASYMonitor
             
             Color grayColor = this.dataGridMP85Status.BackColor;
             this.dataGridMP85Status.RowHeadersVisible = false;
-            this.dataGridMP85Status.ReadOnly = true;
             this.dataGridMP85Status.ColumnHeadersVisible = true;
             this.dataGridMP85Status.GridLineColor = grayColor;
             this.dataGridMP85Status.DataSource = MP85Status;
@@ -409,7 +406,6 @@ namespace SELDAVIK.EASYMonitor
 
             Color grayColor = this.dataGridInputIAI.BackColor;
             this.dataGridInputIAI.RowHeadersVisible = false;
-            this.dataGridInputIAI.ReadOnly = true;
             this.dataGridInputIAI.ColumnHeadersVisible = true;
             this.dataGridInputIAI.GridLineColor = grayColor;
             this.dataGridInputIAI.DataSource = InputIAI;
@@ -456,7 +452,6 @@ namespace SELDAVIK.EASYMonitor
 
             Color grayColor = this.dataGridInputPLC.BackColor;
             this.dataGridInputPLC.RowHeadersVisible = false;
-            this.dataGridInputPLC.ReadOnly = true;
             this.dataGridInputPLC.ColumnHeadersVisible = true;
             this.dataGridInputPLC.GridLineColor = grayColor;
             this.dataGridInputPLC.DataSource = InputData;
@@ -508,7 +503,6 @@ namespace SELDAVIK.EASYMonitor
 
             Color grayColor = this.dataGridOutputPLC.BackColor;
             this.dataGridOutputPLC.RowHeadersVisible = false;
-            this.dataGridOutputPLC.ReadOnly = true;
             this.dataGridOutputPLC.ColumnHeadersVisible = true;
             this.dataGridOutputPLC.GridLineColor = grayColor;
             this.dataGridOutputPLC.DataSource = OutputData;
@@ -560,7 +554,6 @@ namespace SELDAVIK.EASYMonitor
 
             Color grayColor = this.dataGridTimerPLC.BackColor;
             this.dataGridTimerPLC.RowHeadersVisible = false;
-            this.dataGridTimerPLC.ReadOnly = true;
             this.dataGridTimerPLC.ColumnHeadersVisible = true;
             this.dataGridTimerPLC.GridLineColor = grayColor;
             this.dataGridTimerPLC.DataSource = TimerData;

@@ -321,7 +321,6 @@ namespace SELDAVIK.EASYMonitor
 				
 				// Set up the DataGrid
 				dataGridInputPLC.RowHeadersVisible = false;
-				dataGridInputPLC.ReadOnly = true;
 				dataGridInputPLC.ColumnHeadersVisible = true;
 				dataGridInputPLC.GridLineColor = dataGridInputPLC.BackColor;
 				// The grid binds directly to the table, so row edits made in the click handler
@@ -394,7 +393,6 @@ namespace SELDAVIK.EASYMonitor
 
 				// Set up the DataGrid
 				dataGridOutputPLC.RowHeadersVisible = false;
-				dataGridOutputPLC.ReadOnly = true;
 				dataGridOutputPLC.ColumnHeadersVisible = true;
 				dataGridOutputPLC.GridLineColor = dataGridOutputPLC.BackColor;
 				dataGridOutputPLC.DataSource = OutputData;
@@ -468,7 +466,6 @@ namespace SELDAVIK.EASYMonitor
 
 				// Set up the DataGrid
 				dataGridTimerPLC.RowHeadersVisible = false;
-				dataGridTimerPLC.ReadOnly = true;
 				dataGridTimerPLC.ColumnHeadersVisible = true;
 				dataGridTimerPLC.GridLineColor = dataGridTimerPLC.BackColor;
 				dataGridTimerPLC.DataSource = TimerData;

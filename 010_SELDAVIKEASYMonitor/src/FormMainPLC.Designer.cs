@@ -101,7 +101,6 @@ namespace SELDAVIK.EASYMonitor
 
             dataGridPLC.GridLineColor = Color.LightGray;
             dataGridPLC.RowHeadersVisible = false;
-            dataGridPLC.ReadOnly = true;
             dataGridPLC.ColumnHeadersVisible = true;
             dataGridPLC.GridLineColor = dataGridPLC.BackColor;
             dataGridPLC.DataSource = StepData;

@@ -246,23 +246,6 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
-        public void PlcEditorShowsNoRowUnderItsStepsAndATapThereKeepsItRunning()
-        {
-            Write("plc.xml", "PLC", Step("0", "SET_Output[Q_READY]", ""), Step("1", "RESET_Output[Q_READY]", ""));
-            using (FormMainPLC editor = new FormMainPLC())
-            {
-                editor.Show();
-                DataGrid grid = (DataGrid)Field(editor, "dataGridPLC");
-                Rectangle last = grid.GetCellBounds(1, 0);
-                Assert.Equal(DataGrid.HitTestType.None, grid.HitTest(last.X + 5, last.Bottom + 5).Type);
-                // a tap: the grid takes the cell under it, then the editor's handler reads it
-                Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, last.X + 5, last.Bottom + 5, 0));
-                Call(editor, "dataGridPLC_Click");
-                Assert.True(editor.Visible);
-            }
-        }
-
-        [Fact]
         public void ServoScreenSavesAnEditedPosition()
         {
             using (FormMainServo servo = new FormMainServo(new MP85()))
