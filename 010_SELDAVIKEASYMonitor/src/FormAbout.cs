@@ -472,6 +472,7 @@ namespace SELDAVIK.EASYMonitor
                 dataGridMP85.RowHeadersVisible = false;
                 // Giving the grid lines the grid's own back color makes them invisible.
                 dataGridMP85.GridLineColor = dataGridMP85.BackColor;
+                Program.HideNewRow(objDataTable);
                 dataGridMP85.DataSource = objDataTable;
 
                 // The table style is added with no mapping set; the loop then sets each column

@@ -67,6 +67,7 @@ namespace SELDAVIK.EASYMonitor
             this.dataGridPLC.RowHeadersVisible = false;
             this.dataGridPLC.ColumnHeadersVisible = true;
             this.dataGridPLC.GridLineColor = this.dataGridPLC.BackColor;
+            Program.HideNewRow(this.PLCInfoData);
             this.dataGridPLC.DataSource = this.PLCInfoData;
             this.dataGridPLC.TableStyles.Add(this.DataGridTableStyle);
 

@@ -923,6 +923,7 @@ namespace SELDAVIK.EASYMonitor
                     this.dataGridResultStat.GridLineColor = dataGridResultStat.BackColor; // this makes the lines invisible again:-)
 
 
+                    Program.HideNewRow(dataTable);
                     this.dataGridResultStat.DataSource = dataTable;
                     this.dataGridResultStat.TableStyles.Add(tableStyle);
 

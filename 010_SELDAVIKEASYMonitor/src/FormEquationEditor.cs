@@ -207,6 +207,7 @@ namespace SELDAVIK.EASYMonitor
             this.dataGridOutputIAI.RowHeadersVisible = false;
             this.dataGridOutputIAI.ColumnHeadersVisible = true;
             this.dataGridOutputIAI.GridLineColor = grayColor;
+            Program.HideNewRow(OutputIAI);
             this.dataGridOutputIAI.DataSource = OutputIAI;
             this.dataGridOutputIAI.TableStyles.Add(this.DataOutputIAIGridTableStyle);
 
@@ -273,6 +274,7 @@ namespace SELDAVIK.EASYMonitor
             this.dataGridPosition.RowHeadersVisible = false;
             this.dataGridPosition.ColumnHeadersVisible = true;
             this.dataGridPosition.GridLineColor = grayColor;
+            Program.HideNewRow(PositionData);
             this.dataGridPosition.DataSource = PositionData;
             this.dataGridPosition.TableStyles.Add(this.DataPositionGridTableStyle);
 
@@ -363,6 +365,7 @@ namespace SELDAVIK.EASYMonitor
             this.dataGridMP85Status.RowHeadersVisible = false;
             this.dataGridMP85Status.ColumnHeadersVisible = true;
             this.dataGridMP85Status.GridLineColor = grayColor;
+            Program.HideNewRow(MP85Status);
             this.dataGridMP85Status.DataSource = MP85Status;
             this.dataGridMP85Status.TableStyles.Add(this.DataMP85StatusGridTableStyle);
 
@@ -408,6 +411,7 @@ namespace SELDAVIK.EASYMonitor
             this.dataGridInputIAI.RowHeadersVisible = false;
             this.dataGridInputIAI.ColumnHeadersVisible = true;
             this.dataGridInputIAI.GridLineColor = grayColor;
+            Program.HideNewRow(InputIAI);
             this.dataGridInputIAI.DataSource = InputIAI;
             this.dataGridInputIAI.TableStyles.Add(this.DataInputIAIGridTableStyle);
 
@@ -454,6 +458,7 @@ namespace SELDAVIK.EASYMonitor
             this.dataGridInputPLC.RowHeadersVisible = false;
             this.dataGridInputPLC.ColumnHeadersVisible = true;
             this.dataGridInputPLC.GridLineColor = grayColor;
+            Program.HideNewRow(InputData);
             this.dataGridInputPLC.DataSource = InputData;
             this.dataGridInputPLC.TableStyles.Add(this.DataInputGridTableStyle);
 
@@ -505,6 +510,7 @@ namespace SELDAVIK.EASYMonitor
             this.dataGridOutputPLC.RowHeadersVisible = false;
             this.dataGridOutputPLC.ColumnHeadersVisible = true;
             this.dataGridOutputPLC.GridLineColor = grayColor;
+            Program.HideNewRow(OutputData);
             this.dataGridOutputPLC.DataSource = OutputData;
             this.dataGridOutputPLC.TableStyles.Add(this.DataOutputGridTableStyle);
 
@@ -556,6 +562,7 @@ namespace SELDAVIK.EASYMonitor
             this.dataGridTimerPLC.RowHeadersVisible = false;
             this.dataGridTimerPLC.ColumnHeadersVisible = true;
             this.dataGridTimerPLC.GridLineColor = grayColor;
+            Program.HideNewRow(TimerData);
             this.dataGridTimerPLC.DataSource = TimerData;
             this.dataGridTimerPLC.TableStyles.Add(this.DataTimerGridTableStyle);
 

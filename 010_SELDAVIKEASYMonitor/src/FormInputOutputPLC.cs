@@ -323,6 +323,7 @@ namespace SELDAVIK.EASYMonitor
 				dataGridInputPLC.RowHeadersVisible = false;
 				dataGridInputPLC.ColumnHeadersVisible = true;
 				dataGridInputPLC.GridLineColor = dataGridInputPLC.BackColor;
+				Program.HideNewRow(InputData);
 				// The grid binds directly to the table, so row edits made in the click handler
 				// show up without rebinding.
 				dataGridInputPLC.DataSource = InputData;
@@ -395,6 +396,7 @@ namespace SELDAVIK.EASYMonitor
 				dataGridOutputPLC.RowHeadersVisible = false;
 				dataGridOutputPLC.ColumnHeadersVisible = true;
 				dataGridOutputPLC.GridLineColor = dataGridOutputPLC.BackColor;
+				Program.HideNewRow(OutputData);
 				dataGridOutputPLC.DataSource = OutputData;
 
 				dataGridOutputPLC.TableStyles.Add(DataOutputGridTableStyle); 
@@ -468,6 +470,7 @@ namespace SELDAVIK.EASYMonitor
 				dataGridTimerPLC.RowHeadersVisible = false;
 				dataGridTimerPLC.ColumnHeadersVisible = true;
 				dataGridTimerPLC.GridLineColor = dataGridTimerPLC.BackColor;
+				Program.HideNewRow(TimerData);
 				dataGridTimerPLC.DataSource = TimerData;
 
 				dataGridTimerPLC.TableStyles.Add(DataTimerGridTableStyle); 

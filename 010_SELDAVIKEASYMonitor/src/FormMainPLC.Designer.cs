@@ -103,6 +103,7 @@ namespace SELDAVIK.EASYMonitor
             dataGridPLC.RowHeadersVisible = false;
             dataGridPLC.ColumnHeadersVisible = true;
             dataGridPLC.GridLineColor = dataGridPLC.BackColor;
+            Program.HideNewRow(StepData);
             dataGridPLC.DataSource = StepData;
             dataGridPLC.TableStyles.Add(DataGridTableStyle);
 

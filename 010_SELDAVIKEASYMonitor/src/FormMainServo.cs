@@ -57,6 +57,7 @@ namespace SELDAVIK.EASYMonitor
             PositionData.TableName = "Position";
             if (File.Exists(path + "\\position.xml"))
                 PositionData.ReadXml(path + "\\position.xml");
+            Program.HideNewRow(PositionData);
             dataGridPosition.DataSource = PositionData;
 
             DriveData = new Utility.IAIDriveUtility().GetDriveSerialConfig();

@@ -6,6 +6,7 @@
  * overview of up to six devices (FormMultiConnection).
  */
 using System;
+using System.Data;
 using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
@@ -50,6 +51,18 @@ namespace SELDAVIK.EASYMonitor
             if (language == "3")
                 return new CultureInfo("cs-CZ");
             return new CultureInfo("en-US");
+        }
+
+        /// <summary>
+        /// The grids bound to the table show no empty new row under its rows, as on the terminal.
+        /// Mono's grid loses its row list when the first row comes into an empty table that allows
+        /// no new row (taps then select nothing), so it is allowed while that row is added.
+        /// </summary>
+        internal static void HideNewRow(DataTable table)
+        {
+            table.DefaultView.AllowNew = false;
+            table.RowChanging += (sender, e) => { if (e.Action == DataRowAction.Add && table.Rows.Count == 0) table.DefaultView.AllowNew = true; };
+            table.RowChanged += (sender, e) => { if (e.Action == DataRowAction.Add) table.DefaultView.AllowNew = false; };
         }
     }
 }

@@ -270,6 +270,30 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void PlcEditorShowsNoRowUnderItsSteps()
+        {
+            Write("plc.xml", "PLC", Step("0", "SET_Output[Q_READY]", ""), Step("1", "RESET_Output[Q_READY]", ""));
+            using (FormMainPLC editor = new FormMainPLC())
+            {
+                editor.Show();
+                DataGrid grid = (DataGrid)Field(editor, "dataGridPLC");
+                Rectangle last = grid.GetCellBounds(1, 0);
+                Action<int> tap = y =>
+                {
+                    MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, last.X + 5, y, 0);
+                    typeof(DataGrid).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
+                    typeof(DataGrid).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
+                    Call(editor, "dataGridPLC_Click");
+                };
+                tap(last.Bottom + last.Height / 2); // where Mono's grid drew an empty new row
+                Assert.Equal(DataGrid.HitTestType.None, grid.HitTest(last.X + 5, last.Bottom + last.Height / 2).Type);
+                tap(last.Y + last.Height / 2);
+                Assert.Equal(1, grid.CurrentCell.RowNumber);
+                Assert.True(editor.Visible);
+            }
+        }
+
+        [Fact]
         public void ServoScreenSavesAnEditedPosition()
         {
             using (FormMainServo servo = new FormMainServo(new MP85()))
