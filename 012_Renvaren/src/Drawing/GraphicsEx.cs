@@ -4,6 +4,8 @@
  * to DrawHelper and DrawTextHelper. A VirtualBitmap is drawn through a Bitmap over its own
  * pixels (Scan0), a 16 bpp one blitted from its DC; FromVirtualImage gives a Graphics that draws
  * into those pixels, and its DC gets the DIB selected, so that blits from it read the same pixels.
+ * The Graphics is freed by its link, after the link is dropped, so that no later Graphics at the
+ * same address is taken for it.
  */
 using System;
 using System.Drawing;
@@ -19,7 +21,7 @@ namespace Renvaren.Drawing
 		public delegate void DrawTextLine(Graphics gr, string line, Font font, Brush brush, int x, int y, int width, int height, int textIndex);
 
 		private static Size m_currentDpi = Size.Empty;
-		private static ConditionalWeakTable<Graphics, Bitmap> m_virtualImages = new ConditionalWeakTable<Graphics, Bitmap>();
+		private static ConditionalWeakTable<Graphics, VirtualImageLink> m_virtualImages = new ConditionalWeakTable<Graphics, VirtualImageLink>();
 
 		/// <summary>
 		/// Gets the DPI of the screen.
@@ -152,7 +154,8 @@ namespace Renvaren.Drawing
 		{
 			Bitmap bmp = new Bitmap(image.Width, image.Height, image.Stride, image.PixelFormat, image.Scan0);
 			Graphics gr = Graphics.FromImage(bmp);
-			m_virtualImages.Add(gr, bmp);
+			m_virtualImages.Add(gr, new VirtualImageLink(gr, bmp));
+			GC.SuppressFinalize(gr);
 			IntPtr hdc = gr.GetHdc();
 			try
 			{
@@ -163,6 +166,38 @@ namespace Renvaren.Drawing
 				gr.ReleaseHdc(hdc);
 			}
 			return gr;
+		}
+
+		/// <summary>
+		/// Keeps the Bitmap of a Graphics made by FromVirtualImage, and when the Graphics is no longer
+		/// used, drops its DC's link to the VirtualBitmap before freeing it.
+		/// </summary>
+		private sealed class VirtualImageLink
+		{
+			private Graphics m_graphics;
+			private Bitmap m_bitmap;
+
+			public VirtualImageLink(Graphics gr, Bitmap bmp)
+			{
+				m_graphics = gr;
+				m_bitmap = bmp;
+			}
+
+			~VirtualImageLink()
+			{
+				IntPtr hdc;
+				try
+				{
+					hdc = m_graphics.GetHdc();
+				}
+				catch (ArgumentException)
+				{
+					return;		// disposed already (VirtualBackBuffer deletes the VirtualBitmap, and the link with it, first)
+				}
+				m_graphics.ReleaseHdc(hdc);
+				VirtualBitmap.DeleteDC(hdc);
+				m_graphics.Dispose();
+			}
 		}
 	}
 }

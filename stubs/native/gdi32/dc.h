@@ -12,7 +12,8 @@
  *   with XGetImage and draw into it through libgdiplus.
  * - Any other handle is taken as the HDC of a Mono System.Drawing Graphics (libgdiplus hands its
  *   Graphics pointer out as the HDC). Selecting a bitmap into it says that the Graphics draws on
- *   that bitmap's pixels; blits into it from our DCs are drawn through libgdiplus.
+ *   that bitmap's pixels, until DeleteDC on it or the bitmap's DeleteObject (the caller does one
+ *   before the Graphics is freed); blits into it from our DCs are drawn through libgdiplus.
  * Only SRCCOPY blits are done. libgdiplus and libX11 are opened with dlopen when first needed.
  */
 #include <dlfcn.h>
