@@ -215,6 +215,7 @@ namespace SELDAVIK.EASYMonitor
                             table.Rows.Add(number, date, record[IndexFromCAN(CanBaseLine, "693108738")] == "1" ? "OK" : "NOK", file);
                     }
                 }
+                table.DefaultView.AllowNew = false; // with no record, Mono's read-only grid would edit a row that is not there
                 dataGridResult.DataSource = table;
                 FileName = Path.GetFileName(DataStoragePathOrigine.TrimEnd('\\', '/'));
             }

@@ -56,13 +56,17 @@ namespace SELDAVIK.EASYMonitor
         /// <summary>
         /// The grids bound to the table show no empty new row under its rows, as on the terminal.
         /// Mono's grid loses its row list when the first row comes into an empty table that allows
-        /// no new row (taps then select nothing), so it is allowed while that row is added.
+        /// no new row (taps then select nothing), so it is allowed while that row is added. It is
+        /// allowed while a row is deleted too: hiding it again moves the grids to their list's
+        /// position, where a grid stayed on a deleted last row.
         /// </summary>
         internal static void HideNewRow(DataTable table)
         {
             table.DefaultView.AllowNew = false;
             table.RowChanging += (sender, e) => { if (e.Action == DataRowAction.Add && table.Rows.Count == 0) table.DefaultView.AllowNew = true; };
             table.RowChanged += (sender, e) => { if (e.Action == DataRowAction.Add) table.DefaultView.AllowNew = false; };
+            table.RowDeleting += (sender, e) => table.DefaultView.AllowNew = true;
+            table.RowDeleted += (sender, e) => table.DefaultView.AllowNew = false;
         }
     }
 }

@@ -24,14 +24,14 @@ namespace EasyMonitor.Tests
             }
         }
 
-        /* The monitor that the launcher started, found by the path it was given. */
+        /* The monitor that the launcher started, found by the path it was given (its full path). */
         static Process Monitor()
         {
             foreach (string dir in Directory.GetDirectories("/proc"))
             {
                 try
                 {
-                    if (File.ReadAllText(dir + "/cmdline").Contains(@"\Flash Disk\EasyMonitorCE\SELDAVIK.EasyMonitor.exe"))
+                    if (File.ReadAllText(dir + "/cmdline").Contains(TargetFolder + "/SELDAVIK.EasyMonitor.exe"))
                         return Process.GetProcessById(int.Parse(Path.GetFileName(dir)));
                 }
                 catch (Exception) { }
@@ -40,13 +40,16 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
-        public void LauncherStartsTheMonitorOnTheFlashDiskFromAnotherFolder()
+        public void LauncherStartsTheMonitorOnTheFlashDiskWithItsSettings()
         {
             bool created = !Directory.Exists(TargetFolder);
             // the monitor's output folder: tests/EasyMonitor.Tests/bin/... becomes 010_SELDAVIKEASYMonitor/bin/...
             string monitor = AppDomain.CurrentDomain.BaseDirectory.Replace(Path.Combine("tests", "EasyMonitor.Tests"), "010_SELDAVIKEASYMonitor");
             Directory.CreateDirectory(TargetFolder);
             Process.Start("cp", "-r \"" + Path.Combine(monitor, ".") + "\" \"" + TargetFolder + "\"").WaitForExit();
+            // set up but with no device count: the overview (not the wizard) writes "1" into them
+            string settings = Path.Combine(TargetFolder, "EasyMonitor.xml");
+            File.WriteAllText(settings, "<Settings><Language>0</Language><PanelType>1</PanelType></Settings>");
             Process started = null;
             try
             {
@@ -54,6 +57,9 @@ namespace EasyMonitor.Tests
                 System.Threading.Thread.Sleep(5000);
                 started = Monitor();
                 Assert.NotNull(started); // one that misses the libraries beside it has ended by now
+                for (int i = 0; i < 100 && !File.ReadAllText(settings).Contains("<NBDevice>1</NBDevice>"); i++)
+                    System.Threading.Thread.Sleep(200);
+                Assert.Contains("<NBDevice>1</NBDevice>", File.ReadAllText(settings));
             }
             finally
             {

@@ -147,6 +147,20 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void ATapOnTheListAfterReadOfAnEmptyFolderKeepsSavedDataRunning()
+        {
+            mMain.LastFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DataStorageTests-" + Guid.NewGuid().ToString("N"))).FullName;
+            FormCurveHistory history = new FormCurveHistory(ref mOffline, mMain, mMain);
+            history.Show();
+            ((Control)Field(history, "buttonRead")).Focus();
+            Click(history, "buttonRead_Click");
+            Assert.Equal(4, ((DataTable)history.dataGridResult.DataSource).Columns.Count);
+            history.dataGridResult.Focus(); // the tap on the empty list
+            Assert.True(history.Visible);
+            Directory.Delete(mMain.LastFolder);
+        }
+
+        [Fact]
         public void CardExplorerDeletesALocalFileWithoutADevice()
         {
             FormCurveHistory history = History();

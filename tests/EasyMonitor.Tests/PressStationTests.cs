@@ -294,6 +294,25 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void PlcEditorDeletesStepsFromTheLastOne()
+        {
+            Write("plc.xml", "PLC", Step("0", "", ""), Step("1", "", ""), Step("2", "", ""), Step("3", "", ""), Step("4", "", ""));
+            using (FormMainPLC editor = new FormMainPLC())
+            {
+                editor.Show();
+                DataGrid grid = (DataGrid)Field(editor, "dataGridPLC");
+                DataTable steps = (DataTable)Field(editor, "StepData");
+                grid.CurrentCell = new DataGridCell(4, 0);
+                for (int left = 4; left >= 2; left--)
+                {
+                    Call(editor, "buttonDeleteStep_Click");
+                    Assert.Equal(left, steps.Rows.Count);
+                    Assert.Equal(left - 1, grid.CurrentCell.RowNumber); // the last step that is there
+                }
+            }
+        }
+
+        [Fact]
         public void ServoScreenSavesAnEditedPosition()
         {
             using (FormMainServo servo = new FormMainServo(new MP85()))

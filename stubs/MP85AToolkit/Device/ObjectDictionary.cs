@@ -170,9 +170,8 @@ namespace SELDAVIK.MP85AToolkit.Simulation
             }
             else if (index == 0x20F5 && sub == 0)
             {
-                string name = Path.GetFileName(text.Replace('\\', '/').TrimEnd('\0'));
-                string path = Path.Combine(CardFolder, name);
-                if (name.Length > 0 && File.Exists(path))
+                string path = MMC.OnCard(this, text.TrimEnd('\0'));
+                if (File.Exists(path))
                 {
                     File.Delete(path);
                 }

@@ -247,7 +247,7 @@ namespace SELDAVIK.MP85AToolkit
     /// <summary>The memory card: a folder per device, MP85A_&lt;address&gt;/MP85 under the system temp folder.</summary>
     public class MMC
     {
-        /// <summary>Write "\MP85\&lt;file&gt;" to delete that file on the card.</summary>
+        /// <summary>Write a card path ("\MP85\&lt;file&gt;", "\MP85\&lt;folder&gt;\&lt;file&gt;") to delete that file.</summary>
         public static readonly DefinitionString SDO_DELETEFILE = new DefinitionString(0x20F5, 0, Access.W, 64);
         public const long Capacity = 64L * 1024 * 1024;
 
@@ -333,7 +333,7 @@ namespace SELDAVIK.MP85AToolkit
         }
 
         /// <summary>The local path of a card path: "\MP85" is the device's card folder.</summary>
-        static string OnCard(SimulatedDevice d, string path)
+        internal static string OnCard(SimulatedDevice d, string path)
         {
             return Path.Combine(Path.GetDirectoryName(d.CardFolder), path.Replace('\\', '/').TrimStart('/'));
         }
