@@ -287,6 +287,8 @@ namespace ckCF20
             // instead, so the next LoadLayout builds new descriptors.
             if (disposing)
             {
+                if (_inputPanelInstance == this)
+                    _inputPanelInstance = null;
                 RemoveKeyDescriptors(KeyboardLayouts[0]);
                 RemoveKeyDescriptors(KeyboardLayouts[1]);
                 RemoveKeyDescriptors(KeyboardLayouts[2]);
