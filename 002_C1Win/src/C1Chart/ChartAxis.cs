@@ -2501,7 +2501,7 @@ namespace C1.Win.C1Chart
 				{
 					g.DrawEllipse(pen, m_axisRect);
 				} 
-				else if (_isPolar)
+				else if (_isCircular)
 				{
 					double r1 = _circular.GetStartRadians();
 					double halfsize = (m_axisRect.Width / 2);
@@ -2540,9 +2540,11 @@ namespace C1.Win.C1Chart
             // to keep from drawing the axis on top of other stuff in the region
             m_size.Width ++;
             m_size.Height ++;
-            g.Clip = new Region(new Rectangle(m_location.X, m_location.Y, m_size.Width, m_size.Height));
+            Region clipRegion = new Region(new Rectangle(m_location.X, m_location.Y, m_size.Width, m_size.Height));
+            g.Clip = clipRegion;
             base.Draw(g, r);
             g.ResetClip();
+            clipRegion.Dispose();
             m_size.Width -- ;
             m_size.Height -- ;
             if (_isCartesian)
