@@ -169,6 +169,8 @@ namespace C1.Win.C1Chart
 			b.Color = m_view3d.ShadeColor(this.Style.BackColor, PlaneEnum.Horizontal);
 			g.FillPolygon(b, polypts);
 			g.DrawPolygon(p, polypts);
+			p.Dispose();
+			b.Dispose();
 		}
 
 		private Rectangle Adjust3DPosition(Graphics g, Rectangle rect)
