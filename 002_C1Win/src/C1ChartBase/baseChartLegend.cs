@@ -345,7 +345,7 @@ namespace C1.Win.C1ChartBase
 
 			bool bDefaultSize = m_sizeDefault.Width == -1 && m_sizeDefault.Height == -1;
 			if (bDefaultSize == false)
-				g.Clip = new Region(this._rect);
+				using (Region clipRgn = new Region(this._rect)) g.Clip = clipRgn;
 
 			LegendOrientationEnum o = getOrientation();
 			if (o == LegendOrientationEnum.Horizontal)
