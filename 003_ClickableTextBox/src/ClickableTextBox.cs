@@ -96,14 +96,17 @@ namespace ClickableTextBox
 		private int WM_LButtonUp_Handler(IntPtr hwnd, uint msg, uint wParam, int lParam, ref bool handled)
 		{
 			Capture = false;
-			// Any exception thrown while raising Clicked is swallowed, so handled is still set
-			// afterward.
+			// Any exception thrown while raising Clicked propagates to the caller, and handled is
+			// still set before it leaves.
 			try
 			{
-				Clicked(this, null);
+				if (Clicked != null)
+					Clicked(this, null);
 			}
-			catch{}
-			handled = true;
+			finally
+			{
+				handled = true;
+			}
 			return 0;
 		}
 		public delegate void onClick(object sender, EventArgs e);
