@@ -43,6 +43,7 @@ namespace Renvaren.Controls.Keyboard {
         private Color m_SelectedForeColor;
 
         private Font m_Font;
+        private bool m_OwnsFont;
 
         private StringFormat m_TextFormat;
         private Alignment m_TextAlignment;
@@ -249,6 +250,9 @@ namespace Renvaren.Controls.Keyboard {
                 return m_Font;
             }
             set {
+                if (m_OwnsFont && m_Font != null && m_Font != value)
+                    m_Font.Dispose();
+                m_OwnsFont = false;
                 m_Font = value;
                 Invalidate();
             }
@@ -472,6 +476,7 @@ namespace Renvaren.Controls.Keyboard {
             m_Text = String.Empty;
             m_KeyText = String.Empty;
             m_Font = new Font("Arial", 10, FontStyle.Regular);
+            m_OwnsFont = true;
             m_BorderWidth = 1.0f;
             m_IsIrregularKey = false;
             m_IsFunctionKey = false;
@@ -492,12 +497,12 @@ namespace Renvaren.Controls.Keyboard {
             m_DisabledGradientBackColor = new GradientColor(Color.LightGray, Color.DarkGray, FillDirection.Vertical);
         }
         /// <summary>
-        /// Disposes the Font and StringFormat currently held, including a Font assigned through the
-        /// Font property, so a Font object shared with other keys is disposed for them as well.
+        /// Disposes the StringFormat and, if still held, the Font created by the constructor. A Font
+        /// assigned through the Font property is left to its owner.
         /// </summary>
         protected override void Dispose(bool disposing) {
             if (disposing) {
-                if (m_Font != null) {
+                if (m_OwnsFont && m_Font != null) {
                     m_Font.Dispose();
                     m_Font = null;
                 }
