@@ -32,8 +32,8 @@ namespace Renvaren.Controls.Keyboard
     public class Keyboard :  CollectionBase
     {
         /// <summary>
-        /// Indexes outside 0 to Count-1 throw ArgumentOutOfRangeException. The setter replaces the
-        /// entry without hooking the new layout's events or unhooking the old one's.
+        /// Indexes outside 0 to Count-1 throw ArgumentOutOfRangeException. The setter unhooks the
+        /// old layout's events, hooks the new layout's and hands it the current parent.
         /// </summary>
         public Layout this[int index]
         {
@@ -47,7 +47,13 @@ namespace Renvaren.Controls.Keyboard
             set
             {
                 if (index >= 0 && index < List.Count)
+                {
+                    Layout oldLayout = (Layout) List[index];
                     List[index] = value;
+                    DisableEventHandlers(oldLayout);
+                    EnableEventHandlers(value);
+                    if (m_Parent != null) value.Parent = m_Parent;
+                }
                 else
                     throw new ArgumentOutOfRangeException();			
             }
