@@ -128,7 +128,17 @@ namespace Renvaren.Controls.Keyboard
 		public KeyDescriptorCollection KeyDescriptors
 		{
 			get {return m_KeyDescriptors;}
-			set {m_KeyDescriptors = value;}
+			set
+			{
+				if (m_KeyDescriptors != null)
+					m_KeyDescriptors.RefreshKeyRequired -= new RefreshKeyRequiredEventHandler(KeyDescriptors_RefreshKeyRequired);
+				m_KeyDescriptors = value;
+				if (m_KeyDescriptors != null)
+				{
+					m_KeyDescriptors.RefreshKeyRequired += new RefreshKeyRequiredEventHandler(KeyDescriptors_RefreshKeyRequired);
+					m_KeyDescriptors.m_Parent = m_Parent;
+				}
+			}
 		}
 		/// <summary>
 		/// This method is called to determine if KeyDescriptors property should be serialized.
@@ -545,8 +555,10 @@ namespace Renvaren.Controls.Keyboard
 				gr.DrawString(strArray[i], font, brush, textLineRect, sFormat);
 				textLineRect.Y += (int)maxHeight;
 			}
+			sFormat.Dispose();
 
 			gr.Clip = oldRegion;
+			oldRegion.Dispose();
 			region.Dispose();
 			region = null;
 
