@@ -33,6 +33,7 @@ namespace Renvaren.Controls.KeyboardPro
 		private static IntPtr s_Panel = IntPtr.Zero;
 		private static int s_PanelRef = 0;
 		private List<IntPtr> _FormHandles = new List<IntPtr>();
+		private List<Form> _Forms = new List<Form>();
 		private PanelPlacementType _Placement;
 		private Point _PlacementPoint;
 		private static bool _Visible = false;
@@ -117,6 +118,14 @@ namespace Renvaren.Controls.KeyboardPro
             {
                 if (m_SkinButtons != null)
                     m_SkinButtons.Dispose();
+                foreach (Form form in _Forms)
+                {
+                    form.Activated -= new EventHandler(parent_Activated);
+                    form.Deactivate -= new EventHandler(parent_Deactivate);
+                    form.Closed -= new EventHandler(parent_Closed);
+                    form.HandleCreated -= new EventHandler(parent_HandleCreated);
+                }
+                _Forms.Clear();
                 this.DestroyPanel();
                 if (components != null)
                 {
@@ -211,6 +220,7 @@ namespace Renvaren.Controls.KeyboardPro
                 form.Activated += new EventHandler(parent_Activated);
                 form.Deactivate += new EventHandler(parent_Deactivate);
                 form.Closed += new EventHandler(parent_Closed);
+                _Forms.Add(form);
                 if (handle == IntPtr.Zero)
                     form.HandleCreated += new EventHandler(parent_HandleCreated);
                 else
