@@ -201,7 +201,7 @@ namespace Renvaren.Controls.KeyboardPro
 		{
 			if (this.HasCallback)
 				m_CallbackHandle.Free();
-			m_CallbackHandle = GCHandle.Alloc(callback, GCHandleType.Pinned);
+			m_CallbackHandle = GCHandle.Alloc(callback, GCHandleType.Normal);
 			m_CallbackPointer = Marshal.GetFunctionPointerForDelegate(callback);
 			RegisterCallback(true);
 		}
@@ -214,7 +214,7 @@ namespace Renvaren.Controls.KeyboardPro
 		{
 			if (this.HasCallback)
 				m_CallbackHandle.Free();
-			m_CallbackHandle = GCHandle.Alloc(callback, GCHandleType.Pinned);
+			m_CallbackHandle = GCHandle.Alloc(callback, GCHandleType.Normal);
 			m_CallbackPointer = Marshal.GetFunctionPointerForDelegate(callback);
 			RegisterCallback(true);
 		}
