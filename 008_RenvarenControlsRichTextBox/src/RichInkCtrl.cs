@@ -89,7 +89,7 @@ namespace Renvaren.Controls.RichTextBox
 			RichInkStyle	ri = new RichInkStyle ();
 			if (ri.Load (NativeMethods) && ri.TextColor <= 15)
 			{
-				c = Color.FromArgb (DefaultColorTableValues [ri.TextColor]);
+				c = Color.FromArgb (255, Color.FromArgb (DefaultColorTableValues [ri.TextColor]));
 			}
 			else
 			{
@@ -108,7 +108,7 @@ namespace Renvaren.Controls.RichTextBox
 		/// <returns></returns>
 		public virtual bool SetTextColor (Color col, CharFormatRange range)
 		{
-			int win32 = ColorToWin32 (col);
+			int win32 = col.ToArgb () & 0xFFFFFF;
 			for (int i = 0; i < DefaultColorTableValues.Length; i++)
 			{
 				if (DefaultColorTableValues [i] == win32)
