@@ -179,6 +179,7 @@ namespace Renvaren.Controls.RichTextBox
 			cf.dwEffects		= (int) font.Style & 0xF;
 			cf.yHeight			= (int)(font.Size * FontHeightCoef);
 			cf.szFaceName		= font.Name;
+			cf.bCharSet			= font.GdiCharSet;
 
 			// Send message to control to set new field font
 			int ret = SendCharFormatMessage (EMMessage.EM_SETCHARFORMAT, (int) range, ref cf);
@@ -439,7 +440,7 @@ namespace Renvaren.Controls.RichTextBox
 
 		public override void SetControlOption(EditControlOptions opt, bool value)
 		{
-			NativeMethods.SendMessage (EMMessage.EM_SETOPTIONS, (value ? 0x02 : 0x04), (int)opt);
+			NativeMethods.SendMessage (EMMessage.EM_SETOPTIONS, (value ? 0x02 : 0x03), (value ? (int)opt : ~(int)opt));
 		}
 
 		private enum RichTextBoxSelectionAttribute
