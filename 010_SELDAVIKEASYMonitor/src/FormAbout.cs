@@ -984,7 +984,7 @@ namespace SELDAVIK.EASYMonitor
                     object[] custAttributes;
                     custAttributes = Assembly.GetCallingAssembly().GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
                     // Falls back only when the title attribute is missing or its text is empty;
-                    // the fallback is derived from the full name of the assembly that holds this
+                    // the fallback is derived from the file name of the assembly that holds this
                     // class, not from the caller.
                     if (custAttributes.Length > 0)
                     {
@@ -995,7 +995,7 @@ namespace SELDAVIK.EASYMonitor
                         }
                     }
 
-                	return System.IO.Path.GetFileNameWithoutExtension(Assembly.GetExecutingAssembly().FullName);
+                	return System.IO.Path.GetFileNameWithoutExtension(Assembly.GetExecutingAssembly().GetName().CodeBase);
                 }
             }
             
