@@ -26,6 +26,7 @@ namespace SELDAVIK.EASYMonitor
     /// </summary>
     public partial class FormAmplifier : System.Windows.Forms.Form
     {
+        private bool mCurrentParameterReadFailed;
         /// <summary>
         /// Event Handler Button Apply Click
         /// </summary>
@@ -48,6 +49,7 @@ namespace SELDAVIK.EASYMonitor
                 {
                     mThreadCurrentParameter = new Thread(new ThreadStart(ThreadCurrentParameter));
                     mThreadCurrentParameter.Name = "ThreadCurrentParameter";
+                    mCurrentParameterReadFailed = false;
                     mThreadCurrentParameterIsAlive = true;
                     mThreadCurrentParameter.Start();
                     // Join blocks the UI thread until the read ends, so the comparison below sees
@@ -58,7 +60,7 @@ namespace SELDAVIK.EASYMonitor
                 // Example: the form was filled from set 3 and the device now reports set 5. The
                 // edits would land in the wrong set, so nothing is written and the warning below
                 // is shown instead.
-                if (CurrentParameter == OriginalProgrammNumber)
+                if (!mCurrentParameterReadFailed && CurrentParameter == OriginalProgrammNumber)
                 {
                 
                     // Snapshot of the entered texts, taken on the UI thread before the apply
@@ -199,8 +201,9 @@ namespace SELDAVIK.EASYMonitor
             }
             catch (Exception ex)
             {
-                // Any other failure is only logged: no reconnect is requested and no stop thread
-                // is started.
+                // Any other failure is logged and marks the read as failed: no reconnect is
+                // requested and no stop thread is started.
+                this.mCurrentParameterReadFailed = true;
                 MyLogging.MyLogging.LogMyState(ex, this.Name, "ThreadCurrentParameter()");
             }
             finally
