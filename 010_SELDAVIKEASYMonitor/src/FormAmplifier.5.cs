@@ -45,7 +45,8 @@ namespace SELDAVIK.EASYMonitor
 
                 // float.Parse uses the current culture, so the decimal separator in the text must
                 // match the regional settings. An empty or malformed string throws
-                // FormatException, which falls through to the general catch and is only logged.
+                // FormatException, which falls through to the general catch, where it is logged
+                // and shown to the user.
                 // Every assignment made before the failing parse stays in mDevice, so a bad entry
                 // late in the sequence leaves the earlier settings applied and the later ones
                 // unchanged.
@@ -753,10 +754,10 @@ namespace SELDAVIK.EASYMonitor
             }
             catch (Exception ex)
             {
-                // Any other exception, including FormatException from float.Parse, is only logged.
-                // No message is shown and no stop thread is started, so the user gets no direct
-                // sign that part of the settings was not applied.
+                // Any other exception, including FormatException from float.Parse, is logged and
+                // shown to the user in a maroon message box. No stop thread is started.
                 MyLogging.MyLogging.LogMyState(ex, this.Name, "ThreadApplyAmplifier()");
+                MyMessageBox.MyMessageBox.ShowBox(ex.Message, "ThreadApplyAmplifier()", false, Color.Maroon);
             }
             finally
             {
@@ -868,8 +869,8 @@ namespace SELDAVIK.EASYMonitor
                         catch (Exception ex)
                         {
                             // Errors in this handler are logged and also shown to the user in a
-                            // maroon message box, unlike ThreadApplyAmplifier, which only logs its
-                            // general exceptions.
+                            // maroon message box, as ThreadApplyAmplifier does with its general
+                            // exceptions.
                             MyLogging.MyLogging.LogMyState(ex, this.Name, "buttonSave_Click()");
                             MyMessageBox.MyMessageBox.ShowBox(ex.Message, "buttonSave_Click()", false, Color.Maroon);
                         }
