@@ -51,23 +51,27 @@ namespace SELDAVIK.EASYMonitor
                 // Both timeouts are captured before they are changed, because the restore further
                 // down puts back exactly these two values.
                 uint timeoutW = mDevice.Connection.WriteTimeout;
-                //give more time until getting Timeout Exception while Writing from Client to Device
-                mDevice.Connection.ReadTimeout = 10000;
-                // The save gets 10000 for both read and write, in the connection's own timeout
-                // units. Restoring only happens after SaveParameterSet returns normally.
-                mDevice.Connection.WriteTimeout = 10000;
+                try
+                {
+                    //give more time until getting Timeout Exception while Writing from Client to Device
+                    mDevice.Connection.ReadTimeout = 10000;
+                    // The save gets 10000 for both read and write, in the connection's own timeout
+                    // units. Restoring happens in finally, whether or not SaveParameterSet succeeds.
+                    mDevice.Connection.WriteTimeout = 10000;
 
-                // The set that is saved is the one the device reports as current at this moment,
-                // not a number chosen on this screen.
-                ushort cp = mDevice.CurrentParameterset;
-                mDevice.SaveParameterSet(cp);
-
-
-                //set communication timeout to loaded values
-                mDevice.Connection.ReadTimeout = timeoutR;
-                // Puts back the timeouts captured at entry, so later short device calls again fail
-                // within their usual time.
-                mDevice.Connection.WriteTimeout = timeoutW;
+                    // The set that is saved is the one the device reports as current at this moment,
+                    // not a number chosen on this screen.
+                    ushort cp = mDevice.CurrentParameterset;
+                    mDevice.SaveParameterSet(cp);
+                }
+                finally
+                {
+                    //set communication timeout to loaded values
+                    mDevice.Connection.ReadTimeout = timeoutR;
+                    // Puts back the timeouts captured at entry, so later short device calls again fail
+                    // within their usual time.
+                    mDevice.Connection.WriteTimeout = timeoutW;
+                }
             }
             catch (SELDAVIK.Communication.Connection.TimeoutException ex)
             {
