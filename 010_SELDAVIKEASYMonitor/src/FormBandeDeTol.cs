@@ -310,8 +310,10 @@ namespace SELDAVIK.EASYMonitor {
                         {
                             this.Bx = this.CurveDataX[i];
                             this.By = this.CurveDataY[i];
-                            this.Cx = this.CurveDataX[i + 1];
-                            this.Cy = this.CurveDataY[i + 1];
+                            int j = i + 1;
+                            while (j < this.CurveDataX.Length - 1 && this.CurveDataX[j] == this.Bx && this.CurveDataY[j] == this.By) { j++; }
+                            this.Cx = this.CurveDataX[j];
+                            this.Cy = this.CurveDataY[j];
                             this.Dx = this.OffsetX;
                             this.Dy = this.OffsetY;
                             this.mToleranceband2[i] = new Point();
@@ -321,6 +323,14 @@ namespace SELDAVIK.EASYMonitor {
                             // an upper point (0,2) and a lower point (0,-2). A vertical step to
                             // C=(0,1) gives n = 0.5 and the points (-0.5,0) and (0.5,0).
                             this.n = (float)Math.Abs(Math.Sqrt(Math.Pow((double)((this.Cy - this.By) / this.Dy), 2) + Math.Pow((double)((this.Cx - this.Bx) / this.Dx), 2)));
+                            if (this.n == 0 && i > 0)
+                            {
+                                this.mToleranceband2[i].X = this.mToleranceband2[i - 1].X + (this.Bx - this.CurveDataX[i - 1]);
+                                this.mToleranceband2[i].Y = this.mToleranceband2[i - 1].Y + (this.By - this.CurveDataY[i - 1]);
+                                this.mToleranceband2[this.CurveDataX.Length * 2 - i - 2].X = this.mToleranceband2[this.CurveDataX.Length * 2 - i - 1].X + (this.Bx - this.CurveDataX[i - 1]);
+                                this.mToleranceband2[this.CurveDataX.Length * 2 - i - 2].Y = this.mToleranceband2[this.CurveDataX.Length * 2 - i - 1].Y + (this.By - this.CurveDataY[i - 1]);
+                                continue;
+                            }
                             
                             this.mToleranceband2[i].Y = ((this.Cx - this.Bx) / this.Dx * (this.Dy / this.n)) + this.By;
                             this.mToleranceband2[i].X = -((this.Cy - this.By) / this.Dy) * (this.Dx / this.n) + this.Bx;
@@ -429,7 +439,7 @@ namespace SELDAVIK.EASYMonitor {
                 {
                     // The count is written before the points. The 2N points go to 1-based indices,
                     // at most 64 for 32 support points, which fits in a byte.
-                    this.mDevice.Evaluation.ToleranceBand.PointCount = this.NumberOfPoint_write;
+                    this.mDevice.Evaluation.ToleranceBand.PointCount = (UInt16)(this.mToleranceband3.Length / 2);
 
                     for (int i = 0; i < mToleranceband3.Length; i++)
                     {
@@ -442,12 +452,17 @@ namespace SELDAVIK.EASYMonitor {
                      // put back.
                      this.mDevice.Connection.ReadTimeout = 10000;
                      this.mDevice.Connection.WriteTimeout = 10000;
-                     // The band goes into whichever parameter set is active now.
-                     UInt16 loadedPset = this.mDevice.CurrentParameterset;
-                     mDevice.SaveParameterSet(loadedPset);
-                     
-                     this.mDevice.Connection.ReadTimeout = ReadTimeout;
-                     this.mDevice.Connection.WriteTimeout= WriteTimeout;
+                     try
+                     {
+                         // The band goes into whichever parameter set is active now.
+                         UInt16 loadedPset = this.mDevice.CurrentParameterset;
+                         mDevice.SaveParameterSet(loadedPset);
+                     }
+                     finally
+                     {
+                         this.mDevice.Connection.ReadTimeout = ReadTimeout;
+                         this.mDevice.Connection.WriteTimeout= WriteTimeout;
+                     }
                    
                     // Tells the parent form that the device data changed; Save stays disabled
                     // until the next build.
