@@ -299,7 +299,7 @@ namespace SELDAVIK.EASYMonitor
                         // The cut keeps the dot and three characters after it, dropping the date
                         // and size suffix added by the listing.
                         index = FileName.IndexOf(".");
-                        if (index > 0)
+                        if ((index > 0) && !Directory.Exists(DataStoragePathExternal + FileName))
                             FileName = FileName.Substring(0, index + 4);
 
                         if (this.listBoxExplorer.SelectedItem.ToString() == ".")
@@ -666,15 +666,15 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         private void buttonDelete_Click(object sender, EventArgs e)
         {
-            if (this.listBoxExplorer.Items.Count > 0)
+            if ((this.listBoxExplorer.Items.Count > 0) && (this.listBoxExplorer.SelectedItem != null))
             {
                 string st = this.listBoxExplorer.SelectedItem.ToString();
                 if ((st != "") && (st != ".") && (st != ".."))
                 {
-                    // Cuts the date and size suffix at the first space, so "abc.R85 - ... - 3 Kb"
+                    // Cuts the date and size suffix at the first " - ", so "abc.R85 - ... - 3 Kb"
                     // becomes "abc.R85".
-                    if (st.IndexOf(" ") > -1)
-                        st = st.Substring(0, st.IndexOf(" "));
+                    if (st.IndexOf(" - ") > -1)
+                        st = st.Substring(0, st.IndexOf(" - "));
 
                     // path3 must already hold the entry's folder: UpdateExplorer sets it for the
                     // card, and a file tap sets it for local storage.
