@@ -143,9 +143,11 @@ public partial class FormConnectionServoAndPLC : System.Windows.Forms.Form
     private bool InitPLC()
     {
         try{
-            // Without a connected device nothing is loaded and no thread starts. The caller gets
-            // false.
+            // Without a connected device, or while a step thread still runs, nothing is loaded and
+            // no thread starts. The caller gets false.
             if (!mDevice1.IsConnected)
+                return false;
+            if (PLCThread != null && PLCThread.IsAlive)
                 return false;
       
             // plc.xml is looked for in the directory of the running module, not the current
@@ -277,6 +279,11 @@ public partial class FormConnectionServoAndPLC : System.Windows.Forms.Form
                 }
             }
 
+        }
+        catch (Exception ex)
+        {
+            // LOGGING
+            MyLogging.MyLogging.LogMyState(ex, Name, "Homing()");
         }
         finally
         {
