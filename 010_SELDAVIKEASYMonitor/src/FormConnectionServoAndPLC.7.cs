@@ -724,9 +724,8 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         private void StatusWorker3()
         {
-            // The stop flag is cleared at entry, so a stop request made before the thread actually
-            // starts is lost.
-            mStopStatusWorker2 = false;
+            // The stop flag is cleared by the starter before the thread starts, so a stop request
+            // made before the thread actually runs still ends the loop.
             do
             {
                 // While connected, the worker polls every 100 ms. While disconnected it sleeps 2
@@ -1055,8 +1054,14 @@ namespace SELDAVIK.EASYMonitor
                                             if (fi.Exists)
                                             {
                                                 StreamWriter sw = File.AppendText(resultDir + "\\" + AutoCreatedDirName + Filename);
-                                                sw.Write(data);
-                                                sw.Close();
+                                                try
+                                                {
+                                                    sw.Write(data);
+                                                }
+                                                finally
+                                                {
+                                                    sw.Close();
+                                                }
                                                 // Writing 0 to the transfer length only after the
                                                 // chunk is written lets the device know the chunk
                                                 // was taken. A failed write leaves it set for a
@@ -1089,8 +1094,8 @@ namespace SELDAVIK.EASYMonitor
                                             break;
                                     }
                                     // Action 2 ends a C85 or D85 file: the .tmp copy is copied to
-                                    // its final name and then deleted. File.Copy throws if the
-                                    // final name already exists.
+                                    // its final name and then deleted. File.Copy replaces an
+                                    // existing file of the final name.
                                     if (xtransferAction == 2)
                                     {
                                         //système de protection le fichier n'existe pas on ne renomme pas
@@ -1099,7 +1104,7 @@ namespace SELDAVIK.EASYMonitor
                                             FileInfo fi2 = new FileInfo(resultDir + "\\" + AutoCreatedDirName + Filename);
                                             if (fi2.Exists)
                                             {
-                                                System.IO.File.Copy(resultDir + "\\" + AutoCreatedDirName + Filename, resultDir + "\\" + AutoCreatedDirName + Filename.Replace(".tmp", ""));
+                                                System.IO.File.Copy(resultDir + "\\" + AutoCreatedDirName + Filename, resultDir + "\\" + AutoCreatedDirName + Filename.Replace(".tmp", ""), true);
                                                 System.IO.File.Delete(resultDir + "\\" + AutoCreatedDirName + Filename);
                                             }
                                         }
@@ -1285,10 +1290,16 @@ namespace SELDAVIK.EASYMonitor
                         NumberFormatInfo nfi = new NumberFormatInfo();
                         nfi.NumberDecimalSeparator = ".";
                         int ii = 0;
-                        // Takes the characters up to the first letter. For example, "2.5R3" gives
-                        // "2.5" and then 2.5, parsed with a dot as the decimal separator whatever
-                        // the device culture is.
-                        foreach (char jj in Version)
+                        int start = 0;
+                        while (start < Version.Length && char.IsLetter(Version[start]))
+                        {
+                            start++;
+                        }
+                        ii = start;
+                        // Skips leading letters, then takes the characters up to the next letter.
+                        // For example, "2.5R3" gives "2.5" and then 2.5, parsed with a dot as the
+                        // decimal separator whatever the device culture is.
+                        foreach (char jj in Version.Substring(start))
                         {
                             if (char.IsLetter(jj))
                             {
@@ -1296,7 +1307,7 @@ namespace SELDAVIK.EASYMonitor
                             }
                             ii++;
                         }
-                        mFirmWareVersion = float.Parse(Version.Substring(0, ii), nfi);
+                        mFirmWareVersion = float.Parse(Version.Substring(start, ii - start), nfi);
                     }
                     return mFirmWareVersion;
                 }
