@@ -1144,7 +1144,7 @@ namespace SELDAVIK.EASYMonitor
 
         /// <summary>
         /// Inserts the name of the tapped position row with the same mode rules as the other grids,
-        /// but without an empty-table check. In the action part, any exception while reading the
+        /// with an empty-table check only in the condition part. In the action part, any exception while reading the
         /// row or inserting is logged and shown in a message box instead of leaving the click
         /// handler.
         /// </summary>
@@ -1171,7 +1171,7 @@ namespace SELDAVIK.EASYMonitor
                     MyMessageBox.MyMessageBox.ShowBox(err.Message, "dataGridPosition_Click()", false, Color.Maroon);
                 }
             }
-            else  // condition part
+            else if (PositionData.Rows.Count > 0)  // condition part
             {
                 // The condition path runs outside the try block and accepts a name only after an
                 // operator or into an empty text.
