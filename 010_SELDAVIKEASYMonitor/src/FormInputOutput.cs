@@ -91,7 +91,7 @@ namespace SELDAVIK.EASYMonitor
 		/// 13-digit form read by the timer tick, where character k holds bit k.
 		/// </summary>
 		private ushort DIOstate; //value of actual DIO-state (common base10 index)
-		private string DIOstateBin; //value of actual DIO-state (13 bits binary)
+		private string DIOstateBin = new string('0', 13); //value of actual DIO-state (13 bits binary)
 		/// <summary>
 		/// Read once by ThreadDeviceType; three type values shrink the status page to one input and
 		/// four outputs.
@@ -419,11 +419,19 @@ namespace SELDAVIK.EASYMonitor
 
 				}
 				//set actual state of output preselection
+				labelOutput1.Text = "";
+				labelOutput2.Text = "";
+				labelOutput3.Text = "";
+				labelOutput4.Text = "";
+				labelOutput5.Text = "";
+				labelOutput6.Text = "";
+				labelOutput7.Text = "";
+				labelOutput8.Text = "";
 				OutputBitIndex = 0;
 				// For each output, scans all 47 table rows for the code read from the device; the
 				// matching row index becomes the combo selection and its name becomes the status
 				// label. The logic value is mapped back by subtracting 135, so 136 selects item 1.
-				// An output whose code is in no row leaves its controls unchanged.
+				// An output whose code is in no row keeps an empty label and falls back below.
 				while (OutputBitIndex <=7)
 				{
 					// search for configurated output
@@ -769,6 +777,8 @@ namespace SELDAVIK.EASYMonitor
 			{
 				MyLogging.MyLogging.LogMyState(ex, this.Name, "UpdateMP85()");
 				MyMessageBox.MyMessageBox.ShowBox(ex.Message, "UpdateMP85()",false,System.Drawing.Color.Maroon);
+				buttonCloseIO.Enabled=true;
+				buttonHelp.Enabled=true;
 			}
 			finally
 			{
@@ -1172,17 +1182,15 @@ namespace SELDAVIK.EASYMonitor
 		/// </summary>
 		private void ThreadSave()
 		{
+			// The old timeouts are kept first so they can be restored after the save.
+			uint oldTOut = mDevice.Connection.ReadTimeout;
+			uint oldTIn = mDevice.Connection.WriteTimeout;
 			try
 			{
-				// The old timeouts are kept first so they can be restored after the save.
-				uint oldTOut = mDevice.Connection.ReadTimeout;
-				uint oldTIn = mDevice.Connection.WriteTimeout;
 				mDevice.Connection.ReadTimeout = 10000;
 				mDevice.Connection.WriteTimeout = 10000;
 				ushort myParameterSet = mDevice.CurrentParameterset;
 				mDevice.SaveParameterSet(myParameterSet);
-				mDevice.Connection.ReadTimeout = oldTOut;
-				mDevice.Connection.WriteTimeout = oldTIn;
 			}
 			catch (SELDAVIK.Communication.Connection.TimeoutException e)
 			{
@@ -1216,6 +1224,8 @@ namespace SELDAVIK.EASYMonitor
 			}
 			finally
 			{
+				mDevice.Connection.ReadTimeout = oldTOut;
+				mDevice.Connection.WriteTimeout = oldTIn;
 				mThreadSaveIsAlive = false;
 			}
 		}
