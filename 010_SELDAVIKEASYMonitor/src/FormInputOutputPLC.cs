@@ -557,7 +557,7 @@ namespace SELDAVIK.EASYMonitor
 
 				// Inputs open the editor with mode 1, no value text and the flag false. Only the
 				// name is read back.
-				FormInputOutputToEdit frmInputOutputToEdit = new FormInputOutputToEdit(1, nameI, null, false);
+				using (FormInputOutputToEdit frmInputOutputToEdit = new FormInputOutputToEdit(1, nameI, null, false))
 				if (frmInputOutputToEdit.ShowDialog() == DialogResult.OK)
 				{
 					nameCTB = frmInputOutputToEdit.clickableTextBoxNameIOT.Text;
@@ -596,7 +596,7 @@ namespace SELDAVIK.EASYMonitor
 
 				// Outputs use mode 2 and pass the current system flag. On OK, both the name and
 				// the checkbox state are read back.
-				FormInputOutputToEdit frmInputOutputToEdit = new FormInputOutputToEdit(2, nameO, null, systemO);
+				using (FormInputOutputToEdit frmInputOutputToEdit = new FormInputOutputToEdit(2, nameO, null, systemO))
 				if (frmInputOutputToEdit.ShowDialog() == DialogResult.OK)
 				{
 					nameCTB = frmInputOutputToEdit.clickableTextBoxNameIOT.Text;
@@ -630,7 +630,7 @@ namespace SELDAVIK.EASYMonitor
 				string nameCTB = "";
 				string timeCTB;
 
-				FormInputOutputToEdit frmInputOutputToEdit = new FormInputOutputToEdit(3, nameT, timeT, false);
+				using (FormInputOutputToEdit frmInputOutputToEdit = new FormInputOutputToEdit(3, nameT, timeT, false))
 				if (frmInputOutputToEdit.ShowDialog() == DialogResult.OK)
 				{
 					nameCTB = frmInputOutputToEdit.clickableTextBoxNameIOT.Text;
