@@ -200,6 +200,7 @@ namespace SELDAVIK.EASYMonitor
             }
             else if (e.KeyCode == Keys.Delete && tb.Text.Length > 0) // Suppression
             {
+                e.Handled = true; // the box does not delete again
                 // With the caret at the end, Delete acts only when Shift is held, and then drops
                 // the last character.
                 if (tb.SelectionStart == tb.Text.Length)
@@ -212,18 +213,20 @@ namespace SELDAVIK.EASYMonitor
                 }
                 else
                 {
-                    tb.Text = tb.Text.Substring(0, tb.SelectionStart);
+                    int selstart = tb.SelectionStart;
                     if (tb.SelectionLength == 0)
                     {
                         if (!e.Control)
                         {
-                            tb.Text = tb.Text.Substring(0, tb.SelectionStart) + tb.Text.Substring(tb.SelectionStart + 1);
+                            tb.Text = tb.Text.Substring(0, selstart) + tb.Text.Substring(selstart + 1);
+                            tb.SelectionStart = selstart;
                             return;
                         }
                     }
                     else
                     {
-                        tb.Text = tb.Text.Substring(tb.SelectionStart + tb.SelectionLength);
+                        tb.Text = tb.Text.Substring(0, selstart) + tb.Text.Substring(selstart + tb.SelectionLength);
+                        tb.SelectionStart = selstart;
                         return;
                     }
                 }
@@ -239,8 +242,8 @@ namespace SELDAVIK.EASYMonitor
                     bool first = false;
                     // Cuts the clip at the first control character that follows a printable one,
                     // so "ab\r\ncd" keeps only "ab". Control characters before the first printable
-                    // one are not cut, and the last character is never examined.
-                    for (int inc = 0; inc < clipboardtext.Length - 1; inc++)
+                    // one are not cut.
+                    for (int inc = 0; inc < clipboardtext.Length; inc++)
                     {
                         if (Char.IsControl(clipboardtext, inc))
                         {
