@@ -599,20 +599,25 @@ namespace SELDAVIK.EASYMonitor
                 uint readTimeout = mDevice.Connection.ReadTimeout;
                 uint writeTimeout = mDevice.Connection.WriteTimeout;
 
-                // Both directions are set to 10000 before the save call, so the save runs under
-                // these limits and not the usual ones.
-                mDevice.Connection.ReadTimeout = (uint)10000;
-                mDevice.Connection.WriteTimeout = (uint)10000;
+                try
+                {
+                    // Both directions are set to 10000 before the save call, so the save runs under
+                    // these limits and not the usual ones.
+                    mDevice.Connection.ReadTimeout = (uint)10000;
+                    mDevice.Connection.WriteTimeout = (uint)10000;
 
-                // The set number is read from the device just before saving, so the set active at
-                // that moment is the one stored.
-                ushort setN = mDevice.CurrentParameterset;
-                mDevice.SaveParameterSet(setN);
-
-                // The restore is inside the try and not in finally. If SaveParameterSet throws,
-                // these lines are skipped and both timeouts stay at 10000.
-                mDevice.Connection.ReadTimeout = readTimeout;
-                mDevice.Connection.WriteTimeout = writeTimeout;
+                    // The set number is read from the device just before saving, so the set active at
+                    // that moment is the one stored.
+                    ushort setN = mDevice.CurrentParameterset;
+                    mDevice.SaveParameterSet(setN);
+                }
+                finally
+                {
+                    // The restore is in finally, so both timeouts go back to their earlier values
+                    // even if SaveParameterSet throws.
+                    mDevice.Connection.ReadTimeout = readTimeout;
+                    mDevice.Connection.WriteTimeout = writeTimeout;
+                }
 
             }
 
@@ -645,8 +650,7 @@ namespace SELDAVIK.EASYMonitor
             }
             catch (Exception ex)
             {
-                // Other failures are logged, and the timeouts keep whatever values they had when
-                // the exception was thrown.
+                // Other failures are logged.
                 MyLogging.MyLogging.LogMyState(ex, this.Name, "ThreadButtonSave()");
             }
 
