@@ -225,7 +225,7 @@ namespace SELDAVIK.EASYMonitor
 
         private void buttonSave_Click(object sender, EventArgs e)
         {
-            if (StepData.Rows.Count > 0)
+            if (StepData != null)
             {
                 string strPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
                 StepData.WriteXml(strPath + "\\plc.xml");
@@ -272,6 +272,7 @@ namespace SELDAVIK.EASYMonitor
         {
             FormInputOutputPLC frmInOutPLC = new FormInputOutputPLC();
             frmInOutPLC.ShowDialog();
+            frmInOutPLC.Dispose();
         }
 
         private void dataGridPLC_Click(object sender, EventArgs e)
@@ -320,6 +321,7 @@ namespace SELDAVIK.EASYMonitor
                 }
                 else
                 {
+                    frmEq.Dispose();
                     return;
                 }
 
@@ -336,12 +338,14 @@ namespace SELDAVIK.EASYMonitor
             {
                 MyDataGridBoxEditor frmNF = new MyDataGridBoxEditor(text);
                 DialogResult diagRes = frmNF.ShowDialog();
+                string result = text;
                 if (diagRes == DialogResult.OK)
                 {
-                    return frmNF.clickableTextBoxEditor.Text;
+                    result = frmNF.clickableTextBoxEditor.Text;
                 }
 
-                return text;
+                frmNF.Dispose();
+                return result;
             }
             catch (Exception ex)
             {
@@ -391,6 +395,7 @@ namespace SELDAVIK.EASYMonitor
             }
             else
             {
+                frmPomEditor.Dispose();
                 return;
             }
 
@@ -424,6 +429,7 @@ namespace SELDAVIK.EASYMonitor
             }
             else
             {
+                frmResetEditor.Dispose();
                 return;
             }
 
