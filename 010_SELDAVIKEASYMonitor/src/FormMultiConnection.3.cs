@@ -28,6 +28,7 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         private void ConnectDevice(string IPaddress, MP85 MyDeviceToConnect, int DeviceNumber)
         {
+            IntPtr ptr1 = IntPtr.Zero;
             try
             {
                 //Ping first, handshake troubles otherwise
@@ -35,7 +36,7 @@ namespace SELDAVIK.EASYMonitor
                 // The reply size is set explicitly, and a zero-initialised native block of that
                 // size is allocated and attached as the reply data.
                 er.DataSize = 255;
-                IntPtr ptr1 = LocalAlloc(LMEM_ZEROINIT, er.DataSize);
+                ptr1 = LocalAlloc(LMEM_ZEROINIT, er.DataSize);
                 er.Data = ptr1;
                 IntPtr hFile = IcmpCreateFile();
                 IPAddress ip = null;
@@ -159,6 +160,11 @@ namespace SELDAVIK.EASYMonitor
                 // The message is built as the exception text, "@", the target address, then the
                 // local IP, mask and gateway in brackets separated by slashes.
                 MyMessageBox.MyMessageBox.ShowBox(ex.Message + " @ " + IPaddress + " from (" + myIPAddressList.IpAddress.String + " / " + myIPAddressList.IpMask.String + " / " + myGatewayList.IpAddress.String + ")", "AutoConnect()", false, Color.Maroon);
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(pAdapterInfo);
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(ptr1);
             }
         }
 
