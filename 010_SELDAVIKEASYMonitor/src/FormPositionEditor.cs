@@ -557,6 +557,7 @@ namespace SELDAVIK.EASYMonitor
                 {
                     if (textbox.Text.Length > 0)
                     {
+                        e.Handled = true; // the box does not delete again
                         if (textbox.SelectionStart == textbox.Text.Length)
                         {
                             if (e.Shift)
@@ -583,7 +584,12 @@ namespace SELDAVIK.EASYMonitor
                                     textbox.Text = strOld.Substring(0, iPos) +
                                        strOld.Substring(iPos + 1);
                                 }
+                                else
+                                {
+                                    textbox.Text = strOld;
+                                }
                             }
+                            textbox.SelectionStart = iPos;
                         }
                     }
                 }
@@ -608,7 +614,7 @@ namespace SELDAVIK.EASYMonitor
                             // character are kept. Example: with "\r\n12\r\n", indexes 0 and 1 are
                             // control while cr is false, '1' sets cr, and the '\r' at index 4 cuts
                             // the text to "\r\n12".
-                            for (int i = 0; i < strPaste.Length - 1; i++)
+                            for (int i = 0; i < strPaste.Length; i++)
                             {
                                 if (Char.IsControl(strPaste, i))
                                 {
