@@ -150,6 +150,7 @@ namespace SELDAVIK.EASYMonitor
                 }
                 else if (((e.KeyCode == Keys.Delete)) && ssender.Text.Length > 0)
                 {
+                    e.Handled = true; // the box does not delete again
                     // At the end of the text, plain Delete does nothing and Shift+Delete removes
                     // the last character.
                     if (ssender.SelectionStart == ssender.Text.Length)
@@ -161,15 +162,16 @@ namespace SELDAVIK.EASYMonitor
                     }
                     else
                     {
-                        ssender.Text = ssender.Text.Substring(0, ssender.SelectionStart);
+                        int i = ssender.SelectionStart;
                         if (ssender.SelectionLength != 0)
                         {
-                            ssender.Text = ssender.Text.Substring(ssender.SelectionStart + ssender.SelectionLength);
+                            ssender.Text = ssender.Text.Substring(0, i) + ssender.Text.Substring(i + ssender.SelectionLength);
                         }
                         else if (!e.Control)
                         {
-                            ssender.Text = ssender.Text.Substring(0, ssender.SelectionStart) + ssender.Text.Substring(ssender.SelectionStart + 1);
+                            ssender.Text = ssender.Text.Substring(0, i) + ssender.Text.Substring(i + 1);
                         }
+                        ssender.SelectionStart = i;
                     }
                 }
                 else if ((e.Shift && e.KeyCode == Keys.Insert) || (e.Control && e.KeyCode == Keys.V))
@@ -186,7 +188,7 @@ namespace SELDAVIK.EASYMonitor
                         // Leading control characters are kept, but the text is cut at the first
                         // control character after a visible one, so a copied line break and
                         // everything after it is dropped; e.g. "ab\r\ncd" pastes as "ab".
-                        for (int i = 0; i < str.Length - 1; i++)
+                        for (int i = 0; i < str.Length; i++)
                         {
                             if (Char.IsControl(str, i))
                             { if (Noninvisible) { str = str.Substring(0, i); break; } }
