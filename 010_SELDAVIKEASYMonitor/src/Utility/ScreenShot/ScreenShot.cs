@@ -148,6 +148,8 @@ namespace Utility.ScreenShot
 				{
 					ScreenShot.ReleaseDC(IntPtr.Zero, desktopDC);
 				}
+				d2.Dispose();
+				bitmap.Dispose();
 			}
 			catch(Exception tt)
 			{
