@@ -85,9 +85,25 @@ namespace Renvaren.Controls
 		protected override void OnInsertComplete(int index, object value)
 		{	
 			if (m_nativeImageList != null && value is Image)
-				m_nativeImageList.Images.Add((Image)value);
+			{
+				if (index == InnerList.Count - 1)
+					m_nativeImageList.Images.Add((Image)value);
+				else
+				{
+					m_nativeImageList.Images.Clear();
+					m_nativeImageList.Images.AddRange(ToImages());
+				}
+			}
 			
 			base.OnInsertComplete (index, value);
+		}
+
+		protected override void OnSetComplete(int index, object oldValue, object newValue)
+		{
+			if (m_nativeImageList != null && newValue is Image)
+				m_nativeImageList.Images[index] = (Image)newValue;
+
+			base.OnSetComplete (index, oldValue, newValue);
 		}
 
 		protected override void OnRemoveComplete(int index, object value)
