@@ -15,6 +15,7 @@ namespace Renvaren.Controls
 	{
 		// native image list support
 		private ImageList m_imageList = null;
+		private bool m_ownsImageList = false;
 	
 		private ImageCollection m_images = new ImageCollection();
 		private Size m_imageSize = new Size(16, 16);
@@ -38,7 +39,7 @@ namespace Renvaren.Controls
 
 		protected override void Dispose(bool disposing)
 		{
-			if ( disposing )
+			if ( disposing && (m_imageList == null || m_ownsImageList) )
 			{
 				m_images.Clear();
 
@@ -85,6 +86,7 @@ namespace Renvaren.Controls
 				if (m_imageList == null)
 				{
 					m_imageList = new ImageList();
+					m_ownsImageList = true;
 					SetNativeImageListSize(ImageSize);					
 					ReloadNativeImageList();
 					Images.NativeImageList = m_imageList;
