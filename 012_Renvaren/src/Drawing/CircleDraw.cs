@@ -146,7 +146,7 @@ namespace Renvaren.Drawing
 			rect = new Rectangle(rect.Left + R, rect.Top + R, iMindOffset, iMindOffset);
 			if ((lineThickness > 1) && (lineThickness < R))
 			{
-				DrawAliasedRound(gr, rect, new CircleDrawCalculator(R), new CircleDrawCalculator(R - lineThickness), lineThickness, clip, pen, bkgnd, bkgnd, RoundedCornerStyles.All);
+				DrawAliasedRound(gr, rect, new CircleDrawCalculator(R), new CircleDrawCalculator(R - lineThickness + 1), lineThickness, clip, pen, bkgnd, bkgnd, RoundedCornerStyles.All);
 			}
 			else
 			{
@@ -370,8 +370,8 @@ namespace Renvaren.Drawing
 
 			int sizeAA = radius + 1;
 			
-			var bitmap = new Bitmap(sizeAA, sizeAA, PixelFormat.Format32bppRgb);
-			var bmpdata = bitmap.LockBits(new Rectangle(0, 0, sizeAA, sizeAA), ImageLockMode.WriteOnly, PixelFormat.Format32bppRgb);
+			var bitmap = new Bitmap(sizeAA, sizeAA, PixelFormat.Format32bppPArgb);
+			var bmpdata = bitmap.LockBits(new Rectangle(0, 0, sizeAA, sizeAA), ImageLockMode.WriteOnly, PixelFormat.Format32bppPArgb);
 			int stride = bmpdata.Stride / 4;
 
 			try
