@@ -73,7 +73,8 @@ namespace Renvaren.Drawing
 				// Saved before it is replaced so Dispose can put the caller's clip back; dispose
 				// before other drawing on this Graphics relies on the old clip.
 				_OldClip = gr.Clip;
-				gr.Clip = new Region(clip);
+				using (Region newClip = new Region(clip))
+					gr.Clip = newClip;
 			}
 		}
 		/// <summary>
@@ -89,6 +90,8 @@ namespace Renvaren.Drawing
 			if (_OldClip != null) 
 			{
 				gr.Clip = _OldClip;	
+				_OldClip.Dispose();
+				_OldClip = null;
 			}
 		}
 		/// <summary>
