@@ -426,7 +426,7 @@ namespace Renvaren.Drawing
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_fillDirection.GetHashCode() ^ (m_middleColor1Offset << 8) ^ (m_middleColor2Offset << 16);
         }
     }
 }
