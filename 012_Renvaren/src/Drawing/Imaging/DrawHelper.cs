@@ -845,7 +845,7 @@ namespace Renvaren.Drawing.Imaging
 					nStartQuadrant = ArcPieQuadrant(dStartDeltaX, dStartDeltaY, dStartAngle);
 					nEndQuadrant = ArcPieQuadrant(dEndDeltaX, dEndDeltaY, dEndAngle);
 
-					nAddPoints += (nEndQuadrant - nStartQuadrant + 1);
+					nAddPoints += (System.Math.Max(nEndQuadrant - nStartQuadrant, 0) + 1);
 				}
 			}
 
@@ -990,7 +990,7 @@ namespace Renvaren.Drawing.Imaging
 			double dEndDeltaY = dRadiusY * System.Math.Sin(dEndAngle);
 
 			// Compute the number of segments of ellipse to approximate circle
-			int nSegments = (int)System.Math.Ceiling(System.Math.Abs((dEndAngle - dStartAngle) * System.Math.Max(dRadiusX, dRadiusY) / 2.0)); // angle for one segment is 2.0
+			int nSegments = System.Math.Max(1, (int)System.Math.Ceiling(System.Math.Abs((dEndAngle - dStartAngle) * System.Math.Max(dRadiusX, dRadiusY) / 2.0))); // angle for one segment is 2.0
 
 			// Allocate point array
 			int nAddPoints = 1;
@@ -1008,7 +1008,7 @@ namespace Renvaren.Drawing.Imaging
 				nStartQuadrant = ArcPieQuadrant(dStartDeltaX, dStartDeltaY, dStartAngle);
 				nEndQuadrant = ArcPieQuadrant(dEndDeltaX, dEndDeltaY, dEndAngle);
 
-				nAddPoints += (nEndQuadrant - nStartQuadrant + 1);
+				nAddPoints += (System.Math.Max(nEndQuadrant - nStartQuadrant, 0) + 1);
 			}
 
 			System.Drawing.Point[] points = new System.Drawing.Point[nSegments + nAddPoints];
