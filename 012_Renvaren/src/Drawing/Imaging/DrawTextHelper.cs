@@ -655,6 +655,7 @@ namespace Renvaren.Drawing.Imaging
 					inter.Dispose();
 				}
 				inter = null;
+				oldRegion.Dispose();
 			}
 			return doneDrawing;
 		}
