@@ -289,14 +289,18 @@ namespace Renvaren.Drawing
 				return IntPtr.Zero;
 			IntPtr hBitmap = CreateBitmapFromPointer(ref bi, stride, bits);
 			if(hBitmap == IntPtr.Zero)
+			{
 				VirtualMemoryManager.Instance.FreeMemory(bits);
+				bits = IntPtr.Zero;
+			}
 			return hBitmap;
 		}
 
 		static Boolean FreeBmpVirtualMem(IntPtr hBitmap, IntPtr bits)
 		{
 			Boolean ret = DeleteObject(hBitmap);
-			VirtualMemoryManager.Instance.FreeMemory(bits);
+			if(bits != IntPtr.Zero)
+				VirtualMemoryManager.Instance.FreeMemory(bits);
 			return ret;
 		}
 
@@ -676,7 +680,7 @@ namespace Renvaren.Drawing
 			if(m_pixelFormat != PixelFormat.Format16bppRgb565)
 				return;
 
-			BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppRgb);
+			BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppPArgb);
 			try
 			{
 				int srcStride = bmpData.Stride / 4;
@@ -764,7 +768,7 @@ namespace Renvaren.Drawing
 			if(m_pixelFormat != PixelFormat.Format32bppRgb)
 				return;
 
-			BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppRgb);
+			BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppPArgb);
 			try
 			{
 				int srcStride = bmpData.Stride / 4;
