@@ -165,7 +165,7 @@ namespace Renvaren.ImageManager
 
         private Bitmap LoadImageForDpi(Stream imageStream, byte[] imageData, Size oldDpi, Size newDpi)
         {
-            if (oldDpi.Width == newDpi.Width && oldDpi.Height == newDpi.Height)
+            if (oldDpi.Width == 0 || oldDpi.Height == 0 || (oldDpi.Width == newDpi.Width && oldDpi.Height == newDpi.Height))
             {
                 if (imageStream != null)
                 {
@@ -231,7 +231,14 @@ namespace Renvaren.ImageManager
             {
                 return Size.Empty;
             }
-            return new Size(Convert.ToInt32(dpi[0]), Convert.ToInt32(dpi[1]));
+            try
+            {
+                return new Size(Convert.ToInt32(dpi[0]), Convert.ToInt32(dpi[1]));
+            }
+            catch (FormatException)
+            {
+                return Size.Empty;
+            }
         }
 
 		private static string GetImageName(string resourceName)
