@@ -89,10 +89,15 @@ namespace Renvaren.UIElements
 								blend.SourceConstantAlpha = c.A;
 								blend.AlphaFormat = (byte)AlphaFormat.AC_SRC_ALPHA_NO_ALPHA;
 
-								AlphaBlend(hdc, rect.Left, rect.Top, rect.Width, rect.Height, hdcAlpha, 0, 0, 1, 1, blend);
-
-								grAlpha.ReleaseHdc(hdcAlpha);
-								g.ReleaseHdc(hdc);
+								try
+								{
+									AlphaBlend(hdc, rect.Left, rect.Top, rect.Width, rect.Height, hdcAlpha, 0, 0, 1, 1, blend);
+								}
+								finally
+								{
+									grAlpha.ReleaseHdc(hdcAlpha);
+									g.ReleaseHdc(hdc);
+								}
 							}
 						}
 						return;
@@ -139,10 +144,15 @@ namespace Renvaren.UIElements
 							blend.SourceConstantAlpha = srcAlpha;
 							blend.AlphaFormat = (byte)AlphaFormat.AC_SRC_ALPHA;
 
-							AlphaBlend(hdc, dstX, dstY, w, h, hdcAlpha, srcX, srcY, w, h, blend);
-
-							grAlpha.ReleaseHdc(hdcAlpha);
-							g.ReleaseHdc(hdc);
+							try
+							{
+								AlphaBlend(hdc, dstX, dstY, w, h, hdcAlpha, srcX, srcY, w, h, blend);
+							}
+							finally
+							{
+								grAlpha.ReleaseHdc(hdcAlpha);
+								g.ReleaseHdc(hdc);
+							}
 						}
 						return;
 					}
