@@ -33,6 +33,7 @@ namespace Renvaren.UIElements.Controls
 		private int m_paintLockCounter;
 
 		private Font m_defaultFont;
+		private bool m_defaultFontOwned;
 		private Brush m_foreBrush;
 		private bool m_touchScrollPostpone = false;
 		private bool m_bBindingContextChanging = false;
@@ -79,7 +80,7 @@ namespace Renvaren.UIElements.Controls
                     m_foreBrush = null;
                 }
 
-                if (m_defaultFont != null)
+                if (m_defaultFont != null && m_defaultFontOwned)
                 {
                     m_defaultFont.Dispose();
                     m_defaultFont = null;
@@ -791,7 +792,7 @@ namespace Renvaren.UIElements.Controls
 			}
 
 			//Define your own WndProc delegate
-			public delegate int WndProcDelegate(IntPtr hWnd, NativeMethods.WM msg, int wParam, int lParam);
+			public delegate IntPtr WndProcDelegate(IntPtr hWnd, NativeMethods.WM msg, IntPtr wParam, IntPtr lParam);
 
 			public static bool UnderCE
 			{
@@ -819,12 +820,12 @@ namespace Renvaren.UIElements.Controls
 			}
 
 			[DllImport(WCE_Library, EntryPoint = "CallWindowProc")]
-			public static extern int CallWindowProcWCE(IntPtr prevWndFunc, IntPtr hWnd, WM msg, int wParam, int lParam);
+			public static extern IntPtr CallWindowProcWCE(IntPtr prevWndFunc, IntPtr hWnd, WM msg, IntPtr wParam, IntPtr lParam);
 
 			[DllImport(W32_Library, EntryPoint = "CallWindowProc")]
-			public static extern int CallWindowProcW32(IntPtr prevWndFunc, IntPtr hWnd, WM msg, int wParam, int lParam);
+			public static extern IntPtr CallWindowProcW32(IntPtr prevWndFunc, IntPtr hWnd, WM msg, IntPtr wParam, IntPtr lParam);
 
-			public static int CallWindowProc(IntPtr prevWndFunc, IntPtr hWnd, WM msg, int wParam, int lParam)
+			public static IntPtr CallWindowProc(IntPtr prevWndFunc, IntPtr hWnd, WM msg, IntPtr wParam, IntPtr lParam)
 			{
 				if (!UnderCE)
 					return CallWindowProcW32(prevWndFunc, hWnd, msg, wParam, lParam);
@@ -837,8 +838,13 @@ namespace Renvaren.UIElements.Controls
 			[DllImport(W32_Library, EntryPoint = "SetWindowLong")]
 			public static extern IntPtr SetWindowLongW32(IntPtr hWnd, GWL cmd, IntPtr /*WndProcDelegate*/ value);
 
+			[DllImport(W32_Library, EntryPoint = "SetWindowLongPtr")]
+			public static extern IntPtr SetWindowLongPtrW64(IntPtr hWnd, GWL cmd, IntPtr /*WndProcDelegate*/ value);
+
 			public static IntPtr SetWindowLong(IntPtr hWnd, GWL cmd, IntPtr value)
 			{
+				if (!UnderCE && IntPtr.Size == 8)
+					return SetWindowLongPtrW64(hWnd, cmd, value);
 				if (!UnderCE)
 					return SetWindowLongW32(hWnd, cmd, value);
 				return SetWindowLongWCE(hWnd, cmd, value);
@@ -914,7 +920,7 @@ namespace Renvaren.UIElements.Controls
 			_NativeWndProcHandle.Free();
 		}
 
-		private int NativeWndProc(IntPtr hWnd, NativeMethods.WM msg, int wParam, int lParam)
+		private IntPtr NativeWndProc(IntPtr hWnd, NativeMethods.WM msg, IntPtr wParam, IntPtr lParam)
 		{
 			bool? changeFocused = null;
 			switch (msg)
@@ -951,13 +957,13 @@ namespace Renvaren.UIElements.Controls
 					}
 					break;
 				case NativeMethods.WM.WM_KEYDOWN:
-					if (wParam == (int)Keys.Tab)
+					if (wParam == (IntPtr)(int)Keys.Tab)
 					{
 						if (!(m_focusedElement == null || m_focusedElement.Parent == null))
 						{
 							if (m_focusedElement.Parent.SelectNextControl(m_focusedElement, !NativeMethods.ShiftState, true, true, false, false))
 							{
-								return 0;
+								return IntPtr.Zero;
 							}
 						}
 					}
@@ -1443,7 +1449,10 @@ namespace Renvaren.UIElements.Controls
                 if (m_elementCtrl == null || !m_elementCtrl.HasOwnFont)
                 {
 					if (m_defaultFont == null)
+					{
 						m_defaultFont = new Font("Tahoma", 9f, FontStyle.Regular);
+						m_defaultFontOwned = true;
+					}
                     return m_defaultFont;
                 }
                 else
@@ -1459,7 +1468,10 @@ namespace Renvaren.UIElements.Controls
                     if (m_elementCtrl != null)
 						m_elementCtrl.Font = value;
 					else
+					{
 						m_defaultFont = value;
+						m_defaultFontOwned = false;
+					}
 					PaintLocked = false;
                     Invalidate();
                 }

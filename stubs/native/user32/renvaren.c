@@ -16,9 +16,9 @@ int ScrollDC(void *hdc, int dx, int dy, const void *scroll, const void *clip, vo
 /*
  * Window calls of 013's UIElementControl (its window procedure hook) and PopupWindow (the
  * drop-down window of the combo boxes). Mono WinForms dispatches its windows' messages itself,
- * so a window procedure set with SetWindowLong is kept (and handed back, as is any other window
- * value) but receives no messages here; CallWindowProc calls the procedure it is given, the
- * default one doing nothing. A window made with CreateWindowEx is a record of its parent, bounds
+ * so a window procedure set with SetWindowLong (SetWindowLongPtr in a 64-bit process) is kept
+ * (and handed back, as is any other window value) but receives no messages here; CallWindowProc
+ * calls the procedure it is given, the default one doing nothing. A window made with CreateWindowEx is a record of its parent, bounds
  * and visibility; nothing is shown. No key is down and no message is waiting.
  */
 typedef int (*rv_wndproc)(void *, int, intptr_t, intptr_t);
@@ -55,6 +55,8 @@ void *SetWindowLong(void *hwnd, int index, void *value)
     pthread_mutex_unlock(&rv_lock);
     return old;
 }
+
+void *SetWindowLongPtr(void *hwnd, int index, void *value) { return SetWindowLong(hwnd, index, value); }
 
 int CallWindowProc(void *proc, void *hwnd, int msg, intptr_t wParam, intptr_t lParam)
 {
