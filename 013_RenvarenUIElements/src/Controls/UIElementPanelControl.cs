@@ -38,6 +38,7 @@ namespace Renvaren.UIElements.Controls
 		/// <param name="panelType">Specifies the <see cref="PanelType"/> of the <see cref="UIPanel"/> that will be hosted by the control.</param>
 		public UIElementPanelControl(PanelType panelType) : base(CreatePanel(panelType))
 		{
+			m_panelType = panelType;
 			m_panel = (UIPanel)UIControl;
 			this.Size = new System.Drawing.Size(200, 200);
 		}
