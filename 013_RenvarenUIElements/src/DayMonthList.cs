@@ -53,9 +53,9 @@ namespace Renvaren.UIElements
             DateTime old = m_firstDate;
             
             m_firstDate = firstDate;
-            m_todayIndex = (DateTime.Now - m_firstDate).Days;
+            m_todayIndex = (DateTime.Today - m_firstDate.Date).Days;
 
-            return ( base.SetItemCount(0, (lastDate - m_firstDate).Days, 1) && 
+            return ( base.SetItemCount(0, (lastDate - m_firstDate).Days, 1) || 
                 ( old != m_firstDate  ));
         }
 
