@@ -106,7 +106,7 @@ namespace Renvaren.UIElements
 		private static object GetHashKey(string text)
 		{
 			text = text ?? string.Empty;
-			return text.GetHashCode();
+			return text;
 			
 		}
 
@@ -394,6 +394,7 @@ namespace Renvaren.UIElements
 					WrapTextCache.Clear();
 				}
 				WrapTextCache[hashKey] = cachedTexts;
+				fontCreated = false; // the cached data keeps using the font
 				return wtext;
 			}
 			finally
@@ -482,6 +483,7 @@ namespace Renvaren.UIElements
 
 			Region oldClip = gr.Clip;
 			Region clip = null;
+			StringFormat sf = null;
 
 			try
 			{
@@ -504,6 +506,8 @@ namespace Renvaren.UIElements
 				WrapTextData textData = WrapText(gr, text, sFont, wordWrap ? layoutRectangle.Width : int.MaxValue, rtl, size);
 				if (textData == null)
 					return true;
+				if (textData.Font == sFont)
+					fontCreated = false; // the cached data keeps using the font
 
 				int linesCount = textData.Lines.Length;
 				int lineHeight = textData.LineHeight;
@@ -564,7 +568,7 @@ namespace Renvaren.UIElements
 						vAlign = VerticalAlignment.Top;
 						break;
 				}
-				StringFormat sf = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.NoClip);
+				sf = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.NoClip);
 				for (; linesEnd < linesCount; linesEnd++)
 				{
 					DrawLineData line = textData.Lines[linesEnd];
@@ -721,6 +725,9 @@ namespace Renvaren.UIElements
 					clip.Dispose();
 					clip = null;
 				}
+				oldClip.Dispose();
+				if (sf != null)
+					sf.Dispose();
 			}
 		}
 
