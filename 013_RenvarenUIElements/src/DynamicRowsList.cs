@@ -57,7 +57,7 @@ namespace Renvaren.UIElements
 				if(m_listView.LoopScrollIsEnabled && rows > 0)
 				{
 					if (r.DevPosition < 0)
-						r.DevPosition = rows - (-r.DevPosition % rows);
+						r.DevPosition = (rows - (-r.DevPosition % rows)) % rows;
 					else if (r.DevPosition >= rows)
 						r.DevPosition = r.DevPosition % rows;
 				}
