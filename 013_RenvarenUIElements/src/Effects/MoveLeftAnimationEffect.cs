@@ -59,7 +59,7 @@ namespace Renvaren.UIElements.Effects
 		protected virtual void OnPrepareScene(int diff)
 		{
 			int w = m_animationArea.Width;
-			int diffWidth = (w * diff) / 100;
+			int diffWidth = (w * m_perc) / 100 - (w * (m_perc - diff)) / 100;
 
 			int h = m_animationArea.Height;
 
@@ -77,12 +77,12 @@ namespace Renvaren.UIElements.Effects
 				int left = m_animationArea.Left;
 
 				int  newWidth1 = (w * m_perc) / 100;
-				int  oldStartX = w - newWidth1;
-				int  newStartX = newWidth1;
+				int  oldStartX = newWidth1;
+				int  newStartX = w - newWidth1;
 				int  oldWidth0 = w - newWidth1;
 
-				GraphicsEx.DrawImageEx(m_graphics, m_src, new Rectangle(left, top, newWidth1, h), new Rectangle(oldStartX, 0, newWidth1, h));
-				GraphicsEx.DrawImageEx(m_graphics, m_dst, new Rectangle(newStartX + left, top, oldWidth0, h), new Rectangle(0, 0, oldWidth0, h));
+				GraphicsEx.DrawImageEx(m_graphics, m_src, new Rectangle(left, top, oldWidth0, h), new Rectangle(oldStartX, 0, oldWidth0, h));
+				GraphicsEx.DrawImageEx(m_graphics, m_dst, new Rectangle(newStartX + left, top, newWidth1, h), new Rectangle(0, 0, newWidth1, h));
 			}
 		}
 	}
