@@ -10,7 +10,7 @@ namespace Renvaren.UIElements.Effects
 		protected override void OnPrepareScene(int diff)
 		{
 			int w = m_animationArea.Width;
-			int diffWidth = (w * diff) / 100;
+			int diffWidth = (w * m_perc) / 100 - (w * (m_perc - diff)) / 100;
 
 			int h = m_animationArea.Height;
 
@@ -18,7 +18,7 @@ namespace Renvaren.UIElements.Effects
 			int newWidth;
 			if (ScrollDCApi.ScrollDC(m_graphics, diffWidth, 0, m_animationArea, m_animationArea, out rectToFill))
 			{
-				newWidth = (w * (100 - m_perc)) / 100;
+				newWidth = w - (w * m_perc) / 100;
 				GraphicsEx.DrawImageEx(m_graphics, m_dst, rectToFill, new Rectangle(newWidth, 0, rectToFill.Width, h));
 			}
 			else
