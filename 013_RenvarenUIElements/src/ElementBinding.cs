@@ -419,6 +419,7 @@ namespace Renvaren.UIElements
 				IBindableElement oldElement = m_element;
 
 				BindTarget(false);
+				bound = false;
 				m_element = element;
 				BindTarget(true);
 
@@ -431,6 +432,7 @@ namespace Renvaren.UIElements
 					BindTarget(false);
 					m_element = oldElement;
 					BindTarget(true);
+					UpdateIsBinding();
 					throw;
 				}
 			}
@@ -472,6 +474,8 @@ namespace Renvaren.UIElements
 
 			if (m_element == null || m_propertyName.Length <= 0 || BindToObject.DataSource == null)
 			{
+				if (bound)
+					BindTarget(false);
 				propInfo = null;
 				validateInfo = null;
 				propObject = null;
