@@ -234,7 +234,7 @@ namespace Renvaren.UIElements
         public override int GetHashCode()
         {
             return m_row ^ RotateLeft(m_column, 8) ^
-              RotateLeft(m_rowSpan, 16) ^ RotateLeft(m_columnSpan, 24);
+              RotateLeft(RowSpan, 16) ^ RotateLeft(ColumnSpan, 24);
         }
 
         private int RotateLeft(int value, int nBits)
