@@ -136,7 +136,8 @@ namespace Renvaren.UIElements
 					
 					if(clipR < part[2].viewPos)
 					{
-						part[0].imgPos = clipL;
+						part[0].imgPos = clipL - dstLeft;
+						part[0].viewPos = clipL;
 						part[0].imgSize = clipR - clipL;
 						return;
 					}
@@ -178,6 +179,8 @@ namespace Renvaren.UIElements
 				imgAttr = new ImageAttributes();
 				imgAttr.SetColorKey(m_transparentColor, m_transparentColor);
 			}
+			try
+			{
 			
 			if(imgLayout == ImageLayout.None)
 			{
@@ -306,6 +309,12 @@ namespace Renvaren.UIElements
 				DrawImageAndFill(gr, image, dstRect, viewRect, imgRect, bkgBrush);
 				return;
 			}
+			}
+			finally
+			{
+				if (imgAttr != null)
+					imgAttr.Dispose();
+			}
 		}
 
 		private static Rectangle CalculateImageArea(Image image, Rectangle dstRect
@@ -316,11 +325,11 @@ namespace Renvaren.UIElements
 			imgPos = new Point(0, 0);
 			imgPos.X = (clipOrigin.X - (dstRect.Left - origin.X)) % imgSize.Width;
 			if(imgPos.X < 0)
-				imgPos.X = -imgPos.X % imgSize.Width;
+				imgPos.X = imgSize.Width - (-(imgPos.X % imgSize.Width));
 
 			imgPos.Y = (clipOrigin.Y - (dstRect.Top - origin.Y)) % imgSize.Height;
 			if(imgPos.Y < 0)
-				imgPos.Y = -imgPos.Y % imgSize.Height;
+				imgPos.Y = imgSize.Height - (-(imgPos.Y % imgSize.Height));
 
 			if(clipRectangle.Left > clipOrigin.X)
 			{
@@ -437,9 +446,11 @@ namespace Renvaren.UIElements
 				return;
 			}
 			
-			ImageAttributes ia = new ImageAttributes();
-			ia.SetColorKey(m_transparentColor, m_transparentColor);
-			GraphicsEx.DrawImageEx(gr, image, imgArea, imgRect.X, imgRect.Y, imgRect.Width, imgRect.Height, ia);
+			using (ImageAttributes ia = new ImageAttributes())
+			{
+				ia.SetColorKey(m_transparentColor, m_transparentColor);
+				GraphicsEx.DrawImageEx(gr, image, imgArea, imgRect.X, imgRect.Y, imgRect.Width, imgRect.Height, ia);
+			}
 		}
 		
 		private void FillRectOutdoor(Graphics gr, Rectangle rect, Rectangle hole, Brush brush)
