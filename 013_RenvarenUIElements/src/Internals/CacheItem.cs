@@ -657,6 +657,8 @@ namespace Renvaren.UIElements.Internals
         {
             if (iIndex >= 0 && iIndex < m_cache.Count)
             {
+                if (bkgColor == Color.Transparent)
+                    bkgColor = Color.Empty;
                 BaseCaheItem item = m_cache[iIndex];
                 return (item != null && item.m_type == type &&
                         ((BitmapItem)item).Equal(width, bkgColor));
