@@ -33,7 +33,7 @@ namespace Renvaren.UIElements.Internals
 			[DllImport(DllNameCE, EntryPoint = "SetWindowLong")]
 			public static extern IntPtr SetWindowLongCE(IntPtr hWnd, GetWindowLongCommand cmd, IntPtr val);
 			[DllImport(DllNameCE, EntryPoint = "CallWindowProc")]
-			public static extern int CallWindowProcCE(IntPtr prevWndFunc, IntPtr hWnd, WM msg, Int32 wParam, Int32 lParam);
+			public static extern IntPtr CallWindowProcCE(IntPtr prevWndFunc, IntPtr hWnd, WM msg, IntPtr wParam, IntPtr lParam);
 
 			[DllImport(DllNameCE, EntryPoint = "ShowWindow")]
 			public static extern int ShowWindowCE(IntPtr hWnd, ShowWindowFlags flags);
@@ -54,8 +54,10 @@ namespace Renvaren.UIElements.Internals
 			public static extern int SetWindowPosW32(IntPtr hwnd, IntPtr hwndInsertAfter, int x, int y, int dx, int dy, SetWindowPosFlags fuFlags);
 			[DllImport(DllNameW32, EntryPoint = "SetWindowLong")]
 			public static extern IntPtr SetWindowLongW32(IntPtr hWnd, GetWindowLongCommand cmd, IntPtr val);
+			[DllImport(DllNameW32, EntryPoint = "SetWindowLongPtr")]
+			public static extern IntPtr SetWindowLongPtrW32(IntPtr hWnd, GetWindowLongCommand cmd, IntPtr val);
 			[DllImport(DllNameW32, EntryPoint = "CallWindowProc")]
-			public static extern int CallWindowProcW32(IntPtr prevWndFunc, IntPtr hWnd, WM msg, Int32 wParam, Int32 lParam);
+			public static extern IntPtr CallWindowProcW32(IntPtr prevWndFunc, IntPtr hWnd, WM msg, IntPtr wParam, IntPtr lParam);
 
 			[DllImport(DllNameW32, EntryPoint = "ShowWindow")]
 			public static extern int ShowWindowW32(IntPtr hWnd, ShowWindowFlags flags);
@@ -112,11 +114,13 @@ namespace Renvaren.UIElements.Internals
 			{
 				if (UnderCE)
 					return SetWindowLongCE(hWnd, cmd, val);
+				else if (IntPtr.Size == 8)
+					return SetWindowLongPtrW32(hWnd, cmd, val);
 				else
 					return SetWindowLongW32(hWnd, cmd, val);
 			}
 
-			public static int CallWindowProc(IntPtr prevWndFunc, IntPtr hWnd, WM msg, Int32 wParam, Int32 lParam)
+			public static IntPtr CallWindowProc(IntPtr prevWndFunc, IntPtr hWnd, WM msg, IntPtr wParam, IntPtr lParam)
 			{
 				if (UnderCE)
 					return CallWindowProcCE(prevWndFunc, hWnd, msg, wParam, lParam);
@@ -426,16 +430,16 @@ namespace Renvaren.UIElements.Internals
 
 		#endregion Events
 
-		private delegate int WndProcDelegate(IntPtr hWnd, NativeMethods.WM msg, Int32 wParam, Int32 lParam);
+		private delegate IntPtr WndProcDelegate(IntPtr hWnd, NativeMethods.WM msg, IntPtr wParam, IntPtr lParam);
 
-		private Int32 NativeWndProc(IntPtr hWnd, NativeMethods.WM msg, Int32 wParam, Int32 lParam)
+		private IntPtr NativeWndProc(IntPtr hWnd, NativeMethods.WM msg, IntPtr wParam, IntPtr lParam)
 		{
 			switch (msg)
 			{
 				case NativeMethods.WM.WM_ACTIVATE:
-					if (Visible && (wParam & 0x0000ffff) == 0)
+					if (Visible && (wParam.ToInt64() & 0x0000ffff) == 0)
 					{
-						if (lParam == 0 || ((IntPtr)lParam) != _hOwnerWnd)
+						if (lParam == IntPtr.Zero || lParam != _hOwnerWnd)
 							Deactivate();
 					}
 					break;
@@ -444,7 +448,7 @@ namespace Renvaren.UIElements.Internals
 						_ChildCtrl.Focus();
 					break;
 				case NativeMethods.WM.WM_CAPTURECHANGED:
-					if (Visible && lParam != (int)_ChildCtrl.Handle)
+					if (Visible && lParam != _ChildCtrl.Handle)
 						Deactivate();
 					break;
 				case NativeMethods.WM.WM_CANCELMODE:
