@@ -282,7 +282,7 @@ namespace Renvaren.UIElements.Internals
 						Color backColor = m_fillBrush.BackColor;
 						if (backColor.A > 0)
 						{
-							if (!bDrawBorder || m_cornerRadius <= 0)
+							if (!bDrawBorder || m_cornerRadius <= 0 || m_virtualBuffer == null)
 							{
 								r.Intersect(m_clip);
 								if (System.Environment.OSVersion.Platform == PlatformID.WinCE && backColor.A < 255 && m_virtualBuffer != null)
@@ -407,6 +407,9 @@ namespace Renvaren.UIElements.Internals
 				m_graphics.Clip = oldRegion;
 				clipRegion.Dispose();
 				clipRegion = null;
+				if (oldRegion != null)
+					oldRegion.Dispose();
+				oldRegion = null;
 			}
 		}
 
@@ -643,7 +646,7 @@ namespace Renvaren.UIElements.Internals
 				if (m_virtualBuffer != null && m_borderColor.A > 0 && m_borderColor.A < 255)
 					DrawAlphaBorder(origCornerStyle, cornerRadius);
 				else
-					DrawSolidBorder(m_brush.BorderBrush, origCornerStyle, cornerRadius);
+					DrawSolidBorder(m_borderBrush, origCornerStyle, cornerRadius);
 			}
 		}
 
