@@ -120,6 +120,8 @@ namespace Renvaren.UIElements.Templates
 				if(m_bShowColorName != value)
 				{
 					m_bShowColorName = value;
+					if(Parent != null) Parent.SetFlags(ElementInternalFlags.LayoutUpdated, true);
+					Invalidate();
 				}
 			}
 		}
