@@ -60,7 +60,7 @@ namespace Renvaren.UIElements.Templates
 
 			if(sz.Height == 0) sz.Height = ColorBoxSize.Width;
 
-			if(HorizontalAlignment == HAlignment.Stretch || VerticalAlignment == VAlignment.Stretch)
+			if(HorizontalAlignment != HAlignment.Stretch && VerticalAlignment != VAlignment.Stretch)
 			{ // if we know size, don't count with text size
 				if(ShowColorName)
 				{
