@@ -252,7 +252,7 @@ namespace Renvaren.UIElements.Themes
 				baseStyle.Add("RoundedCornerRadius", m_StdCtrlRound);
 
 			baseStyle = style.AddTextStyle("NormalText");
-			baseStyle.Add("ForeColor", Color.White);
+			baseStyle.Add("ForeColor", TextColor);
 
 			baseStyle = style.AddBrushStyle("DisabledBackground");
 			if (m_bVistaStyleStdCtrls)
