@@ -310,6 +310,7 @@ namespace Renvaren.UIElements
         }
         protected override void OnScrollPropertyChanged()
         {
+            base.OnScrollPropertyChanged();
             if (this.Parent != null && this.Parent is UIScrollView)
             {
                 UIScrollView parentView = this.Parent as UIScrollView;
@@ -335,13 +336,13 @@ namespace Renvaren.UIElements
         }
         protected override Rectangle MeasureTracker(Rectangle bounds)
         {
-            if (m_dotsArea.IsEmpty)
+            if (m_dotsArea.IsEmpty || m_trackerRect.IsEmpty)
             {
                 Thickness size = this.Padding;
                 int pageCount = this.PageCount; 
 
                 if (pageCount <= 0)
-                    m_dotsArea = Rectangle.Empty;
+                    return m_dotsArea = Rectangle.Empty;
 
                 int dotSize = this.ScrollSize;
                 int width = bounds.Width - size.Horizontal;
