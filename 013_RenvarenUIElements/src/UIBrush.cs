@@ -256,9 +256,6 @@ namespace Renvaren.UIElements
 			}
 			if (m_gradient != null)
 				Gradient = null;
-
-			if (resetFlags != BrushProperty.None)
-				OnPropertyChanged(resetFlags);
 		}
 
 		public BrushProperty ResetFill()
@@ -291,7 +288,7 @@ namespace Renvaren.UIElements
 					resetFlags |= BrushProperty.Image;
 				m_imageBrush = null;
 			}
-			else if (resetFlags != BrushProperty.None)
+			if (resetFlags != BrushProperty.None)
 				OnPropertyChanged(resetFlags);
 			return resetFlags;
 		}
