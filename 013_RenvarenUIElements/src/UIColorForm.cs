@@ -74,7 +74,10 @@ namespace Renvaren.UIElements
             {
                 HISTORY_COLORS_MARGIN_W = (int)(HISTORY_COLORS_MARGIN_W * factor.Width);
                 m_historyBoxSize = new Size((int)(m_historyBoxSize.Width * factor.Width), (int)(m_historyBoxSize.Height * factor.Height));
-                m_historyBarBounds.Scale(factor.Width, factor.Height);
+                if (m_historyBarBounds != null)
+                {
+                    m_historyBarBounds.Scale(factor.Width, factor.Height);
+                }
 
                 if (!bInitialized)
                 {
@@ -273,7 +276,7 @@ namespace Renvaren.UIElements
                 Rectangle rect = GetContainerBounds(m_historyBarBounds);
                 if (rect.IntersectsWith(clip))
                 {
-                    int size = m_historyBoxSize.Height;
+                    int size = m_historyBoxSize.Width;
                     int l = rect.Left;
                     int t = rect.Top;
 
@@ -282,8 +285,8 @@ namespace Renvaren.UIElements
                         if (l + size <= rect.Right)
                         {
                             Brush brush = new SolidBrush(m_colorHistory.Get(i));
-                            gr.FillRectangle(brush, l, t, size, size);
-                            gr.DrawRectangle(m_historyColorBorder, l, t, size, m_historyBoxSize.Width);
+                            gr.FillRectangle(brush, l, t, size, m_historyBoxSize.Height);
+                            gr.DrawRectangle(m_historyColorBorder, l, t, size, m_historyBoxSize.Height);
                             brush.Dispose();
                             brush = null;
                             l += size + HISTORY_COLORS_MARGIN_W;
@@ -308,7 +311,7 @@ namespace Renvaren.UIElements
                     int size = m_historyBoxSize.Width + HISTORY_COLORS_MARGIN_W;
                     int xCord = pt.X - rect.Left;
                     int i = xCord / size;
-                    if (xCord % size < rect.Height)
+                    if (xCord % size < m_historyBoxSize.Width)
                     {
                         i = m_colorHistory.Count - 1 - i;
                         if (i >= 0 && i < m_colorHistory.Count)
