@@ -68,7 +68,7 @@ namespace Renvaren.UIElements
 				if (value != null)
 				{
 					ElementBinding binding = value.DataBindings["Text"];
-					if (binding != null)
+					if (binding == null)
 					{
 						value.DataBindings.Add("Text", this._DisplayMember);
 					}
@@ -518,9 +518,13 @@ namespace Renvaren.UIElements
 				return;
 			}
 			UIListView listView = this.ListView;
-			if (listView.DataObjectCount > 0 && this.SelectedIndex < 0 || this.SelectedIndex >= listView.DataObjectCount)
+			if (listView.DataObjectCount > 0 && (this.SelectedIndex < 0 || this.SelectedIndex >= listView.DataObjectCount))
 			{
 				this.SelectedIndex = 0;
+			}
+			else if (listView.DataObjectCount == 0)
+			{
+				this.SelectedIndex = -1;
 			}
 		}
 
