@@ -764,6 +764,7 @@ namespace Renvaren.UIElements
                                 child.m_fSkipValidation = true;
                             }
                             this.Focus();
+                            if (child != null) child.m_fSkipValidation = false;
                             this.m_fSkipValidation = false;
                             return;
                         }
