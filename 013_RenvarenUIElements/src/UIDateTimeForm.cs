@@ -79,7 +79,7 @@ namespace Renvaren.UIElements
 					{
 						this.Format = DateTimePickerFormat.Long;
 					}
-					else
+					else if (!string.IsNullOrEmpty(this.m_customFormat))
 					{
 						this.Format = DateTimePickerFormat.Custom;
 					}
