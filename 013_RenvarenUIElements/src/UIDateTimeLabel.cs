@@ -503,7 +503,7 @@ namespace Renvaren.UIElements
             int isAmPm = 0;
             foreach (TextPart p in m_TextParts)
             {
-                if (p.Format.IndexOf("t") >= 0)
+                if (p.Format.IndexOf("t") >= 0 && (tp.Format.IndexOf("h") >= 0 || tp.Format.IndexOf("H") >= 0))
                 {
                     if (value < 12)
                         isAmPm = 1;
@@ -611,11 +611,11 @@ namespace Renvaren.UIElements
 
             if (tp.Format.IndexOf("h") >= 0 || tp.Format.IndexOf("H") >= 0)
             {
-                if ( (tp.Text == "11" && direction == 1) && formatted.EndsWith(m_dateTimeComboBox.DateTimeFormatInfo.PMDesignator))
+                if ( (tp.Text == "11" && direction == 1) && !string.IsNullOrEmpty(m_dateTimeComboBox.DateTimeFormatInfo.PMDesignator) && formatted.EndsWith(m_dateTimeComboBox.DateTimeFormatInfo.PMDesignator))
                 {
                     m_dateTimeComboBox.Value = date.AddHours(-23);
                 }
-                else if ((tp.Text == "12" && direction == -1) && formatted.EndsWith(m_dateTimeComboBox.DateTimeFormatInfo.AMDesignator))
+                else if ((tp.Text == "12" && direction == -1) && !string.IsNullOrEmpty(m_dateTimeComboBox.DateTimeFormatInfo.AMDesignator) && formatted.EndsWith(m_dateTimeComboBox.DateTimeFormatInfo.AMDesignator))
                 {
                     m_dateTimeComboBox.Value = date.AddHours(23);
                 }
