@@ -363,8 +363,10 @@ namespace Renvaren.UIElements
 					string oldValue = this.m_customFormat;
 
 					this.m_customFormat = value;
-					if(string.IsNullOrEmpty(this.m_customFormat) && this.m_format == DateTimePickerFormat.Custom){
-						this.m_format = DateTimePickerFormat.Long;
+					if(string.IsNullOrEmpty(this.m_customFormat)){
+						if(this.m_format == DateTimePickerFormat.Custom){
+							this.m_format = DateTimePickerFormat.Long;
+						}
 					}
 					else{
 						this.m_format = DateTimePickerFormat.Custom;
@@ -668,11 +670,11 @@ namespace Renvaren.UIElements
 			else{
 				switch(this.Format){
 					case DateTimePickerFormat.Long:
-						return this._DateTime.ToLongDateString();
+						return this._DateTime.ToString("D", this.DateTimeFormatInfo);
 					case DateTimePickerFormat.Short:
-						return this._DateTime.ToShortDateString();
+						return this._DateTime.ToString("d", this.DateTimeFormatInfo);
 					case DateTimePickerFormat.Time:
-						return this._DateTime.ToShortTimeString();
+						return this._DateTime.ToString("t", this.DateTimeFormatInfo);
 					case DateTimePickerFormat.Custom:
 						return this._DateTime.ToString(this.m_customFormat, this.DateTimeFormatInfo);
 					default:
