@@ -277,6 +277,8 @@ namespace Renvaren.UIElements
 				if (m_DateTimeFormatInfo != value)
 				{
 					m_DateTimeFormatInfo = value;
+					m_initialized = false;
+					Invalidate();
 				}
 			}
 		}
@@ -756,6 +758,7 @@ namespace Renvaren.UIElements
 			UIDateTimeValueRoller month = null;
 			bool h12 = false;
 			bool adjustminutes = false;
+			bool hasAmPm = false;
 
 			char last = ' ';
 			int i = 1;
@@ -840,11 +843,18 @@ namespace Renvaren.UIElements
 					else if (last == 't')
 					{
 						h12 = false;
+						hasAmPm = true;
 						m_rollerType |= RollerType.TimeRoller;
 						AddTimeRoller("AM/PM", DateTimeValueType.AMPM, format, 1);
 					}
 					last = c;
 					i = 1;
+					if (c == '\'' || c == '"')
+					{
+						int close = format.IndexOf(c, pos + 1);
+						pos = close < 0 ? n - 1 : close;
+						last = ' ';
+					}
 				}
 				else
 					++i;
@@ -853,7 +863,7 @@ namespace Renvaren.UIElements
 			if (adjustminutes && minute != null)
 				minute.SetRollerRange(m_MinDate, m_MaxDate, m_selectedDateTime, DefaultValue, m_DateTimeFormatInfo, 1);
 
-			if (h12)
+			if (h12 && !hasAmPm)
 			{
 				AddTimeRoller("AM/PM", DateTimeValueType.AMPM, format, 1);
 			}
