@@ -417,7 +417,7 @@ namespace Renvaren.UIElements
 					{
 						int min = 0; int max = 24;
 						if (minDate.Hour > 0) { min = minDate.Hour; }
-						if (maxDate.Hour > 0) { max = maxDate.Hour; }
+						if (maxDate.Hour > 0) { max = maxDate.Hour + 1; }
 						bItemCountUpdated = m_dateTimeList.SetItemCount(min, max - min, 1);
 						selValue = date.Hour;
 						m_defaultValue = defaultDate.Hour;
@@ -496,7 +496,7 @@ namespace Renvaren.UIElements
 								}
 								else                                  // only min value is in current year
 								{
-									bItemCountUpdated = ((DayMonthList)m_dateTimeList).SetItemCount(minDate, new DateTime(year, maxDate.Month, maxDate.Day));
+									bItemCountUpdated = ((DayMonthList)m_dateTimeList).SetItemCount(minDate, new DateTime(year, 12, 31));
 								}
 							}
 							else if (maxDate.Year == year)          // last value is in current year
@@ -525,6 +525,11 @@ namespace Renvaren.UIElements
 						{
 							m_firstValueOffset = minDate.Year / 100;
 							m_firstValueOffset *= 100;
+						}
+						else if (yearDigits == 1)
+						{
+							m_firstValueOffset = minDate.Year / 10;
+							m_firstValueOffset *= 10;
 						}
 						else { m_firstValueOffset = 0; }
 
