@@ -932,6 +932,7 @@ namespace Renvaren.UIElements
 
 			m_Bounds.Location = oldBoundsBase;
 			SetFlags(ElementInternalFlags.AbsoluteBounds, false);
+			r.Dispose();
 		}
 
 		/// <summary>
@@ -1566,6 +1567,9 @@ namespace Renvaren.UIElements
 		{
 			for (UIElement ce = Parent; ce != null; ce = ce.Parent)
 				ce.TransformFromContainer(ref containerCoordinates);
+			Point loc = Bounds.Location;
+			containerCoordinates.X -= loc.X;
+			containerCoordinates.Y -= loc.Y;
 			return containerCoordinates;
 		}
 
