@@ -222,7 +222,7 @@ namespace Renvaren.UIElements
 			}
 			foreach (GridLinePosition row in m_rows)
 			{
-				if (row.ValueType == GridLineValueType.Absolute) row.Value = row.Value * factor.Width; 
+				if (row.ValueType == GridLineValueType.Absolute) row.Value = row.Value * factor.Height; 
 			}
 			base.Scale (factor, specified);
 		}
