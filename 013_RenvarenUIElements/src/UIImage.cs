@@ -75,6 +75,9 @@ namespace Renvaren.UIElements
 			get { return _Image; }
 			set
 			{
+				if(_Image != null && _DisposeImage && _Image != value)
+					_Image.Dispose();
+				_DisposeImage = false;
 				_Image = value;
 				if(AutoSize)
 					ResetAutoSizeValue();
@@ -203,8 +206,8 @@ namespace Renvaren.UIElements
 						case ImageSourceType.Stream:
 							if(vData is System.IO.Stream)
 							{
-								_DisposeImage = true;
 								Image = new Bitmap((System.IO.Stream)vData);
+								_DisposeImage = true;
 								return;
 							}
 							break;
@@ -216,8 +219,8 @@ namespace Renvaren.UIElements
 								{
 									if(System.IO.File.Exists(path))
 									{
-										_DisposeImage = true;
 										Image = new Bitmap(path);
+										_DisposeImage = true;
 									}
 									else
 									{
