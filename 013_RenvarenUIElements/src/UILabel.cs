@@ -262,6 +262,31 @@ namespace Renvaren.UIElements
                         result = MeasureString(displayText);
                     }
                 }
+                Image image = ImageToDraw;
+                if (image != null)
+                {
+                    Size szImg = image.Size;
+                    if (m_textImageRelation == TextImageRelation.Overlay)
+                    {
+                        if (szImg.Width > result.Width)
+                            result.Width = szImg.Width;
+                        if (szImg.Height > result.Height)
+                            result.Height = szImg.Height;
+                    }
+                    else if (m_textImageRelation == TextImageRelation.ImageBeforeText
+                        || m_textImageRelation == TextImageRelation.TextBeforeImage)
+                    {
+                        result.Width += szImg.Width + hMargin;
+                        if (szImg.Height > result.Height)
+                            result.Height = szImg.Height;
+                    }
+                    else
+                    {
+                        result.Height += szImg.Height + hMargin;
+                        if (szImg.Width > result.Width)
+                            result.Width = szImg.Width;
+                    }
+                }
                 return CorrectMeasure(result);
             }
             return Layout.Size;
@@ -431,6 +456,7 @@ namespace Renvaren.UIElements
                             DrawString(e.Graphics, txt, textRect);
                             e.Graphics.Clip = save;
                         }
+                        save.Dispose();
 				    }
 				    else
 				    {
