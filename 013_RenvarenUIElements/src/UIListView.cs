@@ -772,8 +772,8 @@ namespace Renvaren.UIElements
 			int	 col;
 			if (TouchScrollDirection == ScrollDirection.Horizontal)
 			{
-				row		= iIndex / m_rows;
-				col	= iIndex % m_rows;
+				col		= iIndex / m_rows;
+				row	= iIndex % m_rows;
 			}
 			else
 			{
@@ -800,8 +800,8 @@ namespace Renvaren.UIElements
 			int	 col;
 			if (TouchScrollDirection == ScrollDirection.Horizontal)
 			{
-				row = iIndex / m_rows;
-				col = iIndex % m_rows;
+				col = iIndex / m_rows;
+				row = iIndex % m_rows;
 			}
 			else
 			{
@@ -1249,7 +1249,7 @@ namespace Renvaren.UIElements
 							col = 0;
 					}
 					view.Y = initialY;
-					for (int rowIndex = row; view.Y < maxY && rowIndex < m_rows; rowIndex++)
+					for (int rowIndex = row; view.Y < maxY && rowIndex < m_rows && ToIndex(rowIndex, col) < DataObjectCount; rowIndex++)
 					{
 						int index		= ToIndex(rowIndex, col);
 						bool bCurrSel	= m_selectedIndex == index;
@@ -1608,7 +1608,7 @@ namespace Renvaren.UIElements
 				posVal = p.X / m_cellSize.Width;		 		
 			}
 
-			if (LoopScrollIsEnabled)
+			if (LoopScrollIsEnabled && DataObjectCount > 0)
 			{
 				int dataCount = DataObjectCount;
 				if (posVal < 0)
@@ -1640,8 +1640,8 @@ namespace Renvaren.UIElements
 
 			if (TouchScrollDirection == ScrollDirection.Horizontal)
 			{
-				row = iIndex / m_rows;
-				col = iIndex % m_rows;
+				col = iIndex / m_rows;
+				row = iIndex % m_rows;
 			}
 			else
 			{
@@ -1739,7 +1739,7 @@ namespace Renvaren.UIElements
 						m_rows = contentSize.Height / height;
 						if (m_rows <= 0)
 							m_rows = 1;
-						m_columns = DataObjectCount / m_rows;
+						m_columns = (DataObjectCount + m_rows - 1) / m_rows;
 					}
 				}
 				else
