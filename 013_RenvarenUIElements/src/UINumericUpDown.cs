@@ -92,6 +92,12 @@ namespace Renvaren.UIElements
 					m_innerLinesPen = null;
 				}
 
+				if (m_textBox != null)
+				{
+					m_textBox.Dispose();
+					m_textBox = null;
+				}
+
 				m_plusButton = null;
 				m_minusButton = null;
 			}
@@ -270,7 +276,13 @@ namespace Renvaren.UIElements
 					if (value < m_minimum)
 						m_minimum = value;
 					m_maximum = value;
+					decimal oldValue = m_value;
 					ValidateValue();
+					if (m_value != oldValue)
+					{
+						UpdateText();
+						OnValueChanged(EventArgs.Empty);
+					}
 				}
 			}
 		}
@@ -286,7 +298,13 @@ namespace Renvaren.UIElements
 					if (value > m_maximum)
 						m_maximum = value;
 					m_minimum = value;
+					decimal oldValue = m_value;
 					ValidateValue();
+					if (m_value != oldValue)
+					{
+						UpdateText();
+						OnValueChanged(EventArgs.Empty);
+					}
 				}
 			}
 		}
@@ -725,6 +743,7 @@ namespace Renvaren.UIElements
 					gr.Clip = clip;
 					DrawString(gr, txt, rect);
 					gr.Clip = old;
+					old.Dispose();
 				}
 			}
 		}
@@ -878,7 +897,7 @@ namespace Renvaren.UIElements
                     m_minusButtonRect = new Rectangle(m_textBoxRect.Right + m_upDownWidth + 2 * cs, m_textBoxRect.Top, m_upDownWidth, m_textBoxRect.Height);
                     break;
                 case UpDownAlignment.Left:
-                    m_textBoxRect = new Rectangle(borderOff + 2 * (m_upDownWidth + cs), borderOff, sz.Width - 2 * (borderOff + m_upDownWidth), sz.Height - 2*borderOff);
+                    m_textBoxRect = new Rectangle(borderOff + 2 * (m_upDownWidth + cs), borderOff, sz.Width - 2 * (borderOff + m_upDownWidth + cs), sz.Height - 2*borderOff);
                     m_plusButtonRect = new Rectangle(borderOff, m_textBoxRect.Top, m_upDownWidth, m_textBoxRect.Height);
                     m_minusButtonRect = new Rectangle(borderOff + m_upDownWidth + cs, m_textBoxRect.Top, m_upDownWidth, m_textBoxRect.Height);
                     break;
@@ -889,7 +908,7 @@ namespace Renvaren.UIElements
 					m_minusButtonRect = new Rectangle(m_textBoxRect.Right + cs, m_textBoxRect.Top, m_upDownWidth, m_textBoxRect.Height);
                     break;
                 case UpDownAlignment.Up:
-                    m_textBoxRect = new Rectangle(borderOff, borderOff + m_upDownWidth + cs, sz.Width - 2*borderOff, sz.Height - 2*borderOff - m_upDownWidth);
+                    m_textBoxRect = new Rectangle(borderOff, borderOff + m_upDownWidth + cs, sz.Width - 2*borderOff, sz.Height - 2*borderOff - m_upDownWidth - cs);
                     int w = m_textBoxRect.Width / 2;
                     m_plusButtonRect = new Rectangle(m_textBoxRect.Left, borderOff, w, m_upDownWidth);
                     m_minusButtonRect = new Rectangle(m_textBoxRect.Right - w, borderOff, w, m_upDownWidth);
