@@ -442,7 +442,7 @@ namespace Renvaren.UIElements
 			{
 				if (this.Checked != value)
 				{
-					if (ParentCollection != null)
+					if (value && ParentCollection != null)
 					{
 						for (int i = 0; i < ParentCollection.Count; i++)
 						{
