@@ -65,10 +65,13 @@ namespace Renvaren.UIElements
             }
             if (this.Orientation == Orientation.Vertical)
             {
-                size.Height = (size.Height + dataSize.Height - 1) / dataSize.Height;
-                size.Height *= dataSize.Height;
+                if (dataSize.Height > 0)
+                {
+                    size.Height = (size.Height + dataSize.Height - 1) / dataSize.Height;
+                    size.Height *= dataSize.Height;
+                }
             }
-            else
+            else if (dataSize.Width > 0)
             {
                 size.Width = (size.Width + dataSize.Width - 1) / dataSize.Width;
                 size.Width *= dataSize.Width;
