@@ -199,7 +199,8 @@ namespace Renvaren.UIElements
 			if (src.HasChildren)
 			{
 				bool bDefaultChildPos = !(this is UIStackPanel || this is UIUniformGrid || this is UIGridPanel);
-				ElementContainer.SuspendElementLayout();
+				if (ElementContainer != null)
+					ElementContainer.SuspendElementLayout();
 				SilentScrollPositionChange(Point.Empty);
 				while (src.Children.Count > 0)
 				{
@@ -209,7 +210,8 @@ namespace Renvaren.UIElements
 					if (bDefaultChildPos)
 						child.Layout = new ElementLayout(r);
 				}
-				ElementContainer.ResumeElementLayout(false);
+				if (ElementContainer != null)
+					ElementContainer.ResumeElementLayout(false);
 				Rearrange();
 			}
 		}
@@ -378,7 +380,7 @@ namespace Renvaren.UIElements
 			}
 			if (skipValue == GetElementAtPointSkip.Invisible && !child.ElementIsVisible)
 				return null;
-			if (skipValue == GetElementAtPointSkip.Disabled && child.IsEnabledVisible)
+			if (skipValue == GetElementAtPointSkip.Disabled && !child.IsEnabledVisible)
 				return null;
 			if (skipValue == GetElementAtPointSkip.Transparent && UIBrush.IsTransparentBrush(child.m_baseAppearance.GetBackground(ElementState.Normal)))
 				return null;
