@@ -527,7 +527,8 @@ namespace Renvaren.UIElements
 			if (e.Type == ScrollType.End || e.Type == ScrollType.None)
 			{
 				m_selectedIndex = PositionToIndex(e.NewScrollPosition);
-				m_selectedIndex = m_selectedIndex % DataObjectCount;
+				if (DataObjectCount > 0)
+					m_selectedIndex = m_selectedIndex % DataObjectCount;
 				bForceInvalidate = !this.Moved();
 			}
 
