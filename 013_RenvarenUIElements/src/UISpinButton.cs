@@ -30,6 +30,11 @@ namespace Renvaren.UIElements
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				m_timer.Enabled = false;
+				m_timer.Dispose();
+			}
 			if (m_triangelIndex > 0)
 				RoundCornerCache.DelRef(ref m_triangelIndex);
 			base.Dispose (disposing);
