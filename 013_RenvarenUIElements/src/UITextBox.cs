@@ -27,6 +27,7 @@ namespace Renvaren.UIElements
 		private UITextBoxDefaultTextVisibleMode m_defaultTextVisibleMode;
 		private Color m_defaultTextColor;
 		private Font m_defaultTextFont;
+		private bool m_ownsDefaultTextFont;
 
 		// caret
 		private Timer m_caretTimer;
@@ -101,6 +102,7 @@ namespace Renvaren.UIElements
 			m_defaultTextVisibleMode = UITextBoxDefaultTextVisibleMode.UnlessFocused;
 			m_defaultTextColor = SystemColors.GrayText;
 			m_defaultTextFont = new Font(Font.Name, Font.Size, FontStyle.Italic);
+			m_ownsDefaultTextFont = true;
 			m_passwordChar = '\0';
 			m_readOnly = false;
 			m_maxLength = 32767;
@@ -134,6 +136,17 @@ namespace Renvaren.UIElements
 		{
 			if (disposing)
 			{
+				if (m_caretTimer != null)
+				{
+					m_caretTimer.Enabled = false;
+					m_caretTimer.Tick -= new EventHandler(CaretTimerTick);
+					m_caretTimer.Dispose();
+				}
+				if (m_ownsDefaultTextFont && m_defaultTextFont != null)
+				{
+					m_defaultTextFont.Dispose();
+					m_ownsDefaultTextFont = false;
+				}
 				if (m_buttons != null)
 				{
 					m_buttons.Inserted   -= new UITextBoxButtonEventHandler(ButtonsChanged);
@@ -418,10 +431,17 @@ namespace Renvaren.UIElements
 			{
 				if (m_defaultTextFont != value)
 				{
+					bool ownsFont = false;
 					if (value == null)
 					{
 						value = new Font(Font.Name, Font.Size, FontStyle.Italic);
+						ownsFont = true;
 					}
+					if (m_ownsDefaultTextFont && m_defaultTextFont != null)
+					{
+						m_defaultTextFont.Dispose();
+					}
+					m_ownsDefaultTextFont = ownsFont;
 					m_defaultTextFont = value;
 					Invalidate();
 				}
@@ -895,6 +915,10 @@ namespace Renvaren.UIElements
 			}
 
 			str = ApplyCharacterCasing(str);
+			if (!string.IsNullOrEmpty(str) && !Multiline)
+			{
+				str = str.Replace("\r", "").Replace("\n", "");
+			}
 			if (string.IsNullOrEmpty(str))
 			{
 				return;
@@ -1283,6 +1307,7 @@ namespace Renvaren.UIElements
 
 			// Restore graphics clipping region
 			e.Graphics.Clip = savedClip;
+			savedClip.Dispose();
 		}
 
 		#endregion Private Methods
