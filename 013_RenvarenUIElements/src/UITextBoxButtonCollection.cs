@@ -351,7 +351,16 @@ namespace Renvaren.UIElements
 		/// <exclude/>
 		object IList.this[int index]{
 			get{ return this.m_list[index]; }
-			set{ this.m_list[index] = value; }
+			set{
+				UITextBoxButton old = (UITextBoxButton) InnerList[index];
+				RemoveButtonEvents(old);
+				this.m_list[index] = value;
+				OnRemoved(new UITextBoxButtonEventArgs(old, index));
+				UITextBoxButton button = value as UITextBoxButton;
+				PrepareButton(button, true);
+				OnInserted(new UITextBoxButtonEventArgs(button, index));
+				AddButtonEvents(button);
+			}
 		}
 
 		/// <exclude/>
