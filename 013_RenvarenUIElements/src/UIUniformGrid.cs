@@ -33,7 +33,7 @@ namespace Renvaren.UIElements
             {
                 if (m_firsColum != value)
                 {
-                    if (m_firsColum < 0)
+                    if (value < 0)
                         throw new System.ArgumentException("Value must be a positive number.");
                     m_firsColum = value;
                     this.Rearrange();
@@ -52,7 +52,7 @@ namespace Renvaren.UIElements
 			{
 				if (m_colums != value)
 				{
-					if (m_colums <= 1)
+					if (value <= 0)
 						throw new System.ArgumentException("Value must be a positive number.");
                     m_colums = value;
                     m_cellSize.Width = this.ContentSize.Width / m_colums;
@@ -72,7 +72,7 @@ namespace Renvaren.UIElements
 			{
 				if (m_rows != value)
 				{
-					if (m_rows <= 0)
+					if (value <= 0)
 						throw new System.ArgumentException("Value must be a positive number.");
                     m_rows = value;
                     m_cellSize.Height = this.ContentSize.Height / m_rows;
@@ -144,11 +144,11 @@ namespace Renvaren.UIElements
                 return this.Padding.Size ;
             int cellWidth = m_cellSize.Width;
             int cellHeight = m_cellSize.Height;
-            Rectangle rect = new Rectangle(0, m_childPadding.Top, cellWidth - m_childPadding.Horizontal, cellHeight - m_childPadding.Vertical);
-            int row = m_firsColum;
+            Rectangle rect = new Rectangle(0, m_childPadding.Top + (m_firsColum / m_colums) * cellHeight, cellWidth - m_childPadding.Horizontal, cellHeight - m_childPadding.Vertical);
+            int row = m_firsColum % m_colums;
             int idx = 0;
             int count = ctrlColl.Count;
-            for (int r = 0; r < m_rows && idx < count; r++)
+            for (int r = m_firsColum / m_colums; r < m_rows && idx < count; r++)
             {
                 rect.X = m_childPadding.Left + row * cellWidth ;
                 for (int c = row; c < m_colums && idx < count; c++)
