@@ -113,7 +113,7 @@ namespace Renvaren.UIElements
                     int h = 0;
 
                     loc.Y = contentSize.Height;
-                    loc.X = 0;
+                    loc.X = padding.Left;
 
                     for (; i2 < numChildren; i2++)
                     {
