@@ -782,7 +782,7 @@ namespace SELDAVIK.EASYMonitor
                     // character after it cuts the text there. So "AB\r\nCD" pastes as "AB", while
                     // leading control characters are kept.
                     bool blnChar = false;
-                    for (int i = 0; i < strTmp.Length - 1; i++)
+                    for (int i = 0; i < strTmp.Length; i++)
                     {
                         if (Char.IsControl(strTmp, i) == true)
                         {
@@ -1067,10 +1067,10 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         private void ThreadSave()
         {
+            uint ReadtimeoutBuffer = mDevice.Connection.ReadTimeout;
+            uint WritetimeoutBuffer = mDevice.Connection.WriteTimeout;
             try
             {
-                uint ReadtimeoutBuffer = mDevice.Connection.ReadTimeout;
-                uint WritetimeoutBuffer = mDevice.Connection.WriteTimeout;
                 // Both timeouts are raised to 10000 for the saves and set back from the buffers
                 // after them.
                 mDevice.Connection.ReadTimeout = 10000;
@@ -1086,8 +1086,6 @@ namespace SELDAVIK.EASYMonitor
                 }
                 // Refreshes the number that the next buttonSave_Click compares against the device.
                 OriginalProgrammNumber = mDevice.CurrentParameterset;
-                mDevice.Connection.ReadTimeout = ReadtimeoutBuffer;
-                mDevice.Connection.WriteTimeout = WritetimeoutBuffer;
             }
             catch (SELDAVIK.Communication.Connection.TimeoutException Sender)
             {
@@ -1123,6 +1121,8 @@ namespace SELDAVIK.EASYMonitor
             }
             finally
             {
+                mDevice.Connection.ReadTimeout = ReadtimeoutBuffer;
+                mDevice.Connection.WriteTimeout = WritetimeoutBuffer;
                 mThreadSaveIsAlive = false;
             }
         }
@@ -1484,22 +1484,19 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         private void ThreadSaveToMMC()
         {
+            uint ReadtimeoutBuffer = mDevice.Connection.ReadTimeout;
+            uint WritetimeoutBuffer = mDevice.Connection.WriteTimeout;
             try
             {
                 // When the device reports no card, the worker does nothing and the handler shows
                 // no message.
                 if (mDevice.ProcessFiles.MMC.State != MMCStates.NOMMC)
                 {
-                    uint ReadtimeoutBuffer = mDevice.Connection.ReadTimeout;
-                    uint WritetimeoutBuffer = mDevice.Connection.WriteTimeout;
                     mDevice.Connection.ReadTimeout = 10000;
                     mDevice.Connection.WriteTimeout = 10000;
 
                     SDO_SaveOnMMC = new DefinitionUInt16(0x20F0, 0x00, Access.WO);
                     mDevice.Connection.WriteSDO(SDO_SaveOnMMC, ProgToSaveOnMMC);
-
-                    mDevice.Connection.ReadTimeout = ReadtimeoutBuffer;
-                    mDevice.Connection.WriteTimeout = WritetimeoutBuffer;
                 }
             }
             catch (SELDAVIK.Communication.Connection.TimeoutException Sender)
@@ -1535,6 +1532,8 @@ namespace SELDAVIK.EASYMonitor
             }
             finally
             {
+                mDevice.Connection.ReadTimeout = ReadtimeoutBuffer;
+                mDevice.Connection.WriteTimeout = WritetimeoutBuffer;
                 mThreadSaveToMMCIsAlive = false;
             }
         }
@@ -1546,19 +1545,17 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         private void ThreadLoadFromMMC()
         {
+            uint ReadtimeoutBuffer = mDevice.Connection.ReadTimeout;
+            uint WritetimeoutBuffer = mDevice.Connection.WriteTimeout;
             try
             {
                 // When the device reports no card, nothing is written and no message is shown.
                 if (mDevice.ProcessFiles.MMC.State != MMCStates.NOMMC)
                 {
-                    uint ReadtimeoutBuffer = mDevice.Connection.ReadTimeout;
-                    uint WritetimeoutBuffer = mDevice.Connection.WriteTimeout;
                     mDevice.Connection.ReadTimeout = 10000;
                     mDevice.Connection.WriteTimeout = 10000;
                     SDO_LoadFromMMC = new DefinitionUInt16(0x20F1, 0x00, Access.WO);
                     mDevice.Connection.WriteSDO(SDO_LoadFromMMC, ProgToLoadFromMMC);
-                    mDevice.Connection.ReadTimeout = ReadtimeoutBuffer;
-                    mDevice.Connection.WriteTimeout = WritetimeoutBuffer;
                 }
             }
             catch (SELDAVIK.Communication.Connection.TimeoutException Sender)
@@ -1595,6 +1592,8 @@ namespace SELDAVIK.EASYMonitor
             }
             finally
             {
+                mDevice.Connection.ReadTimeout = ReadtimeoutBuffer;
+                mDevice.Connection.WriteTimeout = WritetimeoutBuffer;
                 mThreadLoadFromMMCIsAlive = false;
             }
         }
@@ -1694,6 +1693,8 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         private void ThreadLoadFromUSB()
         {
+            uint ReadtimeoutBuffer = mDevice.Connection.ReadTimeout;
+            uint WritetimeoutBuffer = mDevice.Connection.WriteTimeout;
             try
             {
                 mDevice.RestoreFromXML(mLoadParaSetDialogFileName);
@@ -1701,13 +1702,9 @@ namespace SELDAVIK.EASYMonitor
                 // the restore.
                 mClickableTextBoxParameterSetName = mDevice.CurrentParametersetName.ToString();
 
-                uint ReadtimeoutBuffer = mDevice.Connection.ReadTimeout;
-                uint WritetimeoutBuffer = mDevice.Connection.WriteTimeout;
                 mDevice.Connection.ReadTimeout = 10000;
                 mDevice.Connection.WriteTimeout = 10000;
                 mDevice.SaveParameterSet(ushort.Parse(mLabelActualParameterNumber));
-                mDevice.Connection.ReadTimeout = ReadtimeoutBuffer;
-                mDevice.Connection.WriteTimeout = WritetimeoutBuffer;
             }
             catch (SELDAVIK.Communication.Connection.TimeoutException Sender)
             {
@@ -1743,6 +1740,8 @@ namespace SELDAVIK.EASYMonitor
             }
             finally
             {
+                mDevice.Connection.ReadTimeout = ReadtimeoutBuffer;
+                mDevice.Connection.WriteTimeout = WritetimeoutBuffer;
                 mThreadLoadFromUSBIsAlive = false;
             }
         }
