@@ -1372,12 +1372,10 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         private void ThreadSave()
         {
-            UInt32 ReadTimeout_Tmp;
-            UInt32 WriteTimeout_Tmp;
+            UInt32 ReadTimeout_Tmp = mDevice.Connection.ReadTimeout;
+            UInt32 WriteTimeout_Tmp = mDevice.Connection.WriteTimeout;
             try
             {
-                ReadTimeout_Tmp = mDevice.Connection.ReadTimeout;
-                WriteTimeout_Tmp = mDevice.Connection.WriteTimeout;
                 mDevice.Connection.ReadTimeout = 10000;
                 mDevice.Connection.WriteTimeout = 10000;
 
@@ -1385,8 +1383,6 @@ namespace SELDAVIK.EASYMonitor
                 // into.
                 UInt16 selectedset = mDevice.CurrentParameterset;
                 mDevice.SaveParameterSet(selectedset);
-                mDevice.Connection.ReadTimeout = ReadTimeout_Tmp;
-                mDevice.Connection.WriteTimeout = WriteTimeout_Tmp;
             }
             catch (SELDAVIK.Communication.Connection.TimeoutException E)
             {
@@ -1422,6 +1418,8 @@ namespace SELDAVIK.EASYMonitor
             }
             finally
             {
+                mDevice.Connection.ReadTimeout = ReadTimeout_Tmp;
+                mDevice.Connection.WriteTimeout = WriteTimeout_Tmp;
                 // Cleared even after a failure, so the next click can start a new save thread.
                 mThreadSaveIsAlive = false;
             }
