@@ -1940,15 +1940,15 @@ namespace Renvaren.Controls.RichTextBox
             }
             set
             {
-                const int ECOOP_OR = 0x2, ECOOP_XOR = 0x4;
+                const int ECOOP_OR = 0x2, ECOOP_AND = 0x3;
                 if (value)
                     _ECOptions |= EditControlOptions.ECO_AUTOWORDSELECTION;
                 else
                     _ECOptions &= ~EditControlOptions.ECO_AUTOWORDSELECTION;
-                // True is sent with the OR operation and false with the XOR operation, both
-                // carrying only the auto word selection bit.
+                // True is sent with the OR operation carrying only the auto word selection bit, and
+                // false with the AND operation carrying every other bit.
                 if (IsHandleCreated)
-                    _Ctrl.SendV2Message(EMMessage.EM_SETOPTIONS, value ? ECOOP_OR : ECOOP_XOR, (int)EditControlOptions.ECO_AUTOWORDSELECTION); 
+                    _Ctrl.SendV2Message(EMMessage.EM_SETOPTIONS, value ? ECOOP_OR : ECOOP_AND, value ? (int)EditControlOptions.ECO_AUTOWORDSELECTION : ~(int)EditControlOptions.ECO_AUTOWORDSELECTION); 
             }
         }
         bool _DetectUrls = false;
