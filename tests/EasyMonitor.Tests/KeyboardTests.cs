@@ -78,6 +78,18 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void KeyboardShowsOnANewFormAfterItsFormWasClosed()
+        {
+            mForm.Close();
+            using (Form1 next = new Form1())
+            {
+                next.Show();
+                Assert.True(InputPanel.InputPanelInstance.Visible);
+                next.Controls.Remove(InputPanel.InputPanelInstance);
+            }
+        }
+
+        [Fact]
         public void AKeyUpHandlerThatFailsLeavesNoKeyPressed()
         {
             KeyPressedEventHandler fail = (s, e) => { throw new InvalidOperationException(); };
