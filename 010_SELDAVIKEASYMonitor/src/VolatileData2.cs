@@ -183,10 +183,9 @@ namespace SELDAVIK.EASYMonitor
     }
     private float mFirmWareVersion = 0.0f;
     /// <summary>
-    /// Reads the version string only while the cache is 0, keeps the characters before the first
-    /// letter, and parses them with '.' as separator regardless of culture; e.g. "2.1b" gives 2.1.
-    /// A string starting with a letter leaves an empty number, and the parse exception goes to the
-    /// caller.
+    /// Reads the version string only while the cache is 0, skips leading letters, keeps the
+    /// characters before the next letter, and parses them with '.' as separator regardless of
+    /// culture; e.g. "2.1b" and "V2.1b" give 2.1. A parse exception goes to the caller.
     /// </summary>
     private float FirmWareVersion
     {
@@ -198,6 +197,10 @@ namespace SELDAVIK.EASYMonitor
           if (mFirmWareVersion == 0.0f)
           {
             string Version = mConnection.Connection.ReadSDO(MP85.SDO_FIRMWAREVERSION);
+            int Start = 0;
+            while (Start < Version.Length && char.IsLetter(Version[Start]))
+              Start++;
+            Version = Version.Substring(Start);
             System.Globalization.NumberFormatInfo nfi = new System.Globalization.NumberFormatInfo();
             nfi.NumberDecimalSeparator = ".";
             foreach (char CHR in Version)
