@@ -180,6 +180,19 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void CardExplorerDeleteWithNothingSelectedLeavesTheListAsItIs()
+        {
+            FormCardExplorer explorer = new FormCardExplorer(ref mOffline, mMain, History());
+            explorer.Show();
+            ListBox list = (ListBox)Field(explorer, "listBoxExplorer");
+            list.SelectedIndex = -1;
+            int count = list.Items.Count;
+            Assert.True(count > 0);
+            Click(explorer, "buttonDelete_Click");
+            Assert.Equal(count, list.Items.Count);
+        }
+
+        [Fact]
         public void CardExplorerListsTheCardsResultFilesWithTheirDateAndDeletesOne()
         {
             Settings(sFolder, "1");
