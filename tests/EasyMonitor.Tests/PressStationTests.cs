@@ -270,6 +270,38 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void PlcEditorSavesTheProgramWhenEveryStepIsDeleted()
+        {
+            Write("plc.xml", "PLC", Step("0", "SET_Output[Q_READY]", ""));
+            using (FormMainPLC editor = new FormMainPLC())
+            {
+                editor.Show();
+                Call(editor, "buttonDeleteStep_Click");
+                Call(editor, "buttonSave_Click");
+            }
+            using (FormMainPLC editor = new FormMainPLC())
+            {
+                editor.Show();
+                Assert.Equal(0, ((DataTable)Field(editor, "StepData")).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void DeleteInAPositionRemovesOnlyTheCharacterAfterTheCaret()
+        {
+            using (FormPositionEditor editor = new FormPositionEditor(1, "P1", 10, 125.5, 0.1, 0, 50, 0.3))
+            {
+                editor.Show();
+                TextBox box = editor.clickableTextBoxPosition;
+                box.Text = "125.5";
+                box.SelectionStart = 1;
+                // the key as it reaches the box: its KeyDown handlers, then the box's own handling
+                box.GetType().GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { Message.Create(box.Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero) });
+                Assert.Equal("15.5", box.Text);
+            }
+        }
+
+        [Fact]
         public void PlcEditorShowsNoRowUnderItsSteps()
         {
             Write("plc.xml", "PLC", Step("0", "SET_Output[Q_READY]", ""), Step("1", "RESET_Output[Q_READY]", ""));
