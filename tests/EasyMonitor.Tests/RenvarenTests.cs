@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Renvaren.Controls;
 using Renvaren.Drawing;
@@ -57,6 +58,23 @@ namespace EasyMonitor.Tests
                 Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(20, 0).ToArgb());     // the straight borders
                 Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(39, 20).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(20, 20).ToArgb());    // inside, untouched
+            }
+        }
+
+        [Fact]
+        public void RoundedCornerTemplateIsBlendedOntoTheBackBufferLeavingItsOutsideUntouched()
+        {
+            // as 013's brushes draw a rounded border: a corner template blended into the DIB back buffer
+            using (Bitmap corner = CircleDraw.CreateCornerTemplateBmp(8, Color.Red, Color.Blue, 2))
+            using (VirtualBitmap buffer = new VirtualBitmap(9, 9, PixelFormat.Format32bppRgb))
+            {
+                for (int i = 0; i < 9 * buffer.Stride; i += 4)
+                    Marshal.WriteInt32(buffer.Scan0, i, 0xFFFFFF);
+                buffer.BlendRect(new Rectangle(0, 0, 9, 9), corner, 0, 0, VirtualBitmap.BlendMirroring.None);
+                Assert.Equal(0xFFFFFF, Marshal.ReadInt32(buffer.Scan0, 0) & 0xFFFFFF);                   // outside the arc
+                Assert.Equal(0x0000FF, Marshal.ReadInt32(buffer.Scan0, 8 * buffer.Stride) & 0xFFFFFF);      // the border
+                Assert.Equal(0x9595FF, Marshal.ReadInt32(buffer.Scan0, 5 * 4) & 0xFFFFFF);                // its smoothed edge
+                Assert.Equal(0xFF0000, Marshal.ReadInt32(buffer.Scan0, 8 * buffer.Stride + 32) & 0xFFFFFF); // the fill
             }
         }
 
