@@ -179,5 +179,30 @@ namespace EasyMonitor.Tests
                 }
             }
         }
+
+        [Fact]
+        public void RollerScrolledToAnItemCanBeEmptied()
+        {
+            using (Form form = new Form())
+            {
+                form.Size = new Size(500, 300);
+                UIRollerPanelControl panel = new UIRollerPanelControl();
+                UIRoller roller = new UIRoller();
+                panel.Rollers.Add(roller);
+                panel.Size = new Size(358, 133);
+                roller.StringData = new string[] { "One", "Two", "Three", "Four" };
+                form.Controls.Add(panel);
+                form.Show();
+                Pump(10);
+                roller.SelectedIndex = 3;
+                Pump(20);
+                roller.StringData = new string[0];
+                Pump(10);
+                roller.StringData = new string[] { "A", "B" };
+                roller.SelectedIndex = 1;
+                Pump(20);
+                Assert.Equal("B", roller.SelectedItem);
+            }
+        }
     }
 }
