@@ -204,5 +204,27 @@ namespace EasyMonitor.Tests
                 Assert.Equal("B", roller.SelectedItem);
             }
         }
+
+        [Fact]
+        public void UniformGridTakesANewColumnCountAfterOneColumn()
+        {
+            using (Form form = new Form())
+            {
+                form.Size = new Size(400, 300);
+                UIUniformGrid grid = new UIUniformGrid();
+                grid.Columns = 1;
+                grid.Columns = 3;
+                for (int i = 0; i < 4; i++)
+                    grid.Children.Add(new UILabel());
+                UIElementControl host = new UIElementControl(grid);
+                host.Size = new Size(300, 200);
+                form.Controls.Add(host);
+                form.Show();
+                Pump(10);
+                Assert.Equal(3, grid.Columns);
+                Assert.Equal(grid.Children[0].Bounds.X, grid.Children[3].Bounds.X);
+                Assert.True(grid.Children[3].Bounds.Y > grid.Children[2].Bounds.Y);
+            }
+        }
     }
 }
