@@ -769,6 +769,7 @@ namespace SELDAVIK.EASYMonitor
             {
                 if (txt.Text.Length > 0)
                 {
+                    e.Handled = true; // the box does not delete again
                     // If last character in text box then delete character to left of cursor
                     if (txt.SelectionStart == txt.Text.Length)
                     {
@@ -781,10 +782,10 @@ namespace SELDAVIK.EASYMonitor
                     }
                     else
                     {
-                        txt.Text = txt.Text.Substring(0, txt.SelectionStart);
+                        int SelectionStart = txt.SelectionStart;
                         if (txt.SelectionLength != 0)
                         {
-                            txt.Text = txt.Text.Substring(txt.SelectionStart + txt.SelectionLength);
+                            txt.Text = txt.Text.Substring(0, SelectionStart) + txt.Text.Substring(SelectionStart + txt.SelectionLength);
                         }
                         else
                         {
@@ -794,9 +795,10 @@ namespace SELDAVIK.EASYMonitor
                             }
                             else
                             {
-                                txt.Text = txt.Text.Substring(0, txt.SelectionStart) + txt.Text.Substring(txt.SelectionStart + 1);
+                                txt.Text = txt.Text.Substring(0, SelectionStart) + txt.Text.Substring(SelectionStart + 1);
                             }
                         }
+                        txt.SelectionStart = SelectionStart;
                     }
                 }
             }
@@ -929,6 +931,7 @@ namespace SELDAVIK.EASYMonitor
             {
                 if (txt.Text.Length > 0)
                 {
+                    e.Handled = true; // the box does not delete again
                     // If last character in text box then delete character to left of cursor
                     if (txt.SelectionStart == txt.Text.Length)
                     {
@@ -939,10 +942,10 @@ namespace SELDAVIK.EASYMonitor
                     }
                     else
                     {
-                        txt.Text = txt.Text.Substring(0, txt.SelectionStart);
+                        int SelectionStart = txt.SelectionStart;
                         if (txt.SelectionLength != 0)
                         {
-                            txt.Text = txt.Text.Substring(txt.SelectionStart + txt.SelectionLength);
+                            txt.Text = txt.Text.Substring(0, SelectionStart) + txt.Text.Substring(SelectionStart + txt.SelectionLength);
                         }
                         else
                         {
@@ -952,9 +955,10 @@ namespace SELDAVIK.EASYMonitor
                             }
                             else
                             {
-                                txt.Text = txt.Text.Substring(0, txt.SelectionStart) + txt.Text.Substring(txt.SelectionStart + 1);
+                                txt.Text = txt.Text.Substring(0, SelectionStart) + txt.Text.Substring(SelectionStart + 1);
                             }
                         }
+                        txt.SelectionStart = SelectionStart;
                     }
                 }
             }
