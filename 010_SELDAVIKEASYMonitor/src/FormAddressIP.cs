@@ -365,7 +365,7 @@ namespace SELDAVIK.EASYMonitor
 				{
 					string s = (string) (iData.GetData(typeof(System.String)));
 					bool push=false;
-					for (int i=0; i<s.Length-1; i++)
+					for (int i=0; i<s.Length; i++)
 					{
 						if (Char.IsControl(s, i) == true)
 						{
