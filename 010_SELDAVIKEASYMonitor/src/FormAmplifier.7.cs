@@ -99,7 +99,7 @@ namespace SELDAVIK.EASYMonitor
 					// Cuts the pasted text at the first control character that follows a printable
 					// one, so a trailing line break after a value is dropped. For example,
 					// "12\r\n" reaches '\r' at index 2 after two digits and is cut to "12".
-					for(int i= 0; i< strInsert.Length - 1; i++)
+					for(int i= 0; i< strInsert.Length; i++)
 					{
 						if(Char.IsControl(strInsert, i))
 						{
