@@ -320,8 +320,8 @@ namespace SELDAVIK.EASYMonitor
 						bool containschars = false;
 						// Leading control characters are kept, and the text is cut at the first
 						// control character that follows a printable one. For example, "ab\r\n" is
-						// cut at index 2 to "ab". The last character is never examined.
-						for (int i = 0; i < strData.Length-1; i++)
+						// cut at index 2 to "ab".
+						for (int i = 0; i < strData.Length; i++)
 						{
 							if (char.IsControl(strData, i))
 							{
