@@ -1538,9 +1538,8 @@ namespace SELDAVIK.EASYMonitor
 					// Check if V is a character on the clipboard
 					bool isUnicode = false;
 					// Keeps the pasted text up to the first control character that follows
-					// printable text. Example: 12 followed by CR LF becomes 12. The loop stops
-					// before the last character, so a lone trailing control character is kept.
-					for (int i = 0; i < text.Length - 1; i++)
+					// printable text. Example: 12 followed by CR LF becomes 12.
+					for (int i = 0; i < text.Length; i++)
 					{
 						if (char.IsControl(text, i))
 						{
