@@ -1039,9 +1039,8 @@ namespace MyLoadSaveExplorer{
                     string str = iData.GetData(String.Empty.GetType()).ToString();
                     bool blockfound = false;
                     // Cuts the text at the first control character that follows printable text:
-                    // "ab\r\ncd" pastes as "ab". Control characters before any text are kept, and
-                    // the last character is never tested.
-                    for (int i = 0; i < str.Length - 1; i++){
+                    // "ab\r\ncd" pastes as "ab". Control characters before any text are kept.
+                    for (int i = 0; i < str.Length; i++){
                         if (Char.IsControl(str, i)){
                             if (blockfound){
                                 str = str.Substring(0, i);
