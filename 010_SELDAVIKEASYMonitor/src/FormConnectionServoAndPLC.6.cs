@@ -921,6 +921,7 @@ namespace SELDAVIK.EASYMonitor
                     // IcmpSendEcho takes. This parse only accepts IPv4 text.
                     uint destination = (uint)address.Address;
                     uint replies = IcmpSendEcho(icmpHandle, destination, sendData, (short)sendData.Length, IntPtr.Zero, echoReply._Data, echoReply._Data.Length, 100);
+                    LocalFree(replyBuffer);
 
                     // The current timeouts are saved so the finally block can restore them after
                     // the short connect timeouts.
