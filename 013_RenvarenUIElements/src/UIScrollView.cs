@@ -1240,6 +1240,7 @@ namespace Renvaren.UIElements
 						helper.m_drawElement.DrawElement(new UIPaintEventArgs(g, rcScroll), helper.m_drawElementOrigin);
 					}
 					g.Clip = rgSave;
+					rgSave.Dispose();
 				}
 				// update screen buffer if needed
 				if(gCtl != null && bitmapScroll != null)
