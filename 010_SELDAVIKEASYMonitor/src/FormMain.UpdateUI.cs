@@ -1,8 +1,9 @@
 /*
- * FormMain's other half: the constructor, the fields that the worker threads of FormMain.cs, .2
- * and .3 fill, the UI methods that start those workers (create the named thread only while its
- * IsAlive flag is false, set the flag, start, Join) and copy their fields onto the controls, the
- * timer that drives them as cycles finish, the window-editing buttons that .4 does not hold
+ * FormMain's other half: the constructor, the fields that the worker threads of FormMain.cs,
+ * FormMain.EvaluationWorkers.cs and FormMain.ReadingWorkers.cs fill, the UI methods that start
+ * those workers (create the named thread only while its IsAlive flag is false, set the flag,
+ * start, Join) and copy their fields onto the controls, the timer that drives them as cycles
+ * finish, the window-editing buttons that FormMain.Buttons.cs does not hold
  * (up, down, window selection, move/resize, corner, step), ThreadNotAusStop with the reconnect
  * after a lost connection, and the members other forms use (wait cursor, offline and process
  * flags, log-in, status bar, decimal formats, axis labels, actual values).
