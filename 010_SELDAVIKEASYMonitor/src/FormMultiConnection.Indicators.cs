@@ -1,6 +1,6 @@
 /*
  * Members of the overview that only its battery and input-panel indicators (RefreshBatteryLevel,
- * RefreshSIP in FormMultiConnection.2) use: the two picture boxes with their image lists, the
+ * RefreshSIP in FormMultiConnection.Layout.cs) use: the two picture boxes with their image lists, the
  * re-entry flag of RefreshSIP, and the field of the HTTP link to the device.
  */
 using System.Windows.Forms;
