@@ -193,23 +193,23 @@ namespace C1.Win.C1Chart
 
         private Type stringToType(string ts)
         {
-            string str1 = ts;
-            if (str1.IndexOf('.') < 0)
+            string typeName = ts;
+            if (typeName.IndexOf('.') < 0)
             {
-                str1 = (sysPrefix + ts);
+                typeName = (sysPrefix + ts);
             }
-            Type type1 = Type.GetType(str1);
+            Type type1 = Type.GetType(typeName);
             return type1;
         }
 
         private string typeToString(Type t)
         {
-            string text1 = t.ToString();
-            if (text1.StartsWith(sysPrefix))
+            string name = t.ToString();
+            if (name.StartsWith(sysPrefix))
             {
-                text1 = text1.Substring(sysPrefix.Length);
+                name = name.Substring(sysPrefix.Length);
             }
-            return text1;
+            return name;
         }
 
         private void setTypes(ChartPointData cpd)
@@ -425,38 +425,38 @@ namespace C1.Win.C1ChartBase
         public override void AutoPosition(Graphics g, Rectangle r)
         {
             Size size1 = this.SizeDefault;
-            int num1 = size1.Width;
-            int num2 = this.SizeDefault.Height;
+            int width = size1.Width;
+            int height = this.SizeDefault.Height;
             Point point1 = this.LocationDefault;
-            int num3 = point1.X;
-            int num4 = this.LocationDefault.Y;
-            int num5 = this._calculateRectMargin(r.Width, r.Height);
-            if ((num1 < 0) || (num2 < 0))
+            int x = point1.X;
+            int y = this.LocationDefault.Y;
+            int margin = this._calculateRectMargin(r.Width, r.Height);
+            if ((width < 0) || (height < 0))
             {
-                if (num1 < 0)
+                if (width < 0)
                 {
-                    num1 = (r.Width - (2 * num5));
+                    width = (r.Width - (2 * margin));
                 }
-                if (num2 < 0)
+                if (height < 0)
                 {
-                    num2 = (r.Height - (2 * num5));
+                    height = (r.Height - (2 * margin));
                 }
             }
-            if ((num3 < 0) || (num4 < 0))
+            if ((x < 0) || (y < 0))
             {
-                if (num3 < 0)
+                if (x < 0)
                 {
-                    num3 = r.Left + num5;
+                    x = r.Left + margin;
                 }
-                if (num4 < 0)
+                if (y < 0)
                 {
-                    num4 = r.Top + num5;
+                    y = r.Top + margin;
                 }
             }
-            this.m_location.X = num3;
-            this.m_location.Y = num4;
-            this.m_size.Width = num1;
-            this.m_size.Height = num2;
+            this.m_location.X = x;
+            this.m_location.Y = y;
+            this.m_size.Width = width;
+            this.m_size.Height = height;
         }
 
         protected C1.Util.Styles.Style AddStyle(string sname)
