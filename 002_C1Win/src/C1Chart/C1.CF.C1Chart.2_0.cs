@@ -198,8 +198,7 @@ namespace C1.Win.C1Chart
             {
                 typeName = (sysPrefix + ts);
             }
-            Type type1 = Type.GetType(typeName);
-            return type1;
+            return Type.GetType(typeName);
         }
 
         private string typeToString(Type t)
@@ -424,11 +423,9 @@ namespace C1.Win.C1ChartBase
 
         public override void AutoPosition(Graphics g, Rectangle r)
         {
-            Size size1 = this.SizeDefault;
-            int width = size1.Width;
+            int width = this.SizeDefault.Width;
             int height = this.SizeDefault.Height;
-            Point point1 = this.LocationDefault;
-            int x = point1.X;
+            int x = this.LocationDefault.X;
             int y = this.LocationDefault.Y;
             int margin = this._calculateRectMargin(r.Width, r.Height);
             if ((width < 0) || (height < 0))
