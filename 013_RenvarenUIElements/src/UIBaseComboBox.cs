@@ -202,14 +202,14 @@ namespace Renvaren.UIElements
 			{
 				if (this._ArrowElement == null)
 				{
-					int num = base.ContentSize.Height;
-					if (num > this.m_maxArrowElementWidth)
+					int arrowWidth = base.ContentSize.Height;
+					if (arrowWidth > this.m_maxArrowElementWidth)
 					{
-						num = this.m_maxArrowElementWidth;
+						arrowWidth = this.m_maxArrowElementWidth;
 					}
 					this.ArrowElement = new UIBaseComboBox.UIArrowElement
 					{
-						Layout = new ElementLayout(HAlignment.Right, VAlignment.Stretch, 0, 0, 0, 0, num, base.ContentSize.Height)
+						Layout = new ElementLayout(HAlignment.Right, VAlignment.Stretch, 0, 0, 0, 0, arrowWidth, base.ContentSize.Height)
 					};
 				}
 				return this._ArrowElement;
@@ -380,14 +380,14 @@ namespace Renvaren.UIElements
 				if (value != this.DroppedDown)
 				{
 					UIElementControl dropDownContainer = this.DropDownContainer;
-					bool flag = value;
+					bool droppedDown = value;
 					CancelEventArgs e = new CancelEventArgs();
 		
 					if (!base.IsLayoutSuspended)
 					{
 						base.ElementContainer.Update();
 					}
-					if (flag)
+					if (droppedDown)
 					{
 						this.OnDroppingDown(e);
 					}
@@ -399,7 +399,7 @@ namespace Renvaren.UIElements
 					{
 						if (dropDownContainer != null)
 						{
-							if (flag)
+							if (droppedDown)
 							{
 								this.RecalculateDropDownBounds(this._DropDownPosition);
 								this._DropDownPopup.Show();
@@ -418,7 +418,7 @@ namespace Renvaren.UIElements
 									this._DropDownContainer.SetFocusedElement(null);
 								}
 							}
-							if (flag)
+							if (droppedDown)
 							{
 								this.OnDropDown(EventArgs.Empty);
 							}
@@ -560,46 +560,46 @@ namespace Renvaren.UIElements
 			{
 			case DropDownPosition.Bottom:
 			{
-				int num = this.AlignPosition(this.DropDownAlign, pt.X, base.Width, width, workingArea.Left, workingArea.Right);
-				int num2 = pt.Y + base.Height - this.BorderThickness;
-				if (num2 + height > workingArea.Bottom)
+				int x = this.AlignPosition(this.DropDownAlign, pt.X, base.Width, width, workingArea.Left, workingArea.Right);
+				int y = pt.Y + base.Height - this.BorderThickness;
+				if (y + height > workingArea.Bottom)
 				{
-					num2 = workingArea.Bottom - height;
+					y = workingArea.Bottom - height;
 				}
-				this._DropDownPopup.Location = new Point(num, num2);
+				this._DropDownPopup.Location = new Point(x, y);
 				break;
 			}
 			case DropDownPosition.Top:
 			{
-				int num = this.AlignPosition(this.DropDownAlign, pt.X, base.Width, width, workingArea.Left, workingArea.Right);
-				int num2 = pt.Y - height + this.BorderThickness;
-				if (num2 < workingArea.Top)
+				int x = this.AlignPosition(this.DropDownAlign, pt.X, base.Width, width, workingArea.Left, workingArea.Right);
+				int y = pt.Y - height + this.BorderThickness;
+				if (y < workingArea.Top)
 				{
-					num2 = workingArea.Top;
+					y = workingArea.Top;
 				}
-				this._DropDownPopup.Location = new Point(num, num2);
+				this._DropDownPopup.Location = new Point(x, y);
 				break;
 			}
 			case DropDownPosition.Right:
 			{
-				int num = this.AlignPosition(this.DropDownAlign, pt.Y, base.Height, height, workingArea.Top, workingArea.Bottom);
-				int num3 = pt.X + base.Width;
-				if (num3 + width > workingArea.Right)
+				int y = this.AlignPosition(this.DropDownAlign, pt.Y, base.Height, height, workingArea.Top, workingArea.Bottom);
+				int x = pt.X + base.Width;
+				if (x + width > workingArea.Right)
 				{
-					num3 = workingArea.Right - width;
+					x = workingArea.Right - width;
 				}
-				this._DropDownPopup.Location = new Point(num3, num);
+				this._DropDownPopup.Location = new Point(x, y);
 				break;
 			}
 			case DropDownPosition.Left:
 			{
-				int num = this.AlignPosition(this.DropDownAlign, pt.Y, base.Height, height, workingArea.Top, workingArea.Bottom);
-				int num3 = pt.X - width;
-				if (num3 < workingArea.Left)
+				int y = this.AlignPosition(this.DropDownAlign, pt.Y, base.Height, height, workingArea.Top, workingArea.Bottom);
+				int x = pt.X - width;
+				if (x < workingArea.Left)
 				{
-					num3 = workingArea.Left;
+					x = workingArea.Left;
 				}
-				this._DropDownPopup.Location = new Point(num3, num);
+				this._DropDownPopup.Location = new Point(x, y);
 				break;
 			}
 			case DropDownPosition.Auto:
@@ -699,20 +699,20 @@ namespace Renvaren.UIElements
 		}
 		private void SetSizes()
 		{
-			int num = base.ContentSize.Height;
-			if (num > this.m_maxArrowElementWidth)
+			int arrowWidth = base.ContentSize.Height;
+			if (arrowWidth > this.m_maxArrowElementWidth)
 			{
-				num = this.m_maxArrowElementWidth;
+				arrowWidth = this.m_maxArrowElementWidth;
 			}
 			if (this._ContentElement != null)
 			{
-				this._ContentElement.m_layout = new ElementLayout(HAlignment.Stretch, VAlignment.Stretch, 0, 0, num, 0, 0, 0);
+				this._ContentElement.m_layout = new ElementLayout(HAlignment.Stretch, VAlignment.Stretch, 0, 0, arrowWidth, 0, 0, 0);
 				this._ContentElement.SetFlags(ElementInternalFlags.RecalculateBounds, true);
 			}
 			if (this._ArrowElement != null)
 			{
 				Size size = this._ArrowElement.Size;
-				this._ArrowElement.m_layout = new ElementLayout(HAlignment.Right, VAlignment.Stretch, 0, 0, 0, 0, num, base.ContentSize.Height);
+				this._ArrowElement.m_layout = new ElementLayout(HAlignment.Right, VAlignment.Stretch, 0, 0, 0, 0, arrowWidth, base.ContentSize.Height);
 				this._ArrowElement.SetFlags(ElementInternalFlags.RecalculateBounds, true);
 				if (size != this._ArrowElement.Size)
 				{
@@ -878,15 +878,15 @@ namespace Renvaren.UIElements
 		}
 		protected override void OnEnabledChanged()
 		{
-			bool flag = !this.Enabled;
+			bool disabled = !this.Enabled;
 			base.OnEnabledChanged();
 			if (this._ContentElement != null)
 			{
-				this._ContentElement.SetFlags(ElementInternalFlags.ParentDisabled, flag);
+				this._ContentElement.SetFlags(ElementInternalFlags.ParentDisabled, disabled);
 			}
 			if (this._ArrowElement != null)
 			{
-				this._ArrowElement.SetFlags(ElementInternalFlags.ParentDisabled, flag);
+				this._ArrowElement.SetFlags(ElementInternalFlags.ParentDisabled, disabled);
 			}
 		}
 		internal override void SetDefaultAppearance(UIBaseAppearance p, UIStyle style)

@@ -1506,8 +1506,8 @@ namespace Renvaren.UIElements.Controls
 
 		internal bool SetFlags(ControlInternalFlags flag, bool bSet)
 		{
-			bool flag2 = (this.m_privateFlags & flag) == flag;
-			if (flag2 != bSet)
+			bool isSet = (this.m_privateFlags & flag) == flag;
+			if (isSet != bSet)
 			{
 				if (bSet)
 				{
