@@ -539,7 +539,7 @@ namespace Renvaren.Drawing.Imaging
 						{
 							Size ellipsisSize = MeasureString(gr, "...", font);
 							ellipsisWidth = ellipsisSize.Width;
-							int fullWidth = (int)layoutRectangle.Width - ellipsisWidth;
+							int fullWidth = layoutRectangle.Width - ellipsisWidth;
 							Size lineSize = MeasureString(gr, line, font);
 							lineWidth = lineSize.Width;
 							while (line.Length > 0 && lineWidth >= fullWidth)
@@ -551,7 +551,7 @@ namespace Renvaren.Drawing.Imaging
 							int diffDistance = 0, ellipsisStart = rtl ? ellipsisWidth : (layoutRectangle.Width - lineWidth);
 							if (align != HorizontalAlignment.Left)
 							{
-								diffDistance = (int)(layoutRectangle.Width - (lineWidth + ellipsisWidth));
+								diffDistance = layoutRectangle.Width - (lineWidth + ellipsisWidth);
 								if (align == HorizontalAlignment.Center) diffDistance /= 2;
 								ellipsisStart += rtl ? diffDistance : -diffDistance;
 							}
