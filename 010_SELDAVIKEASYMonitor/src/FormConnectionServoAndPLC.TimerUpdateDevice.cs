@@ -285,9 +285,8 @@ namespace SELDAVIK.EASYMonitor
                                     if (loc_res == 0)
                                     {
 
-                                        Int32 num = (adresses_speed[0] << 16) | (ushort)adresses_speed[1];
+                                        ActualSpeed = (adresses_speed[0] << 16) | (ushort)adresses_speed[1];
                                         
-                                        ActualSpeed = num;
                                     }
                                 }
 
@@ -297,8 +296,7 @@ namespace SELDAVIK.EASYMonitor
                                 {
                                     if (loc_res == 0)
                                     {
-                                        Int32 num2 = (adresses_current[0] << 16) | (ushort)adresses_current[1];
-                                        ActualCurrent = num2;
+                                        ActualCurrent = (adresses_current[0] << 16) | (ushort)adresses_current[1];
                                     }
                                 }
 
