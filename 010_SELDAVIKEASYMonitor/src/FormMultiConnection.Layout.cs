@@ -74,9 +74,9 @@ namespace SELDAVIK.EASYMonitor
 		{
 			// Hide the task bar
 			hTaskBar = FindWindow("HHTaskBar", string.Empty);
-			// The second argument 0 is SW_HIDE, so the task bar disappears; its window handle
+			// With SW_HIDE the task bar disappears; its window handle
 			// stays in the hTaskBar field.
-			ShowWindow(hTaskBar, 0);
+			ShowWindow(hTaskBar, SW_HIDE);
 
 			// One instrument per panel
 			mDevice1 = new MP85();

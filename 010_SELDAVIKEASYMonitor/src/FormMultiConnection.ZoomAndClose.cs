@@ -304,7 +304,7 @@ namespace SELDAVIK.EASYMonitor
       hTaskBar = FindWindow("HHTaskBar", string.Empty);
 
       // Makes the taskbar window found above visible again.
-      ShowWindow(hTaskBar, 1);
+      ShowWindow(hTaskBar, SW_SHOW);
 
       // The update timer is stopped before any device disconnects, so no tick runs against a
       // device that is being disconnected.
