@@ -95,7 +95,7 @@ namespace SELDAVIK.EASYMonitor
                     this.frmParent.mThreadNotAusStop.Start();
                 }
             }
-            catch (MissingManifestResourceException exception2)
+            catch (MissingManifestResourceException exception)
             {
                 // Handled the same way as a timeout: it sets the flag, requests a reconnect, logs,
                 // records the origin and starts one NotAus thread.
@@ -103,18 +103,18 @@ namespace SELDAVIK.EASYMonitor
                 {
                     this.frmParent.mThreadNotAusSopIsAlive = true;
                     this.frmParent.TryToReconnect = true;
-                    MyLogging.MyLogging.LogMyState(exception2, base.Name, "ThreadUpdateUIAmplifier()");
+                    MyLogging.MyLogging.LogMyState(exception, base.Name, "ThreadUpdateUIAmplifier()");
                     this.frmParent.ExceptionOrigine = "ThreadUpdateUIAmplifier()";
                     this.frmParent.mThreadNotAusStop = new Thread(new ThreadStart(this.frmParent.ThreadNotAusStop));
                     this.frmParent.mThreadNotAusStop.Name = "NotAus";
                     this.frmParent.mThreadNotAusStop.Start();
                 }
             }
-            catch (Exception exception3)
+            catch (Exception exception)
             {
                 // Any other failure is only logged; no reconnect is requested and the fields read
                 // before the failure keep their new values.
-                MyLogging.MyLogging.LogMyState(exception3, base.Name, "ThreadUpdateUIAmplifier()");
+                MyLogging.MyLogging.LogMyState(exception, base.Name, "ThreadUpdateUIAmplifier()");
             }
             finally
             {
@@ -195,24 +195,24 @@ namespace SELDAVIK.EASYMonitor
                     this.frmParent.mThreadNotAusStop.Start();
                 }
             }
-            catch (MissingManifestResourceException exception2)
+            catch (MissingManifestResourceException exception)
             {
                 if (!this.frmParent.mThreadNotAusSopIsAlive)
                 {
                     this.frmParent.mThreadNotAusSopIsAlive = true;
                     this.frmParent.TryToReconnect = true;
-                    MyLogging.MyLogging.LogMyState(exception2, base.Name, "ThreadUpdateCalibX()");
+                    MyLogging.MyLogging.LogMyState(exception, base.Name, "ThreadUpdateCalibX()");
                     this.frmParent.ExceptionOrigine = "ThreadUpdateCalibX()";
                     this.frmParent.mThreadNotAusStop = new Thread(new ThreadStart(this.frmParent.ThreadNotAusStop));
                     this.frmParent.mThreadNotAusStop.Name = "NotAus";
                     this.frmParent.mThreadNotAusStop.Start();
                 }
             }
-            catch (Exception exception3)
+            catch (Exception exception)
             {
                 // Other errors are only logged; fields set before the failure keep their new
                 // values and the rest keep their old ones.
-                MyLogging.MyLogging.LogMyState(exception3, base.Name, "ThreadUpdateCalibX()");
+                MyLogging.MyLogging.LogMyState(exception, base.Name, "ThreadUpdateCalibX()");
             }
             finally
             {
@@ -284,22 +284,22 @@ namespace SELDAVIK.EASYMonitor
                     this.frmParent.mThreadNotAusStop.Start();
                 }
             }
-            catch (MissingManifestResourceException exception2)
+            catch (MissingManifestResourceException exception)
             {
                 if (!this.frmParent.mThreadNotAusSopIsAlive)
                 {
                     this.frmParent.mThreadNotAusSopIsAlive = true;
                     this.frmParent.TryToReconnect = true;
-                    MyLogging.MyLogging.LogMyState(exception2, base.Name, "ThreadUpdateCalibY()");
+                    MyLogging.MyLogging.LogMyState(exception, base.Name, "ThreadUpdateCalibY()");
                     this.frmParent.ExceptionOrigine = "ThreadUpdateCalibY()";
                     this.frmParent.mThreadNotAusStop = new Thread(new ThreadStart(this.frmParent.ThreadNotAusStop));
                     this.frmParent.mThreadNotAusStop.Name = "NotAus";
                     this.frmParent.mThreadNotAusStop.Start();
                 }
             }
-            catch (Exception exception3)
+            catch (Exception exception)
             {
-                MyLogging.MyLogging.LogMyState(exception3, base.Name, "ThreadUpdateCalibY()");
+                MyLogging.MyLogging.LogMyState(exception, base.Name, "ThreadUpdateCalibY()");
             }
             finally
             {

@@ -28,7 +28,7 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         private void ConnectDevice(string IPaddress, MP85 MyDeviceToConnect, int DeviceNumber)
         {
-            IntPtr ptr1 = IntPtr.Zero;
+            IntPtr replyBuffer = IntPtr.Zero;
             try
             {
                 //Ping first, handshake troubles otherwise
@@ -36,8 +36,8 @@ namespace SELDAVIK.EASYMonitor
                 // The reply size is set explicitly, and a zero-initialised native block of that
                 // size is allocated and attached as the reply data.
                 er.DataSize = 255;
-                ptr1 = LocalAlloc(LMEM_ZEROINIT, er.DataSize);
-                er.Data = ptr1;
+                replyBuffer = LocalAlloc(LMEM_ZEROINIT, er.DataSize);
+                er.Data = replyBuffer;
                 IntPtr hFile = IcmpCreateFile();
                 IPAddress ip = null;
                 byte[] sendBuf = System.Text.Encoding.ASCII.GetBytes(new string('\0', LMEM_ZEROINIT));
@@ -164,7 +164,7 @@ namespace SELDAVIK.EASYMonitor
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.FreeHGlobal(ptr1);
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(replyBuffer);
             }
         }
 
