@@ -92,9 +92,11 @@ namespace SELDAVIK.EASYMonitor
                             loc_res = myProtocol.writeMultipleRegisters(1, Convert.ToInt32("9900", 16) + 1, NewWriteBlock, 9);
                             WriteToDriveMovingParameter = false;
                         }
-                        // Reads the one status register whose bits colour the drive labels.
+                        // Reads the one status register whose bits colour the drive labels,
+                        // unless the move write failed, so that its error reaches the check below.
                         // Int32.Parse("1") is simply slave address 1.
-                        loc_res = myProtocol.readMultipleRegisters(Int32.Parse("1"), Convert.ToInt32("9005", 16) + 1, adresses_dss1, 1);
+                        if (loc_res == 0)
+                            loc_res = myProtocol.readMultipleRegisters(Int32.Parse("1"), Convert.ToInt32("9005", 16) + 1, adresses_dss1, 1);
                         
                         if (loc_res == 0)
                         {
@@ -362,11 +364,12 @@ namespace SELDAVIK.EASYMonitor
                         // Column 1 of the drive settings row indexes the serial port name list,
                         // and baudRate indexes BaudRateList. A colon is appended to the listed
                         // name, and the parity, data and stop bits stored when the protocol was
-                        // created are passed in.
+                        // created are passed in. An index not in the list fails as a port that
+                        // is not available.
                         int loc_i = int.Parse(DriveTableRowFromFile[1].ToString());
 
                     string [] portlist = SerialPort.GetPortNames();
-                    res = ((MbusSerialMasterProtocol)myProtocol).openProtocol(portlist[loc_i] + ":", int.Parse(BaudRateList[baudRate].ToString()), dataBits, stopBits, parity);
+                    res = loc_i >= 0 && loc_i < portlist.Length ? ((MbusSerialMasterProtocol)myProtocol).openProtocol(portlist[loc_i] + ":", int.Parse(BaudRateList[baudRate].ToString()), dataBits, stopBits, parity) : BusProtocolErrors.FTALK_PORT_NOT_AVAIL;
                         if (res == 0)
                         {
                             // Right after a successful open, the coil at 427 hex plus one is set

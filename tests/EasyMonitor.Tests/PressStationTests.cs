@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -198,6 +199,35 @@ namespace EasyMonitor.Tests
                 Assert.True(WaitFor(() => label("labelHEND").ForeColor == Color.White && position() == 0, 10000));
                 Assert.True((bool)Call(form, "CheckEquation", "IN_HEND*IN_HENDNOW"));
             });
+        }
+
+        [Fact]
+        public void ADrivePortMissingFromTheListShowsABusErrorAndPollingGoesOn()
+        {
+            string drive = Path.Combine(mStation.Dir, "drive.xml"), saved = File.ReadAllText(drive);
+            File.WriteAllText(drive, System.Text.RegularExpressions.Regex.Replace(saved, "<ComPort>[0-9]+", "<ComPort>" + SerialPort.GetPortNames().Length));
+            using (Timer closer = new Timer { Interval = 100 })
+            {
+                closer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.OfType<MyMessageBox.MyMessageBox>().ToArray())
+                        box.Close();
+                };
+                closer.Start();
+                try
+                {
+                    InAuto(form =>
+                    {
+                        Timer poll = (Timer)Field(form, "timerUpdateDevice");
+                        Assert.True(WaitFor(() => ((Control)Field(form, "labelStatusServo")).Text.StartsWith("Error") || !poll.Enabled, 10000));
+                        Assert.True(poll.Enabled);
+                    });
+                }
+                finally
+                {
+                    File.WriteAllText(drive, saved);
+                }
+            }
         }
 
         [Fact]
