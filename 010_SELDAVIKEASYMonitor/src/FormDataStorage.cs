@@ -981,6 +981,10 @@ namespace SELDAVIK.EASYMonitor
 
                 // Must run last, after the lists are filled, because it selects items by index.
                 UpdateBoxStorageData();
+                // A failed device read is shown, since the boxes then hold the first entries and
+                // not the device's values.
+                if (mDeviceError != null)
+                    throw mDeviceError;
             }
 			catch(Exception E)
 			{
@@ -1001,6 +1005,11 @@ namespace SELDAVIK.EASYMonitor
         /// start a new one.
         /// </summary>
         private bool mThreadInitUIIsAlive = false;
+        /// <summary>
+        /// The error other than a timeout that the last device read, write or save ended with,
+        /// null when it went through; each caller shows it after Join.
+        /// </summary>
+        private Exception mDeviceError;
         private string mclickableSubdirectory;
         private string mclickableTextBoxWorkpiece;
 
@@ -1065,8 +1074,10 @@ namespace SELDAVIK.EASYMonitor
             }
             catch (Exception E)
             {
-                // Any other error is only logged; no message box is shown from this thread.
+                // Any other error is logged and kept for InitUI; no message box is shown from
+                // this thread.
                 MyLogging.MyLogging.LogMyState(E, this.Name, "ThreadInitUIIsAlive()");
+                mDeviceError = E;
             }
             finally
             {
@@ -1319,11 +1330,12 @@ namespace SELDAVIK.EASYMonitor
 
                     UpdateMP85();
                     
-                    // Save is offered only in online mode and only after Apply, so the device
-                    // saves a parameter set that already holds these values.
+                    // Save is offered only in online mode and only after an Apply whose device
+                    // writes went through, so the device saves a parameter set that holds these
+                    // values.
                     if (frmParent.OfflineMode == false)
                     {
-                        buttonSaveO.Enabled = true;
+                        buttonSaveO.Enabled = mDeviceError == null;
                         buttonApplyO.Enabled = false;
                         buttonCloseO.Enabled = true;
                         buttonDataDir.Enabled = true;
@@ -1339,8 +1351,8 @@ namespace SELDAVIK.EASYMonitor
                     }
 
 					// Cleared so timer1_Tick stops enabling Apply, and so Close no longer asks for
-					// confirmation.
-					ValueHasChanged = false;
+					// confirmation; kept when UpdateMP85 failed, so Apply comes back.
+					ValueHasChanged = mDeviceError != null;
 					frmParent.Process_Bit = false;
                     if (NeedReset)// ini modification
 					{
@@ -1415,6 +1427,7 @@ namespace SELDAVIK.EASYMonitor
             catch (Exception E)
             {
                 MyLogging.MyLogging.LogMyState(E, this.Name, "ThreadSave()");
+                mDeviceError = E;
             }
             finally
             {
@@ -1450,6 +1463,7 @@ namespace SELDAVIK.EASYMonitor
                     buttonDataDir.Enabled = false;
                     buttonHelp.Enabled = false;	
 
+					mDeviceError = null;
 					if (mThreadSaveIsAlive == false)
 					{
 						mThreadSave = new Thread(new ThreadStart(ThreadSave));
@@ -1464,6 +1478,8 @@ namespace SELDAVIK.EASYMonitor
                     buttonHelp.Enabled = true;	
                     buttonCloseO.Enabled = true;
                     buttonDataDir.Enabled = true;
+                    if (mDeviceError != null)
+                        throw mDeviceError;
 				}
 				catch(Exception E)
 				{
@@ -1538,6 +1554,7 @@ namespace SELDAVIK.EASYMonitor
 		{
 			try
 			{
+				mDeviceError = null;
 				frmParent.mWaitCursor.Show();
 				frmParent.mWaitCursor.Refresh();
 				if ((frmParent.OfflineMode == false) &&
@@ -1575,11 +1592,14 @@ namespace SELDAVIK.EASYMonitor
                         mThreadUpdateMP85IsAlive = true;
                         mThreadUpdateMP85.Start();
                         mThreadUpdateMP85.Join();
+                        if (mDeviceError != null)
+                            throw mDeviceError;
 					}
 				}
 			}
 			catch(Exception E)
 			{
+                mDeviceError = E;
                 MyLogging.MyLogging.LogMyState(E, this.Name, "UpdateMP85()");
                 MyMessageBox.MyMessageBox.ShowBox(E.Message, "UpdateMP85()", false, Color.Maroon);
 			}
@@ -1650,6 +1670,7 @@ namespace SELDAVIK.EASYMonitor
 			catch (Exception E)
 			{
                 MyLogging.MyLogging.LogMyState(E, this.Name, "ThreadUpdateMP85()");
+                mDeviceError = E;
 			}
 			finally
 			{

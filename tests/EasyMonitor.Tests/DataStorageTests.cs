@@ -193,6 +193,31 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void ApplyThatCannotWriteTheDeviceOffersNoSaveAndKeepsTheChange()
+        {
+            Settings(sFolder, "1");
+            MP85 device = new MP85();
+            device.Connect("127.0.0.33");
+            // a save-results code that the screen doesn't list leaves its box without a selection
+            device.Connection.WriteSDO(new DefinitionUInt16(0x2811, 0, Access.RW), (ushort)1234);
+            FormMain main = new FormMain(device, null, null, false, true);
+            try
+            {
+                FormDataStorage storage = new FormDataStorage(ref device, main, main);
+                storage.ValueHasChanged = true;
+                Answer("OK", () => Click(storage, "buttonApply_Click_1"));
+                Assert.False(((Control)Field(storage, "buttonSaveO")).Enabled);
+                Assert.True(storage.ValueHasChanged);
+                storage.Dispose();
+            }
+            finally
+            {
+                main.Dispose();
+                device.Disconnect();
+            }
+        }
+
+        [Fact]
         public void CardExplorerListsTheCardsResultFilesWithTheirDateAndDeletesOne()
         {
             Settings(sFolder, "1");
