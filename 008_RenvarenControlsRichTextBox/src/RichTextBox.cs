@@ -217,7 +217,7 @@ namespace Renvaren.Controls.RichTextBox
                     textRtf = null;
                 if (IsHandleCreated)
                 {
-                    StreamIn(textPlain, ContentType.SF_UTEXT);
+                    StreamIn(textPlain ?? string.Empty, ContentType.SF_UTEXT);
                     // Assigning text replaces the content wholesale, so the modified flag is reset
                     // after StreamIn has set it on the window.
                     Modified = false;
@@ -450,6 +450,8 @@ namespace Renvaren.Controls.RichTextBox
                     // Only a true value is replayed to the new window.
                     if (AutoWordSelection)
                         AutoWordSelection = true;
+                    if (_DetectUrls)
+                        DetectUrls = true;
 
                     // Subclassing happens after the replay, so the setters above do not pass
                     // through NativeWndProc. The host procedure is hooked only once, because the
@@ -1961,7 +1963,7 @@ namespace Renvaren.Controls.RichTextBox
             set
             {
                 // The flag is cached and, once a window exists, sent as EM_AUTOURLDETECT with 1 or
-                // 0.
+                // 0; ForceHandleCreate sends a true value to each new window.
                 _DetectUrls = value;
 
                 if (IsHandleCreated)

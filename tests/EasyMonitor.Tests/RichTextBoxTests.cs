@@ -39,6 +39,8 @@ namespace EasyMonitor.Tests
                     box.LoadFile(saved);
                     Assert.Equal("Caf\u00e9 1{2}\n\u20ac 3", box.Text);
                     box.SaveFile(saved, RichTextBoxStreamType.PlainText);
+                    box.Text = null;
+                    Assert.Equal("", box.Text);
                 });
                 Assert.Equal("Caf\u00e9 1{2}\r\n\u20ac 3", File.ReadAllText(saved));
             }
