@@ -88,9 +88,9 @@ namespace SELDAVIK.EASYMonitor
                     {
                         // For an input row numbered 3, this reads character 3 + 7 = 10 of the
                         // state string. The rising edge holds when that character is "1" now and
-                        // "0" in the stored snapshot. The string must be long enough for number +
-                        // 8 characters, or Substring throws.
-                        if (mInputOutputStateBIN.Substring(int.Parse(foundrow[0].ToString()) + 7, 1) == "1" && mInputOutputStateBINOld.Substring(int.Parse(foundrow[0].ToString()) + 7, 1) == "0")
+                        // "0" in the snapshot as it stood when the equation began. The string must
+                        // be long enough for number + 8 characters, or Substring throws.
+                        if (mInputOutputStateBIN.Substring(int.Parse(foundrow[0].ToString()) + 7, 1) == "1" && mInputOutputStateBINEdge.Substring(int.Parse(foundrow[0].ToString()) + 7, 1) == "0")
                             val = "1";
                         else
                             val = "0";
@@ -100,9 +100,9 @@ namespace SELDAVIK.EASYMonitor
 
                     stateOutputs[i] = val;
                     // The snapshot is replaced right after each matched input. The next
-                    // rising-edge test is therefore measured against the string as it stood at the
-                    // previous input lookup. A second evaluation with an unchanged string gives
-                    // "0".
+                    // equation's rising-edge tests are therefore measured against the string as it
+                    // stood at the last input lookup. A second evaluation with an unchanged string
+                    // gives "0".
                     mInputOutputStateBINOld = mInputOutputStateBIN;
                 }
                 else
@@ -120,7 +120,7 @@ namespace SELDAVIK.EASYMonitor
                             // Output positions are the row number minus 1: output 1 reads
                             // character 0. Inputs are read at number + 7, so both live in the same
                             // string at different offsets.
-                            if (mInputOutputStateBIN.Substring(int.Parse(foundrow1[0].ToString()) - 1, 1) == "1" && mInputOutputStateBINOld2.Substring(int.Parse(foundrow1[0].ToString()) - 1, 1) == "0")
+                            if (mInputOutputStateBIN.Substring(int.Parse(foundrow1[0].ToString()) - 1, 1) == "1" && mInputOutputStateBINEdge2.Substring(int.Parse(foundrow1[0].ToString()) - 1, 1) == "0")
                                 val = "1";
                             else
                                 val = "0";

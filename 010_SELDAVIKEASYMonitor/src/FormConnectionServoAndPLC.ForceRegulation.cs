@@ -836,8 +836,10 @@ namespace SELDAVIK.EASYMonitor
 
             else if (e.KeyCode == Keys.Enter)
             {
-                // With no stored settings row, Enter does nothing.
-                if (PIDTable.Rows.Count <= 0)
+                // With no stored settings row, or a setpoint or time that is no number (an empty
+                // box included), Enter does nothing.
+                float Setpoint, Time;
+                if (PIDTable.Rows.Count <= 0 || !Single.TryParse(clickableTextBoxConsigne.Text, out Setpoint) || !Single.TryParse(clickableTextBoxConsigneTemps.Text, out Time))
                 {
                     return;
                 }

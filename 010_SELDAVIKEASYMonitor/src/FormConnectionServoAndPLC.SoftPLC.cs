@@ -816,6 +816,10 @@ public partial class FormConnectionServoAndPLC : System.Windows.Forms.Form
     {
         try
         {
+            // Every rising edge in this equation is measured against the snapshots as they stood
+            // before it, not as its own lookups renew them.
+            mInputOutputStateBINEdge = mInputOutputStateBINOld;
+            mInputOutputStateBINEdge2 = mInputOutputStateBINOld2;
             string[] EquationOR = new string[1] { "" };
             string[] EquationANDSplited = new string[1] { "" }; 
             string[] EquationANDSplitedInput;

@@ -556,5 +556,7 @@ namespace SELDAVIK.EASYMonitor
         /// </summary>
         private string mInputOutputStateBINOld = "0000000000000";
         private string mInputOutputStateBINOld2 = "0000000000000";
+        private string mInputOutputStateBINEdge = "0000000000000";
+        private string mInputOutputStateBINEdge2 = "0000000000000";
     }
 }

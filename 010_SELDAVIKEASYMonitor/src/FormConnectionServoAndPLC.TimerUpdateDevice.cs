@@ -57,8 +57,8 @@ namespace SELDAVIK.EASYMonitor
                 }
 
                 timerUpdateDevice.Interval = 100;
-                // Stays off until the last step of the tick enables it again. Any path that leaves
-                // the method before that step, through the outer catch, leaves polling stopped.
+                // Stays off until the last step of the tick, or the outer catch after its box,
+                // enables it again.
                 timerUpdateDevice.Enabled = false;
 
                 // Holds the ZenveTro result code of the latest drive call, where zero means
@@ -1174,10 +1174,11 @@ namespace SELDAVIK.EASYMonitor
             }
             catch (Exception m)
             {
-                // An error that reaches here is logged and shown in a box. The re-enable above is
-                // skipped, so the timer stays off after this.
+                // An error that reaches here is logged and shown in a box, and polling goes on
+                // once the box is closed.
                 MyLogging.MyLogging.LogMyState(m, this.Name, "timerUpdateDevice_Tick()");
                 MyMessageBox.MyMessageBox.ShowBox(m.Message, "timerUpdateDevice_Tick()", false, System.Drawing.Color.Maroon);
+                timerUpdateDevice.Enabled = true;
             }
 
         }

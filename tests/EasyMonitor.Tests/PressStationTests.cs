@@ -178,6 +178,8 @@ namespace EasyMonitor.Tests
                 Assert.True(check("!I2*I1"));
                 Assert.False(check("I2+!I1"));
                 Assert.False(check("#!I1"));     // '!' after '#' stays in the name, which names nothing
+                state.SetValue(form, "1100000011100"); // I2, I3, Q_OK and Q_NOK come on
+                Assert.True(check("I1*#I2*#I3*#Q_OK*#Q_NOK")); // each edge against the state before the equation
             });
         }
 
@@ -206,12 +208,16 @@ namespace EasyMonitor.Tests
         {
             string drive = Path.Combine(mStation.Dir, "drive.xml"), saved = File.ReadAllText(drive);
             File.WriteAllText(drive, System.Text.RegularExpressions.Regex.Replace(saved, "<ComPort>[0-9]+", "<ComPort>" + SerialPort.GetPortNames().Length));
+            int boxes = 0;
             using (Timer closer = new Timer { Interval = 100 })
             {
                 closer.Tick += delegate
                 {
                     foreach (Form box in Application.OpenForms.OfType<MyMessageBox.MyMessageBox>().ToArray())
+                    {
                         box.Close();
+                        boxes++;
+                    }
                 };
                 closer.Start();
                 try
@@ -221,6 +227,11 @@ namespace EasyMonitor.Tests
                         Timer poll = (Timer)Field(form, "timerUpdateDevice");
                         Assert.True(WaitFor(() => ((Control)Field(form, "labelStatusServo")).Text.StartsWith("Error") || !poll.Enabled, 10000));
                         Assert.True(poll.Enabled);
+                        // a tick that ends in an error: the system outputs written to a lost device
+                        ((MP85)Field(form, "mDevice1")).Disconnect();
+                        form.SystemOuputAreSet = false;
+                        boxes = 0;
+                        Assert.True(WaitFor(() => boxes > 0 && poll.Enabled, 10000));
                     });
                 }
                 finally
@@ -266,6 +277,8 @@ namespace EasyMonitor.Tests
                     Control setpoint = (Control)Field(form, "clickableTextBoxConsigne");
                     setpoint.Text = "400";
                     Call(form, "textBox_KeyDown_PID", setpoint, new KeyEventArgs(Keys.Enter));
+                    setpoint.Text = "";
+                    Call(form, "textBox_KeyDown_PID", setpoint, new KeyEventArgs(Keys.Enter)); // taken as no entry
                 });
                 DataSet saved = new DataSet();
                 saved.ReadXml(pid);
