@@ -73,7 +73,7 @@ namespace Renvaren.Controls.RichTextBox
         System.Drawing.Size _CtrlSize;
         /// <summary>
         /// Set on a button-down in the child window and cleared on the matching up message, so
-        /// Click or DoubleClick fires only for a press that began in this control.
+        /// Click fires only for a press that began in this control.
         /// </summary>
         internal bool m_fMousePressed;
         /// <summary>
@@ -622,9 +622,10 @@ namespace Renvaren.Controls.RichTextBox
                         }
                         break;
                     #region Mouse messages
+                    // lParam packs the point: x in the low word, y in the high word.
                     case WM.WM_MOUSEFIRST: // mouse move
                         {
-                            System.Windows.Forms.MouseEventArgs e = new System.Windows.Forms.MouseEventArgs(Control.MouseButtons, 1, wParam, lParam, 0);
+                            System.Windows.Forms.MouseEventArgs e = new System.Windows.Forms.MouseEventArgs(Control.MouseButtons, 1, (short)lParam, lParam >> 16, 0);
                             OnMouseMove(e);
                             // When DisableSelection is false the message continues to the rich
                             // edit procedure. When it is true only DefWindowProc sees it, so the
@@ -639,7 +640,7 @@ namespace Renvaren.Controls.RichTextBox
                         m_fMousePressed = true;
                         {
                             System.Windows.Forms.MouseEventArgs e = new System.Windows.Forms.MouseEventArgs(msg == WM.WM_LBUTTONDOWN ?
-                                System.Windows.Forms.MouseButtons.Left : System.Windows.Forms.MouseButtons.Right, 1, wParam, lParam, 0);
+                                System.Windows.Forms.MouseButtons.Left : System.Windows.Forms.MouseButtons.Right, 1, (short)lParam, lParam >> 16, 0);
                             OnMouseDown(e);
                             if (DisableSelection == false)
                                 break;
@@ -653,10 +654,12 @@ namespace Renvaren.Controls.RichTextBox
                     case WM.WM_RBUTTONUP:
                     case WM.WM_LBUTTONDBLCLK:
                     case WM.WM_RBUTTONDBLCLK:
-                        // Click or DoubleClick fires only when a press was recorded and the point
-                        // lies in the client rectangle. MouseUp fires for every up or double-click
+                        // Click fires on an up after a recorded press, DoubleClick on the
+                        // double-click message, which Win32 sends in place of the second press
+                        // (after the first up cleared the flag); both only when the point lies in
+                        // the client rectangle. MouseUp fires for every up or double-click
                         // message, and the pressed flag is cleared in all cases.
-                        if (ClientRectangle.Contains(wParam, lParam) && m_fMousePressed)
+                        if (ClientRectangle.Contains((short)lParam, lParam >> 16) && (m_fMousePressed || msg == WM.WM_LBUTTONDBLCLK || msg == WM.WM_RBUTTONDBLCLK))
                         {
                             if (msg == WM.WM_LBUTTONUP || msg == WM.WM_RBUTTONUP)
                                 OnClick(EventArgs.Empty);
@@ -665,7 +668,7 @@ namespace Renvaren.Controls.RichTextBox
                         }
                         {
                             System.Windows.Forms.MouseEventArgs e = new System.Windows.Forms.MouseEventArgs((msg == WM.WM_LBUTTONUP || msg == WM.WM_LBUTTONDBLCLK) ?
-                                System.Windows.Forms.MouseButtons.Left : System.Windows.Forms.MouseButtons.Right, 1, wParam, lParam, 0);
+                                System.Windows.Forms.MouseButtons.Left : System.Windows.Forms.MouseButtons.Right, 1, (short)lParam, lParam >> 16, 0);
                             OnMouseUp(e);
                         }
                         m_fMousePressed = false;

@@ -2,6 +2,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using RichBox = Renvaren.Controls.RichTextBox.RichTextBox;
@@ -96,6 +97,27 @@ namespace EasyMonitor.Tests
                 Assert.Equal(1, changes);
                 box.Select(6, 5);
                 Assert.Equal(1, changes);
+            });
+        }
+
+        [Fact]
+        public void AClickAndADoubleClickInTheChildWindowRaiseClickAndDoubleClickAtTheirPoint()
+        {
+            OnForm(box =>
+            {
+                // as Win32 sends a double-click: down, up, double-click, up; lParam packs y:x
+                box.Size = new Size(200, 100);
+                MethodInfo proc = box.GetType().GetMethod("NativeWndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                int clicks = 0, doubleClicks = 0;
+                Point down = Point.Empty;
+                box.Click += delegate { clicks++; };
+                box.DoubleClick += delegate { doubleClicks++; };
+                box.MouseDown += (s, e) => down = e.Location;
+                foreach (int msg in new[] { 0x201, 0x202, 0x203, 0x202 })
+                    proc.Invoke(box, new object[] { IntPtr.Zero, Enum.ToObject(proc.GetParameters()[1].ParameterType, msg), msg == 0x202 ? 0 : 1, 20 << 16 | 30 });
+                Assert.Equal(new Point(30, 20), down);
+                Assert.Equal(1, clicks);
+                Assert.Equal(1, doubleClicks);
             });
         }
 
