@@ -251,7 +251,12 @@ namespace Renvaren.Controls.Keyboard
         public Keyboard KeyboardLayouts
         {
             get { return m_Keyboard; }
-            set { m_Keyboard = value; }
+            set
+            {
+                DisableKeyboardEventHandlers();
+                m_Keyboard = value;
+                EnableKeyboardEventHandlers();
+            }
         }
 
         protected virtual bool ShouldSerializeKeyboardLayouts()

@@ -90,6 +90,20 @@ namespace EasyMonitor.Tests
         }
 
         [Fact]
+        public void AKeyboardDefinitionGivenToTheControlSizesIt()
+        {
+            using (CustomKeyboard control = new CustomKeyboard())
+            {
+                Keyboard keyboard = new Keyboard();
+                Layout layout = new Layout();
+                keyboard.Add(layout);
+                control.KeyboardLayouts = keyboard;
+                layout.Width = 120;
+                Assert.Equal(layout.Width, control.Width);
+            }
+        }
+
+        [Fact]
         public void AKeyUpHandlerThatFailsLeavesNoKeyPressed()
         {
             KeyPressedEventHandler fail = (s, e) => { throw new InvalidOperationException(); };
