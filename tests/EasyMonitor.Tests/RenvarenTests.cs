@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using Renvaren.Controls;
 using Renvaren.Drawing;
@@ -124,6 +125,22 @@ namespace EasyMonitor.Tests
                 Assert.Equal(new Size(16, 8), loaded.Size);
                 Assert.Equal(Color.Green.ToArgb(), loaded.GetPixel(8, 4).ToArgb());
             }
+        }
+
+        [Fact]
+        public void AnAlphaBitmapIsKnownAsSuchAndFreedOnceDropped()
+        {
+            WeakReference dropped = null;
+            Thread user = new Thread(() =>
+            {
+                Bitmap bmp = BitmapEx.Create(4, 4, PixelFormatEx.Format32bppArgb);
+                Assert.True(BitmapEx.HasAlphaChannel(bmp));
+                dropped = new WeakReference(bmp);
+            });
+            user.Start();
+            user.Join();
+            GC.Collect();
+            Assert.False(dropped.IsAlive);
         }
 
         [Fact]

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using System.Collections;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -84,7 +84,7 @@ namespace Renvaren.Drawing.Imaging
 		public static unsafe void DrawImage(Graphics gr, Image image, Rectangle destRect, Rectangle srcRect, ImageAttributes imageAttr)
 		{
 			Bitmap srcImage = image as Bitmap;
-			if (Environment.OSVersion.Platform != PlatformID.WinCE || srcImage == null || m_alphaBitmaps[srcImage] == null)
+			if (Environment.OSVersion.Platform != PlatformID.WinCE || srcImage == null || !IsAlphaBitmap(srcImage))
 			{
 				if (imageAttr == null)
 					gr.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
@@ -340,9 +340,9 @@ namespace Renvaren.Drawing.Imaging
 
 				if (imgInfo.pixelFormat == PixelFormatID.PixelFormat32bppARGB)
 				{
-					m_alphaBitmaps[bitmap] = new WeakReference(bitmap);
+					m_alphaBitmaps.Add(bitmap, new WeakReference(bitmap));
 				}
-				else if (m_alphaBitmaps[bitmap] != null)
+				else if (IsAlphaBitmap(bitmap))
 				{
 					m_alphaBitmaps.Remove(bitmap);
 				}
@@ -397,30 +397,23 @@ namespace Renvaren.Drawing.Imaging
 
 		public static void CollectAlphaBitmaps()
 		{
-			Hashtable newAlphaBitmaps = new Hashtable();
-
-			foreach (Bitmap bmp in m_alphaBitmaps.Keys)
-			{
-				WeakReference bitmapRef = m_alphaBitmaps[bmp] as WeakReference;
-				if (bitmapRef != null && bitmapRef.IsAlive)
-					newAlphaBitmaps.Add(bmp, bitmapRef);
-			}
-
-			m_alphaBitmaps.Clear();
-			m_alphaBitmaps = newAlphaBitmaps;
+			// m_alphaBitmaps drops the entry of a bitmap by itself once the bitmap is collected.
 		}
 
 		public static void AddAlphaBitmap(Bitmap bitmap)
 		{
-			m_alphaBitmaps[bitmap] = new WeakReference(bitmap);
+			m_alphaBitmaps.Remove(bitmap);
+			m_alphaBitmaps.Add(bitmap, new WeakReference(bitmap));
 		}
 
 		public static bool IsAlphaBitmap(Bitmap bitmap)
 		{
-			return bitmap != null && m_alphaBitmaps[bitmap] != null;
+			WeakReference bitmapRef;
+			return bitmap != null && m_alphaBitmaps.TryGetValue(bitmap, out bitmapRef);
 		}
 
-		private static Hashtable m_alphaBitmaps = new Hashtable();
+		// Holds its bitmaps weakly, so the table keeps none of them alive.
+		private static ConditionalWeakTable<Bitmap, WeakReference> m_alphaBitmaps = new ConditionalWeakTable<Bitmap, WeakReference>();
 
 		static private ushort MakeAlpha32_16(uint opacity, uint srcPixel, uint destPixel)
 		{
