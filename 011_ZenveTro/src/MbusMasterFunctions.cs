@@ -50,7 +50,7 @@ public abstract class MbusMasterFunctions
    private static extern System.IntPtr LoadLibraryCE(string dllName);
 
    [DllImport("libmbusmaster.dll", EntryPoint = "mbusMaster_destroyProtocol")]
-   static extern void mbusMaster_destroyProtocol(System.IntPtr mbusHdl);
+   internal static extern void mbusMaster_destroyProtocol(System.IntPtr mbusHdl);
 
    /// <summary>
    /// Gets and sets the timeout until the slave must respond. The network builds up taking the 

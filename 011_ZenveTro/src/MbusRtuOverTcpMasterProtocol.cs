@@ -18,6 +18,8 @@ namespace ZenveTro
         /// </summary>
         public MbusRtuOverTcpMasterProtocol()
         {
+            // the base constructor made a TCP protocol handle, which this one replaces
+            mbusMaster_destroyProtocol(mbusHdl);
             mbusHdl = mbusMaster_createRtuOverTcpProtocol();
             fHostName = "127.0.0.1";
             setPort(1100);
