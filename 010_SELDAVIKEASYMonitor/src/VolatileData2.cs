@@ -138,6 +138,10 @@ namespace SELDAVIK.EASYMonitor
     /// yyyyMMdd\HHmm\ or yyyyMMdd\ with a trailing backslash, or empty when turned off.
     /// </summary>
     private string AutoCreatedDirName ="";
+    /// <summary>
+    /// AutoCreatedDirName at the new-file chunk of the file in transfer; its later chunks go there.
+    /// </summary>
+    private string mFileDirName = "";
     private DateTime StartTime = DateTime.MinValue ;
 
     internal MP85 Connection
@@ -333,8 +337,8 @@ namespace SELDAVIK.EASYMonitor
     private bool mInterruptErrorFired = false;
 
     /// <summary>
-    /// Gets the local file name when a file is started or closed (actions 1 and 3), and an empty
-    /// string after each pass.
+    /// Gets the local file name when a file is started or appended to (actions 1 and 3), and an
+    /// empty string after each pass.
     /// </summary>
     public SELDAVIK.Common.Types.ProgressMessageCallback mWorkerCallback = null;
     
@@ -697,7 +701,7 @@ namespace SELDAVIK.EASYMonitor
             throw new DirectoryNotFoundException();
           }
 
-          // Only 1 (new), 2 (append) and 3 (append and close) are handled; any other value returns
+          // Only 1 (new), 3 (append) and 2 (append and close) are handled; any other value returns
           // without reading or acknowledging, so the same length is seen on the next pass.
           if ((FileAction != 1) && (FileAction != 2) && (FileAction != 3))
           {
@@ -730,13 +734,13 @@ namespace SELDAVIK.EASYMonitor
             switch (FileAction)
             {
               case 2:
-                // Append
-                FileInfo MyInfo = new FileInfo(subDirectory + @"\" + AutoCreatedDirName + PartID);
+                // Append and close file
+                FileInfo MyInfo = new FileInfo(subDirectory + @"\" + mFileDirName + PartID);
                 // Appends only to an existing file; if it is missing, writing 0 to the init object
                 // restarts the device transfer instead of acknowledging the chunk.
                 if (MyInfo.Exists == true)
                 {
-                  StreamWriter SW = File.AppendText(subDirectory + @"\" + AutoCreatedDirName + PartID) ;
+                  StreamWriter SW = File.AppendText(subDirectory + @"\" + mFileDirName + PartID) ;
                   SW.Write(Data);
                   SW.Close();
                   // Acknowledging after the file is closed means a failed write leaves the chunk
@@ -750,11 +754,11 @@ namespace SELDAVIK.EASYMonitor
                 
                 break;
               case 3:
-                // Append and close file
-                FileInfo MyInfo2 = new FileInfo(subDirectory + @"\" + AutoCreatedDirName + PartID);
+                // Append
+                FileInfo MyInfo2 = new FileInfo(subDirectory + @"\" + mFileDirName + PartID);
                 if (MyInfo2.Exists == true)
                 {
-                  StreamWriter SW2 = File.AppendText(subDirectory + @"\" + AutoCreatedDirName + PartID);
+                  StreamWriter SW2 = File.AppendText(subDirectory + @"\" + mFileDirName + PartID);
                   SW2.Write(Data);
                   SW2.Close();
                   mConnection.Connection.WriteSDO(SDO_TRANSFER_LENGTH, (ushort)0);
@@ -767,6 +771,7 @@ namespace SELDAVIK.EASYMonitor
                 break;
               case 1:
                 // New
+                mFileDirName = AutoCreatedDirName;
                 string dir = subDirectory + @"\" + AutoCreatedDirName;
                 try
                 {
@@ -784,18 +789,18 @@ namespace SELDAVIK.EASYMonitor
 
                 break;
             }
-            // After an append to a C85 or D85 file, the .tmp file is copied to the name without
-            // ".tmp" and then deleted.
+            // After the closing chunk of a C85 or D85 file, the .tmp file is copied over the name
+            // without ".tmp" and then deleted.
             if (FileAction == 2)
             {
               // Schlusszeichen aus filename entfernen
               if (PartID.IndexOf(".C85") > -1 || PartID.IndexOf(".D85") > -1)
               {
-                FileInfo MyInfo3 = new FileInfo(subDirectory + @"\" + AutoCreatedDirName + PartID);
+                FileInfo MyInfo3 = new FileInfo(subDirectory + @"\" + mFileDirName + PartID);
                 if (MyInfo3.Exists == true)
                 {
-                  File.Copy(subDirectory + @"\" + AutoCreatedDirName + PartID, subDirectory + @"\" + AutoCreatedDirName + PartID.Replace(".tmp", ""));
-                  File.Delete(subDirectory + @"\" + AutoCreatedDirName + PartID);
+                  File.Copy(subDirectory + @"\" + mFileDirName + PartID, subDirectory + @"\" + mFileDirName + PartID.Replace(".tmp", ""), true);
+                  File.Delete(subDirectory + @"\" + mFileDirName + PartID);
                 }
               }
             }

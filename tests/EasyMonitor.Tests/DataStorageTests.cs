@@ -58,7 +58,8 @@ namespace EasyMonitor.Tests
 
         /// <summary>
         /// Applies "all results, all curves, to the terminal" in FormDataStorage, then keeps a device
-        /// screen open until count curves of finished cycles are in today's folder.
+        /// screen open until count curves of finished cycles are in today's folder, where curves of
+        /// an earlier run have the names this run's get.
         /// </summary>
         static string Store(int count)
         {
@@ -67,6 +68,11 @@ namespace EasyMonitor.Tests
             MP85 device = new MP85();
             device.Connect("127.0.0.31");
             FormMain main = new FormMain(device, null, null, false, true);
+            string day = Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd"));
+            Directory.CreateDirectory(day);
+            for (int n = 1; n <= 60; n++)
+                File.WriteAllText(Path.Combine(day, "01" + n.ToString("000000") + "_031.C85"), "old");
+            Func<string[]> curves = () => Directory.GetFiles(day, "*.C85").Where(f => File.ReadAllText(f) != "old").ToArray();
             try
             {
                 FormDataStorage form = new FormDataStorage(ref device, main, main);
@@ -86,11 +92,12 @@ namespace EasyMonitor.Tests
                 Assert.Equal(folder, ((Control)Field(form, "textBoxSubDirectory")).Text);
                 form.Dispose();
 
-                string day = Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd"));
-                for (int i = 0; i < 300 && !(Directory.Exists(day) && Directory.GetFiles(day, "*.C85").Length >= count); i++)
+                for (int i = 0; i < 300 && curves().Length < count; i++)
                     System.Threading.Thread.Sleep(100);
-                Assert.True(Directory.GetFiles(day, "*.C85").Length >= count);
+                Assert.True(curves().Length >= count);
                 Assert.Empty(Directory.GetFiles(day, "*.tmp"));
+                foreach (string f in Directory.GetFiles(day, "*.C85").Except(curves()))
+                    File.Delete(f);
             }
             finally
             {
