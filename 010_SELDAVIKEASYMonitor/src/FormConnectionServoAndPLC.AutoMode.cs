@@ -1046,14 +1046,14 @@ namespace SELDAVIK.EASYMonitor
                                         // Old file
                                         case 2:
                                         case 3:
-                                            // Actions 2 and 3 append to an existing file. If the
-                                            // file is missing, for example because the dated
-                                            // folder rolled over or the first chunk was lost, the
-                                            // transfer is reset through SDO_TRANSFER_INIT instead.
-                                            FileInfo fi = new FileInfo(resultDir + "\\" + AutoCreatedDirName + Filename);
+                                            // Actions 2 and 3 append to the file in the folder of
+                                            // its first chunk. If it is missing, for example
+                                            // because that chunk was lost, the transfer is reset
+                                            // through SDO_TRANSFER_INIT instead.
+                                            FileInfo fi = new FileInfo(resultDir + "\\" + mFileDirName + Filename);
                                             if (fi.Exists)
                                             {
-                                                StreamWriter sw = File.AppendText(resultDir + "\\" + AutoCreatedDirName + Filename);
+                                                StreamWriter sw = File.AppendText(resultDir + "\\" + mFileDirName + Filename);
                                                 try
                                                 {
                                                     sw.Write(data);
@@ -1076,6 +1076,7 @@ namespace SELDAVIK.EASYMonitor
 
                                         // New file
                                         case 1:
+                                            mFileDirName = AutoCreatedDirName;
                                             string path = resultDir + "\\" + AutoCreatedDirName;
                                             try
                                             {
@@ -1101,11 +1102,11 @@ namespace SELDAVIK.EASYMonitor
                                         //système de protection le fichier n'existe pas on ne renomme pas
                                         if ((Filename.IndexOf(".C85") > -1) || (Filename.IndexOf(".D85") > -1))
                                         {
-                                            FileInfo fi2 = new FileInfo(resultDir + "\\" + AutoCreatedDirName + Filename);
+                                            FileInfo fi2 = new FileInfo(resultDir + "\\" + mFileDirName + Filename);
                                             if (fi2.Exists)
                                             {
-                                                System.IO.File.Copy(resultDir + "\\" + AutoCreatedDirName + Filename, resultDir + "\\" + AutoCreatedDirName + Filename.Replace(".tmp", ""), true);
-                                                System.IO.File.Delete(resultDir + "\\" + AutoCreatedDirName + Filename);
+                                                System.IO.File.Copy(resultDir + "\\" + mFileDirName + Filename, resultDir + "\\" + mFileDirName + Filename.Replace(".tmp", ""), true);
+                                                System.IO.File.Delete(resultDir + "\\" + mFileDirName + Filename);
                                             }
                                         }
                                     }

@@ -540,6 +540,7 @@ namespace SELDAVIK.EASYMonitor
         string mSubDirectory = "";
         string mPartID = "";
         string AutoCreatedDirName = "";
+        string mFileDirName = ""; // AutoCreatedDirName at the new-file chunk of the file in transfer
 
         DateTime StartTime = DateTime.MinValue;
         /// <summary>
