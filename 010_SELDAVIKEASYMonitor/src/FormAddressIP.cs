@@ -105,7 +105,7 @@ namespace SELDAVIK.EASYMonitor
 		int mPanelType;
 		/// <summary>
 		/// Text of the box before the latest key-down; textBoxMax255 puts it back when a value goes
-		/// over 255.
+		/// over 255 or is no number.
 		/// </summary>
 		string OriginalText;
 		string TextTemp;
@@ -417,7 +417,8 @@ namespace SELDAVIK.EASYMonitor
 		{
 			try
 			{
-				if (EnabledDHCP == true || textBoxIPAddr1.Text != "" || textBoxIPAddr2.Text != "" || textBoxIPAddr3.Text != "" || textBoxIPAddr4.Text != "" || textBoxSubnet1.Text != "" || textBoxSubnet2.Text != "" || textBoxSubnet3.Text != "" || textBoxSubnet4.Text != "")
+				if (EnabledDHCP == true || (textBoxIPAddr1.Text != "" && textBoxIPAddr2.Text != "" && textBoxIPAddr3.Text != "" && textBoxIPAddr4.Text != "" && textBoxSubnet1.Text != "" && textBoxSubnet2.Text != "" && textBoxSubnet3.Text != "" && textBoxSubnet4.Text != ""
+					&& (textBoxGateway1.Text + textBoxGateway2.Text + textBoxGateway3.Text + textBoxGateway4.Text == "" || (textBoxGateway1.Text != "" && textBoxGateway2.Text != "" && textBoxGateway3.Text != "" && textBoxGateway4.Text != ""))))
 				{
 					this.IpAddress = textBoxIPAddr1.Text + "." + textBoxIPAddr2.Text + "." + textBoxIPAddr3.Text + "." + textBoxIPAddr4.Text;
 					Myreg.Write("IpAddress", this.IpAddress);
@@ -520,17 +521,17 @@ namespace SELDAVIK.EASYMonitor
 		}
 
 		/// <summary>
-		/// TextChanged check for each octet. An empty box is allowed. Over 255 reverts: typing "6"
-		/// after "25" gives "256", which goes back to OriginalText "25" with the caret moved to the
-		/// end.
+		/// TextChanged check for each octet. An empty box is allowed. Over 255 or no number (pasted
+		/// letters, or digits too many for an int) reverts: typing "6" after "25" gives "256", which
+		/// goes back to OriginalText "25" with the caret moved to the end.
 		/// </summary>
 		private void textBoxMax255(object sender, EventArgs e)
 		{
 			TextBox mybox=(TextBox)sender;
 			if (mybox.Text!="") 
 			{
-				int NewValue=int.Parse(mybox.Text);
-				if (NewValue>255) 
+				int NewValue;
+				if (!int.TryParse(mybox.Text, out NewValue) || NewValue>255)
 				{
 					mybox.Text=OriginalText;
 					mybox.SelectionStart=mybox.Text.Length+1;

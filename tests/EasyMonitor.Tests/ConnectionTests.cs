@@ -225,6 +225,10 @@ namespace EasyMonitor.Tests
                 // the key as it reaches the box: its KeyDown handlers, then the box's own handling
                 box.GetType().GetMethod("WndProc", All).Invoke(box, new object[] { Message.Create(box.Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero) });
                 Assert.Equal("17", box.Text);
+                // a paste of letters goes back, as a value over 255 does
+                Clipboard.SetText("ab");
+                address.GetType().GetMethod("textBox_KeyDown", All).Invoke(address, new object[] { box, new KeyEventArgs(Keys.Control | Keys.V) });
+                Assert.Equal("17", box.Text);
             }
         }
 
@@ -261,6 +265,10 @@ namespace EasyMonitor.Tests
             {
                 Assert.Equal("127.0.0.5", string.Join(".", Enumerable.Range(1, 4).Select(i => Field<TextBox>(reopened, "textBoxIPAddr" + i).Text)));
                 Assert.Equal("127.0.0.254", string.Join(".", Enumerable.Range(1, 4).Select(i => Field<TextBox>(reopened, "textBoxGateway" + i).Text)));
+                // with an octet left empty apply writes nothing and offers no restart
+                Field<TextBox>(reopened, "textBoxIPAddr3").Text = "";
+                Assert.Null(AnswerBox("No", () => Call(reopened, "buttonApplyIP_Click")));
+                Assert.Equal("127.0.0.5", Field<Utility.ModifyRegistry.ModifyRegistry>(reopened, "Myreg").Read("IpAddress"));
             }
         }
     }
