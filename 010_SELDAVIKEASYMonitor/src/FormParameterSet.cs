@@ -877,13 +877,13 @@ namespace SELDAVIK.EASYMonitor
             buttonHelp.Enabled = false;
             keyboardPro1.Show(false);
 
-            // When the device is not connected nothing is loaded, and the buttons are just
-            // re-enabled below.
-            if (mDevice.IsConnected)
+            // When the device is not connected or no set is selected (index -1, which would give
+            // set 0, the value ThreadFactorySettings writes) nothing is loaded, and the buttons are
+            // just re-enabled below.
+            if (mDevice.IsConnected && comboBoxParameterSelection.SelectedIndex >= 0)
             {
 
-                // The set number is index + 1, so index 4 loads set 5. With no selection, index -1
-                // gives 0, the same value ThreadFactorySettings writes.
+                // The set number is index + 1, so index 4 loads set 5.
                 programNumber = (ushort)(comboBoxParameterSelection.SelectedIndex + 1);
 
                 if (mThreadUploadIsAlive == false)

@@ -180,6 +180,10 @@ namespace EasyMonitor.Tests
             sets.SelectedIndex = 0;
             Click(form, "buttonLoad_Click");
             Assert.Equal("Renamed", mDevice.CurrentParametersetName);
+            // with no set chosen Load keeps the set: 0 would restore the factory values
+            sets.SelectedIndex = -1;
+            Click(form, "buttonLoad_Click");
+            Assert.Equal(1, mDevice.CurrentParameterset);
         }
 
         [Fact]
