@@ -549,7 +549,7 @@ namespace Renvaren.UIElements
 			}
 			Point loc = base.ElementToContainer().Location;
 			Point pt = base.ElementContainer.PointToScreen(loc);
-			Rectangle workingArea = Screen.PrimaryScreen.WorkingArea;
+			Rectangle workingArea = Screen.FromPoint(pt).WorkingArea;
 			int height = this._DropDownContainer.Height;
 			int width = this._DropDownContainer.Width;
 			if (this._DropDownContent != null && width < base.Width && this.DropDownPosition != DropDownPosition.Left && this.DropDownPosition != DropDownPosition.Right && (this.DropDownAlign == DropDownAlign.Left || this.DropDownAlign == DropDownAlign.Right))
@@ -619,7 +619,7 @@ namespace Renvaren.UIElements
 			{
 			case DropDownAlign.Left:
 			case DropDownAlign.Top:
-				if (pos < parentLeft)
+				if (pos < parentLeft && pos + dropDownSize <= parentRight)
 				{
 					return this.AlignPosition(DropDownAlign.Right, pos, comboSize, dropDownSize, parentLeft, parentRight);
 				}
@@ -816,7 +816,7 @@ namespace Renvaren.UIElements
 				{
 					if (this.m_activeElement != this)
 					{
-						this.m_activeElement.OnMouseMove(e);
+						this.m_activeElement.OnMouseUp(e);
 					}
 					else
 					{

@@ -13,7 +13,7 @@ namespace Renvaren.UIElements
 		private string m_Group = "";
 		public UIRadioButton()
 		{
-			SetFlags(ElementInternalFlags.Canvas, true);
+			SetFlags(ElementInternalFlags.Canvas | ElementInternalFlags.AutoCheck, true);
 			m_layoutRules = LayoutBehaviorRules.Moveable;
 			m_bitmap = Renvaren.UIElements.Themes.UIThemeManager.CurrentTheme.RadioButtonBitmaps;
 		}
@@ -137,7 +137,7 @@ namespace Renvaren.UIElements
 		}
 		protected virtual bool ShouldSerializeCheckAlign()
 		{
-			return m_boxAlignment != Alignment.MiddleRight;
+			return m_boxAlignment != Alignment.MiddleLeft;
 		}
 
 		public bool Checked
@@ -150,6 +150,7 @@ namespace Renvaren.UIElements
 				if (SetFlags(ElementInternalFlags.Pressed, value))
 				{
 					Invalidate();
+					OnCheckedChanged(EventArgs.Empty);
 				}
 			}
 		}
@@ -219,7 +220,7 @@ namespace Renvaren.UIElements
 					{
 						if ( ctrl is UIRadioButton)
 						{
-							if (ctrl.Name!= this.Name && m_Group == ((UIRadioButton)ctrl).Group)
+							if (ctrl != this && m_Group == ((UIRadioButton)ctrl).Group)
 							{
 								((UIRadioButton)ctrl).Checked = false;
 							}

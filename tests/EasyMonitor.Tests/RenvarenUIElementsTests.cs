@@ -1,6 +1,7 @@
 /* Tests of 013_RenvarenUIElements and 007_RenvarenUIElementsControls, as the first-start wizard
    uses them: a roller panel with string data (selection by index and by a drag), an animated
-   label, and a templated list view whose labels are bound to the data. */
+   label, and a templated list view whose labels are bound to the data; also a group of radio
+   buttons and an editable combo box. */
 using System;
 using System.Drawing;
 using System.Reflection;
@@ -224,6 +225,62 @@ namespace EasyMonitor.Tests
                 Assert.Equal(3, grid.Columns);
                 Assert.Equal(grid.Children[0].Bounds.X, grid.Children[3].Bounds.X);
                 Assert.True(grid.Children[3].Bounds.Y > grid.Children[2].Bounds.Y);
+            }
+        }
+
+        [Fact]
+        public void RadioButtonsOfAGroupKeepTheTappedOneCheckedAndTellIt()
+        {
+            using (Form form = new Form())
+            {
+                form.Size = new Size(400, 200);
+                UIStackPanel panel = new UIStackPanel();
+                UIRadioButton a = new UIRadioButton(), b = new UIRadioButton();
+                panel.Children.Add(a);
+                panel.Children.Add(b);
+                UIElementControl host = new UIElementControl(panel);
+                host.Size = new Size(300, 150);
+                form.Controls.Add(host);
+                form.Show();
+                Pump(10);
+                int changes = 0;
+                b.CheckedChanged += delegate { changes++; };
+                a.Checked = true;
+                Mouse(host, 0x201, b.Bounds.X + 5, b.Bounds.Y + 5);
+                Mouse(host, 0x202, b.Bounds.X + 5, b.Bounds.Y + 5);
+                Assert.True(b.Checked);
+                Assert.False(a.Checked);
+                Assert.Equal(1, changes);
+                b.CheckAlign = Renvaren.Drawing.Alignment.MiddleRight;
+                Assert.True(System.ComponentModel.TypeDescriptor.GetProperties(b)["CheckAlign"].ShouldSerializeValue(b));
+            }
+        }
+
+        [Fact]
+        public void ComboBoxPassesTheReleaseToItsTextAndDropsDownAtTheScreenEdge()
+        {
+            using (Form form = new Form())
+            {
+                form.Size = new Size(400, 200);
+                UIComboBox combo = new UIComboBox();
+                combo.DropDownStyle = UIComboBoxStyle.DropDown;
+                UIElementControl host = new UIElementControl(combo);
+                host.Size = new Size(150, 30);
+                form.Controls.Add(host);
+                form.Show();
+                Pump(10);
+                int ups = 0;
+                combo.ContentElement.MouseUp += delegate { ups++; };
+                Mouse(host, 0x201, 10, 15);
+                Mouse(host, 0x202, 10, 15);
+                Assert.Equal(1, ups);
+
+                // partly left of the screen, with a drop-down (as wide as the combo) past its right edge
+                host.Left -= host.PointToScreen(Point.Empty).X + 20;
+                host.Width = Screen.PrimaryScreen.WorkingArea.Width + 40;
+                combo.DroppedDown = true;
+                Assert.True(combo.DroppedDown);
+                combo.DroppedDown = false;
             }
         }
     }
